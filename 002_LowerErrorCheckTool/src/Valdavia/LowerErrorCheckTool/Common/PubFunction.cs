@@ -1,0 +1,137 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+using System.Net.NetworkInformation;
+using System.IO;
+using Raize.CodeSiteLogging;
+using System.Diagnostics;
+
+namespace Valdavia.LowerErrorCheckTool.Common
+{
+    public class PubFunction
+    {
+        // 这里已经直接进行了URLEncode，然后返回
+        public static string GetPostData(string sEncodeUrl)
+        {
+            string tmpstr = "";
+            NetVisit.Instance.GetHttpData(sEncodeUrl, ref tmpstr);
+            return tmpstr;
+        }
+
+        public static string GetUrlEncode(string s)
+        {
+            return System.Web.HttpUtility.UrlEncode(s);
+        }
+
+        public static Boolean IsConnectedInternet()
+        {
+            return true;
+        }
+
+        public static string WorkPath()
+        {
+            // The configured path is returned even when the folder does not exist, and then
+            // without a trailing backslash.
+            string workPath=AppConfig.Instance.WorkPath;
+            try
+            {
+                if (Directory.Exists(workPath)) 
+                { 
+                    // A trailing backslash lets callers append a file name directly, e.g.
+                    // "C:\Work" becomes "C:\Work\".
+                    if(!workPath.EndsWith("\\")) 
+                    { workPath+="\\"; } 
+                }
+            }
+            catch (Exception ex)
+            {
+                CodeSite.SendException(ex);
+            }
+
+            return workPath;
+        }
+
+        public static string GetClearupString(string oldString)
+        {
+             StringBuilder sbNew = new StringBuilder(oldString);
+
+             sbNew = sbNew.Replace("\r", "");
+             sbNew = sbNew.Replace("\n", "");
+             sbNew = sbNew.Replace("\v", "");		// vertical tab
+           
+           // Characters 21 and 1 are first turned into backquotes, so together with any backquotes
+           // already in the text they are all removed on the next line.
+           sbNew = sbNew.Replace((char)21, '`');	// 特意做成 `
+           sbNew = sbNew.Replace((char)1, '`');	// 特意做成 `
+           sbNew = sbNew.Replace("`", "");
+
+            return sbNew.ToString();
+        }
+
+        #region 杀掉指定进程名字的所有进程
+        /// <summary>
+        /// 杀掉指定进程名字的所有进程
+        /// </summary>
+        /// <param name="sFileName"></param>
+        public static void KillExe(string sFileName)
+        {
+            Process[] procs = Process.GetProcesses();
+            for (int i = 0; i < procs.Length; i++)
+            {
+                // ProcessName carries no ".exe", so sFileName must be given without the extension
+                // to match.
+                if (procs[i].ProcessName == sFileName)
+                {
+                    procs[i].Kill();
+                    // Only the first matching process is killed, even when several share the name.
+                    break;
+                }
+            }
+        }
+
+        #endregion
+
+
+        public static bool ShellExec(string fileName, string param)
+        {
+            ProcessStartInfo startInfo = new ProcessStartInfo();
+            startInfo.FileName = fileName;
+            // The whole parameter is wrapped in quotes so a path with spaces arrives as a single
+            // argument.
+            startInfo.Arguments = "\"" + param + "\"";
+            try
+            {
+                // The process is not waited for; true only means it was started.
+                Process proc = Process.Start(startInfo);
+
+                return true;
+            }
+            catch (System.ComponentModel.Win32Exception e)
+            {
+                Console.WriteLine("系统找不到指定的程序文件。\r{0}", e);
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// 将多个变量中的字符串加入到List 里面
+        /// </summary>
+        /// <param name="sArray"></param>
+        /// <returns></returns>
+        public static List<string> AddToList(params string[] sArray)
+        {
+            List<string> sList = new List<string>();
+            // A null array (passing null explicitly) throws here; an empty one gives an empty
+            // list.
+            if (sArray.Length > 0)
+            {
+                foreach (string aString in sArray)
+                {
+                    sList.Add(aString);
+                }
+            }
+
+            return sList;
+        }
+    }
+}

@@ -1,0 +1,29 @@
+using System;
+
+namespace TermAnnotationTool
+{
+    public class TMiniDict
+    {
+        private String _Key = "";
+        private String _Value = "";
+
+        public TMiniDict(String sKey, String sValue)
+        {
+            _Key = sKey;
+            _Value = sValue;
+        }
+
+        public string Key
+        {
+            get { return _Key; }
+            set { _Key = value; }
+        }
+
+        public string Value
+        {
+            get { return _Value; }
+            set { _Value = value; }
+        }
+
+    }
+}

@@ -1,0 +1,9 @@
+using Valdavia.Framework.Business;
+
+namespace Valdavia.VstoAddIn.Vsto
+{
+    /// <summary>
+    /// 执行翻译委托
+    /// </summary>
+    public delegate TranslateState AutoTransDelegate();
+}
