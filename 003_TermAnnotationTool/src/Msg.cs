@@ -1,7 +1,7 @@
 using System.Windows.Forms;
 using Valdavia.Framework.Business;
 
-namespace TermAnnotationTool
+namespace Valdavia.Framework.Business
 {
     /// <summary>
     /// 消息框

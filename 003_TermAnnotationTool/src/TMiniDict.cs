@@ -1,6 +1,6 @@
 using System;
 
-namespace TermAnnotationTool
+namespace Valdavia.Framework.Business
 {
     public class TMiniDict
     {

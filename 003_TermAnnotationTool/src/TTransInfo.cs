@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using Valdavia.Framework;
 using Valdavia.Framework.Business;
 
-namespace TermAnnotationTool
+namespace Valdavia.Framework.Business
 {
     public struct TTransInfo
     {

@@ -1,5 +1,5 @@
 using Valdavia.Framework.Business;
-namespace Valdavia.VstoAddIn.Vsto
+namespace Valdavia.Framework.Business
 {
     partial class FrmMsg
     {

@@ -7,7 +7,7 @@ using System.Drawing.Imaging;
 using System.Drawing.Drawing2D;
 using Valdavia.Framework.Utility;
 
-namespace Valdavia.VstoAddIn.Vsto
+namespace Valdavia.Framework.Business
 {
     /// <summary>
     /// 统一消息框体界面.

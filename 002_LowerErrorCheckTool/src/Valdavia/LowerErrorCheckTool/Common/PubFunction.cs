@@ -6,7 +6,7 @@ using System.IO;
 using Raize.CodeSiteLogging;
 using System.Diagnostics;
 
-namespace Valdavia.LowerErrorCheckTool.Common
+namespace Valdavia.Framework.Business
 {
     public class PubFunction
     {

@@ -1,6 +1,6 @@
 using System.Text;
 
-namespace Valdavia.LowerErrorCheckTool.Common
+namespace Valdavia.Framework.Business
 {
     public class StrFunction
     {
