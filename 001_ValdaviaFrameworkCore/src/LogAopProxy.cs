@@ -98,6 +98,17 @@ namespace Valdavia.Framework.Core
         }
 
         /// <summary>
+        /// 调试日志
+        /// </summary>
+        public static void DebugLog(string info)
+        {
+            if (LogHelper.LogDebug.IsDebugEnabled)
+            {
+                LogHelper.LogDebug.Debug(info);
+            }
+        }
+
+        /// <summary>
         /// 错误日志
         /// </summary>
         public static void DebugLog(string info, Exception se)

@@ -158,25 +158,6 @@ namespace TermAnnotationTool {
             return sGetAnalyseResult(ref TermFileName);
         }
 
-        internal class DllLoader
-        {
-            [DllImport("Kernel32", EntryPoint = "GetProcAddress")]
-            public extern static Int32 GetProcAddress(Int32 handle, String funcname);
-            [DllImport("Kernel32", EntryPoint = "LoadLibrary")]
-            public extern static Int32 LoadLibrary(String funcname);
-            [DllImport("Kernel32", EntryPoint = "FreeLibrary")]
-            public extern static Int32 FreeLibrary(Int32 handle);
-            public static Delegate GetAddress(
-                Int32 dllModule, String functionname, Type t)
-            {
-                Int32 addr = DllLoader.GetProcAddress(dllModule, functionname);
-                if (addr == 0)
-                    return null;
-                else
-                    return Marshal.GetDelegateForFunctionPointer((System.IntPtr)addr, t);
-            }
-        }
-
         /// <summary>
         /// e7登陆。
         /// </summary>

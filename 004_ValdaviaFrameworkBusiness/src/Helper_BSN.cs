@@ -14,9 +14,9 @@ using System.Data;
 
 namespace Valdavia.Framework.Business
 {
-    public class Helper
+    public class BusinessHelper
     {
-        public Helper() { }
+        public BusinessHelper() { }
 
         /// <summary>
         /// 根据用户状态获取能做的事情tr,pr

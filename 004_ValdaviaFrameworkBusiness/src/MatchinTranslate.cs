@@ -16,6 +16,10 @@ namespace Valdavia.Framework.Business
         teGoogle,
         teWorldLingo,
         teYoudao,
+        Baidu,
+        S_DIC,
+        O_DIC,
+        B_DIC,
     }
     public class MatchinTranslate
     {

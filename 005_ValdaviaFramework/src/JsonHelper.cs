@@ -7,7 +7,7 @@ namespace Valdavia.Framework
         /// </summary>
         public static string ToJSON(this object obj)
         {
-            return ToJSON(obj);
+            return Newtonsoft.Json.JsonConvert.SerializeObject(obj);
         }
     }
 

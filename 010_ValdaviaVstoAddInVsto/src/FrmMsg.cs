@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Valdavia.Framework.Business;
-using Valdavia.VstoAddIn.Vsto.Properties;
+using Valdavia.Framework.Business.Properties;
 using System.Drawing.Imaging;
 using System.Drawing.Drawing2D;
 using Valdavia.Framework.Utility;
@@ -123,7 +123,7 @@ namespace Valdavia.Framework.Business
             // into the scrollable detail box. A long message can then still be read in full.
             if (DetailMsg == null || DetailMsg == String.Empty)
             {
-                this.lblMsg.Text = SysConfig.Instance.AppName;
+                this.lblMsg.Text = AppConfig.Instance.AppName;
                 this.txtDetailMsg.Text = Msg;
             }
             else

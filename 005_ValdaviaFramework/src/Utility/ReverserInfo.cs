@@ -15,7 +15,8 @@ namespace Valdavia.Framework.Utility
         public enum Direction
         {
             ASC,
-            DESC
+            DESC,
+            Positive = ASC
         }
 
         public enum Target

@@ -3,8 +3,9 @@ using System.Collections.Generic;
 using System.Text;
 using System.Net.NetworkInformation;
 using System.IO;
-using Raize.CodeSiteLogging;
 using System.Diagnostics;
+using Newtonsoft.Json;
+using Valdavia.Framework.Core;
 
 namespace Valdavia.Framework.Business
 {
@@ -45,7 +46,7 @@ namespace Valdavia.Framework.Business
             }
             catch (Exception ex)
             {
-                CodeSite.SendException(ex);
+                LogHelper.WriteLog(ex);
             }
 
             return workPath;
@@ -132,6 +133,85 @@ namespace Valdavia.Framework.Business
             }
 
             return sList;
+        }
+
+        #region 调试信息
+        public static void TestMsg(string msg)
+        {
+            LogHelper.DebugLog(msg);
+        }
+
+        public static void TestMsg(Exception ex)
+        {
+            LogHelper.WriteLog(ex);
+        }
+
+        public static void TestMsg(string msg, Exception ex)
+        {
+            LogHelper.WriteLog(msg, ex);
+        }
+
+        /// <summary>
+        /// 调试信息：非字符串的值以JSON记录
+        /// </summary>
+        public static void TestMsg(string msg, object value)
+        {
+            LogHelper.DebugLog(msg + (value as string ?? JsonConvert.SerializeObject(value)));
+        }
+
+        public static void TestEnterMethod(string methodName)
+        {
+            LogHelper.DebugLog("进入方法：" + methodName);
+        }
+
+        public static void TestExitMethod(string methodName)
+        {
+            LogHelper.DebugLog("退出方法：" + methodName);
+        }
+
+        public static void LogStandAloneMatchSentTY(string msg, List<StandAloneMatchSentTY> matchSents)
+        {
+            TestMsg(msg, matchSents);
+        }
+
+        public static void LogStandAloneMatchTermTY(string msg, List<StandAloneMatchTermTY> matchTerms)
+        {
+            TestMsg(msg, matchTerms);
+        }
+        #endregion
+
+        /// <summary>
+        /// 单元格内容是否需要翻译：公式、空白和不含文字的内容（如数字）不需要翻译
+        /// </summary>
+        public static bool NeedTrans(string cellText)
+        {
+            if (cellText == null || cellText.Trim().Length == 0 || cellText.StartsWith("="))
+            {
+                return false;
+            }
+            foreach (char c in cellText)
+            {
+                if (char.IsLetter(c))
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// 进程sFileName（不带扩展名）是否已有标题包含appName和windowTitle的窗口
+        /// </summary>
+        public static bool IsExsitsExe(string sFileName, string appName, string windowTitle)
+        {
+            foreach (Process proc in Process.GetProcessesByName(sFileName))
+            {
+                if (proc.MainWindowTitle.Contains(appName) && proc.MainWindowTitle.Contains(windowTitle))
+                {
+                    return true;
+                }
+            }
+            return false;
         }
     }
 }
