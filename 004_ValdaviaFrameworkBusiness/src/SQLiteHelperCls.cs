@@ -9,10 +9,16 @@ namespace Valdavia.Framework.Business
     /// </summary>
     public class SQLiteHelperCls
     {
+        private string _connectionString = "";
+
         /// <summary>
-        /// 连接字符串，如 "Data Source=C:\work\Data\wstdb.db3"
+        /// 连接字符串，如 "Data Source=C:\work\Data\wstdb.db3"；路径中的反斜杠按本机的路径分隔符传给 SQLite
         /// </summary>
-        public string connectionString = "";
+        public string connectionString
+        {
+            get { return _connectionString; }
+            set { _connectionString = value == null ? null : value.Replace('\\', System.IO.Path.DirectorySeparatorChar); }
+        }
 
         /// <summary>
         /// 创建数据库文件

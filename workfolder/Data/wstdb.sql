@@ -1,0 +1,17 @@
+-- 本地语料库 Data\wstdb.db3（翻译记忆）：MatchSentenceDll.dll 在库文件不存在时按此建库。
+-- Src/Tar 为UTF-8文本的BLOB，AddTime 为Unix秒。
+CREATE TABLE sentence (
+  LSID INTEGER PRIMARY KEY AUTOINCREMENT,
+  SSID INTEGER NOT NULL DEFAULT 0,
+  ProjectID TEXT NOT NULL DEFAULT '',
+  DocID TEXT NOT NULL DEFAULT '',
+  AddUserID TEXT NOT NULL DEFAULT '',
+  SrcLangID INTEGER NOT NULL,
+  TarLangID INTEGER NOT NULL,
+  Src BLOB NOT NULL,
+  Tar BLOB NOT NULL,
+  Modify INTEGER NOT NULL DEFAULT 0,
+  TMType TEXT NOT NULL DEFAULT '',
+  AddTime REAL NOT NULL,
+  UNIQUE (SrcLangID, TarLangID, Src, Tar)
+);
