@@ -1,17 +1,10 @@
 namespace Valdavia.Framework.Business
 {
     /// <summary>
-    /// StandAlone句对数据结构
+    /// StandAlone句对数据结构：单机公共库返回的匹配句（Target、Username、Addtime（Unix秒）、MatchRate、Status），
+    /// 与协同服务器的匹配句同形
     /// </summary>
-    public class StandAloneMatchSentTY
+    public class StandAloneMatchSentTY : MatchSent
     {
-        public string Target { get; set; }
-        public string Username { get; set; }
-        /// <summary>
-        /// 添加时间（Unix秒）
-        /// </summary>
-        public double Addtime { get; set; }
-        public double MatchRate { get; set; }
-        public int Status { get; set; }
     }
 }

@@ -746,8 +746,14 @@ namespace Valdavia.VstoAddIn.AddInBase
         /// the network. Any exception stops the remaining steps, sets IsInitError and shows a
         /// message, so later fields keep their initializers or defaults.
         /// </summary>
+        /// <summary>
+        /// 插件的配置实例（供AddInBase中的窗体读取配置）
+        /// </summary>
+        public static SysConfigBase Current { get; private set; }
+
         protected SysConfigBase()
         {
+            Current = this;
             try
             {
                 LoadLanguage();

@@ -297,7 +297,7 @@ namespace Valdavia.VstoAddIn.Vsto
         public string GetCellText(Microsoft.Office.Interop.Excel.Worksheet aTarSheet, string sAddr)
         {
             string sTxt = "";
-            ExcelDocumentConfig cfg = Globals.ThisAddIn.DocumentConfig;
+            DocumentConfig cfg = Globals.ThisAddIn.DocumentConfig;
             Microsoft.Office.Interop.Excel.Worksheet sourceSheet = null;
 
             if (aTarSheet != null)
@@ -467,7 +467,7 @@ namespace Valdavia.VstoAddIn.Vsto
         public string GetCellTextOld()
         {
             string sTxt = "";
-            ExcelDocumentConfig cfg = Globals.ThisAddIn.DocumentConfig;
+            DocumentConfig cfg = Globals.ThisAddIn.DocumentConfig;
             if (_TransMode == ExcelTransMode.SrcTgt)
             {
                 // Returns the current cell's own text whenever it has one; the source sheet is

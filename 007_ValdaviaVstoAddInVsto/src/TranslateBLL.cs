@@ -463,6 +463,7 @@ namespace Valdavia.VstoAddIn.Vsto
                 strSQL.Append("[ID] INTEGER  NOT NULL PRIMARY KEY AUTOINCREMENT,");
                 strSQL.Append("[SheetID] TEXT    NOT NULL,");
                 strSQL.Append("[CellAddr] Char(10)  NOT NULL,");
+                strSQL.Append("[CellInterNo] INTEGER NULL,");
                 strSQL.Append("[Src] BLOB  NULL,");
                 strSQL.Append("[Tar] BLOB  NULL,");
                 strSQL.Append("[AddTime] FLOAT  NULL,");
@@ -470,6 +471,7 @@ namespace Valdavia.VstoAddIn.Vsto
                 strSQL.Append(");");
 
                 SQLiteHelper.ExecuteSql(trans, conn, strSQL.ToString());
+                SQLiteHelper.ExecuteSql(trans, conn, "CREATE TABLE [TbSheets] ([ID] INTEGER NOT NULL PRIMARY KEY AUTOINCREMENT, [SheetName] TEXT NOT NULL);");
 
                 trans.Commit();
             }

@@ -16,7 +16,6 @@ using Office = Microsoft.Office.Core;
 
 using Valdavia.Framework.Business;
 using Valdavia.Framework.Utility;
-using AddIn.ExcelAddIn;
 using Valdavia.VstoAddIn.Vsto;
 
 namespace Valdavia.VstoAddIn.Vsto

@@ -2,13 +2,6 @@ using System.Linq.Expressions;
 
 namespace Valdavia.VstoAddIn.Vsto
 {
-    public enum WordType
-    {
-        None = 0,
-        Term = 1,
-        Word = 2
-    }
-
     /// <summary>
     /// Callback shape for standalone sign-in: takes the user, password and URL, and returns the
     /// caller's chosen result type.

@@ -7,7 +7,6 @@ using Valdavia.Framework.Business;
 using Word = Microsoft.Office.Interop.Word;
 using System.Diagnostics.CodeAnalysis;
 using Valdavia.VstoAddIn.AddInBase;
-using Valdavia.VstoAddIn.Vsto.WordBase;
 using System.Reflection.Emit;
 using Valdavia.Framework.Utility;
 using Newtonsoft.Json;

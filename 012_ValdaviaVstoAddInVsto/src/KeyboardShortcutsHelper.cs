@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Configuration;
 using System.Collections.Specialized;
 using System.Text.RegularExpressions;
-using Valdavia.VstoAddIn.AddInBase.Common;
 
 namespace Valdavia.VstoAddIn.Vsto
 {

@@ -5,6 +5,7 @@
 using System;
 using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using Microsoft.Office.Core;
 using Microsoft.VisualStudio.Tools.Applications.Runtime;
 using Excel = Microsoft.Office.Interop.Excel;
@@ -22,10 +23,12 @@ namespace ExcelHost
         /// <summary>The add-in's startup object (its ThisAddIn), null until LoadAddIn.</summary>
         public IStartup AddIn { get; private set; }
 
-        /// <summary>Loads the add-in, then opens the workbook (a new one when null), as Excel does on start.</summary>
+        /// <summary>Loads the add-in, then opens the workbook (a new one when null), as Excel does on start. Without
+        /// HostForm the main window is a hidden form, so that the add-in's windows can take it as their owner.</summary>
         public static ExcelHostSession Start(string workbook, string addInPath)
         {
             ExcelHostSession session = new ExcelHostSession();
+            session.Application.Hwnd = unchecked((int)new Form { ShowInTaskbar = false }.Handle.ToInt64());
             session.LoadAddIn(addInPath);
             session.Open(workbook);
             return session;

@@ -67,6 +67,13 @@ namespace Valdavia.Engines
                     for (int n = Math.Min(longest, text.Length - i); n > 0; n--)
                         ends.Add(i + n);
                 }
+                else if (!toChinese && EngineText.IsWordChar(text[i]))
+                {
+                    int j = i;
+                    while (j < text.Length && EngineText.IsWordChar(text[j]) && !EngineText.IsCjk(text[j]))
+                        j++;
+                    ends.Add(j);
+                }
                 int end = ends.Count > 0 ? ends[ends.Count - 1] : i + 1;
                 string piece = text.Substring(i, end - i), found;
                 foreach (int candidate in ends)
