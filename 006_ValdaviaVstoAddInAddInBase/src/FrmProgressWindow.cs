@@ -30,6 +30,21 @@ namespace Valdavia.VstoAddIn.AddInBase
         }
 
         /// <summary>
+        /// 所属窗口没有句柄（未找到）时不设所属窗口
+        /// </summary>
+        public new void Show(IWin32Window owner)
+        {
+            if (owner == null || owner.Handle == System.IntPtr.Zero)
+            {
+                base.Show();
+            }
+            else
+            {
+                base.Show(owner);
+            }
+        }
+
+        /// <summary>
         /// 报告进度（0-100）与说明
         /// </summary>
         public void ReportProgress(int currentProgress, string txtInfo)

@@ -20,7 +20,7 @@ namespace Valdavia.VstoAddIn.Vsto
 		{
 			get
 			{
-				if (_Instance == null)
+				if (_Instance == null || _Instance.IsDisposed)
 				{
 					_Instance = new FormAddTerm();
 				}

@@ -27,6 +27,7 @@ namespace Valdavia.VstoAddIn.Vsto
         {
             _onSaveOption = onSaveOption;
             Text = MultiLanSwitchMana.GetALanguageText("设置属性");
+            panContent.AutoSize = false;
             ClientSize = new Size(430, 560);
             StartPosition = FormStartPosition.CenterScreen;
             ShowInTaskbar = false;

@@ -155,6 +155,7 @@ namespace Valdavia.VstoAddIn.Vsto
                 if (nDocConfig.IsUseLeftPnl == 0)
                 {
                     nDocConfig.ReadPublicOptions();
+                    BLLOperate.Instance.OnCallBackSaveOption();
 
                     #region 创建本地数据库文件，并打开
                     //如果是在某个目录下的文件，则创建在该目录下，否则放在"我的文档目录下"

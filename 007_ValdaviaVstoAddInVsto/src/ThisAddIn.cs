@@ -452,8 +452,8 @@ namespace Valdavia.VstoAddIn.Vsto
             {
                 String fileName = Path.GetFileName(Wb.FullName);
 
-                bool stepone = WorkingbookPath.Contains(@"\");
-                bool twopace = WorkingbookPath.Split(new string[] { @"\" }, StringSplitOptions.RemoveEmptyEntries).Length >= 2;
+                bool stepone = WorkingbookPath.Contains(Path.DirectorySeparatorChar.ToString());
+                bool twopace = WorkingbookPath.Split(new string[] { Path.DirectorySeparatorChar.ToString() }, StringSplitOptions.RemoveEmptyEntries).Length >= 2;
                 if (stepone)
                 {
                     if (twopace)
@@ -783,6 +783,9 @@ namespace Valdavia.VstoAddIn.Vsto
                 MenuAndToolBar.Instance.RefreshRibbonStates(docConfig);
                 ExcelHelper.LogDocumentConfig("激活稿件的DocConfig：", docConfig);
                 Globals.ThisAddIn.ActivedWorkBook = Wb;
+                AutoTranslateCls.ActiveSheetID = "";
+                ExcelSpirit.Instance.ActivedSheetID = "";
+                ExcelSpirit.Instance.CurrentSrcSheet = null;
 
                 ManuscriptStartupMode StartupMode = ManuscriptStartupMode.StandAlone;
                 if (docConfig != null)

@@ -41,6 +41,15 @@ namespace Valdavia.VstoAddIn.Vsto
         public TUseTranslate CorporaPriorityMatchType = TUseTranslate.None;
         public double CorporaPriorityMatchRate = 0d;
         public bool needProtect;
+        /// <summary>
+        /// Word：公共库匹配句、本地库匹配句、添加时间、添加人、审核状态、术语
+        /// </summary>
+        public List<MatchSent> matchSents;
+        public System.Collections.ArrayList locationSentsArrayList;
+        public string addTime = "";
+        public string addUser = "";
+        public string auditStatus = "";
+        public List<MatchTerm> matchTerms;
 
         private string _RecordId;
         public string RecordId

@@ -49,8 +49,7 @@ namespace Valdavia.VstoAddIn.Vsto
         }
 
         /// <summary>
-        /// The finalizer runs FreeCheckObj and FreeLibrary. If Uninstall already ran, the same
-        /// handle is freed again because _hDLL is not cleared.
+        /// The finalizer runs FreeCheckObj and FreeLibrary unless Uninstall already ran.
         /// </summary>
         ~CheckError()
         {
@@ -101,6 +100,7 @@ namespace Valdavia.VstoAddIn.Vsto
                     _FreeCheckObj();
                 }
                 DllLoader.FreeLibrary(_hDLL);
+                _hDLL = 0;
             }
         }
         #endregion

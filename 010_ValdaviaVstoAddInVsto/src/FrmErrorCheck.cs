@@ -10,7 +10,6 @@ using Valdavia.Framework.Utility;
 using Valdavia.Framework.Core;
 using Valdavia.VstoAddIn.AddInBase;
 using System.ComponentModel;
-using Valdavia.Framework.Core.UiFramework.CustomUI;
 using System.IO;
 using System.Diagnostics;
 using System.Text.RegularExpressions;
@@ -501,6 +500,8 @@ namespace Valdavia.VstoAddIn.Vsto
             ////定义连接列         
             dgvCheckResult.DataSource = ListWordTranslateUnits;
             DataGridViewLinkColumn link = new DataGridViewLinkColumn();
+            ////插入一列（先插入：Mono的链接列只在属于表格后才能设置其链接属性）
+            dgvCheckResult.Columns.Insert(0, link);
             link.Name = "Operate";
             link.Text = "翻译";
             link.HeaderText = "操作";
@@ -510,8 +511,6 @@ namespace Valdavia.VstoAddIn.Vsto
             link.VisitedLinkColor = Color.FromArgb(74, 107, 130);
             link.ActiveLinkColor = Color.Red;
             link.TrackVisitedState = false;
-            ////插入一列
-            dgvCheckResult.Columns.Insert(0, link);
 
             dgvCheckResult.AllowUserToAddRows = false;//不自动添加新行
 

@@ -34,7 +34,7 @@ namespace Valdavia.VstoAddIn.Vsto
         /// </summary>
         /// <param name="application"></param>
         /// <param name="_workFilePath"></param>
-        public static void CloseWord(ApplicationClass application, string _workFilePath)
+        public static void CloseWord(Application application, string _workFilePath)
         {
             // Every failure is swallowed, so callers get no signal that Word did not quit or the
             // file was not deleted.

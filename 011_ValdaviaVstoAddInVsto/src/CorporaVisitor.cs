@@ -8,10 +8,8 @@ using Valdavia.Framework.Business;
 using Valdavia.Framework.Core;
 using Valdavia.Framework.Utility;
 using Newtonsoft.Json;
-using Valdavia.VstoAddIn.Vsto.Pane;
 using System.Management;
 using System.Windows.Forms;
-using Valdavia.VstoAddIn.Vsto.Utility;
 
 namespace Valdavia.VstoAddIn.Vsto
 {

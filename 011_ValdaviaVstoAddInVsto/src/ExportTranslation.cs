@@ -1483,7 +1483,7 @@ namespace Valdavia.VstoAddIn.Vsto
                 }
             }
 
-            thCount--;
+            Interlocked.Decrement(ref thCount);
         }
 
         /// <summary>
@@ -1511,7 +1511,7 @@ namespace Valdavia.VstoAddIn.Vsto
                             Word.Range range = srcBookMarkList[index].Range.Paragraphs.First.Range.Duplicate;
                             range.End -= 1;
                             range.Start = range.End;
-                            tarStringPosition.Add(srcBookMarkList[index].Name, range);
+                            lock (tarStringPosition) tarStringPosition.Add(srcBookMarkList[index].Name, range);
                         }
                         srcBookMarkList[index].Range.Font.Hidden = 0;
                         srcBookMarkList[index].Range.Shading.BackgroundPatternColor = Word.WdColor.wdColorWhite;
@@ -1526,7 +1526,7 @@ namespace Valdavia.VstoAddIn.Vsto
                     }
                 }
             }
-            thCount--;
+            Interlocked.Decrement(ref thCount);
         }
 
         /// <summary>
@@ -1563,7 +1563,7 @@ namespace Valdavia.VstoAddIn.Vsto
                     index++;
                 }
             }
-            thCount--;
+            Interlocked.Decrement(ref thCount);
         }
 
         /// <summary>
@@ -1595,7 +1595,7 @@ namespace Valdavia.VstoAddIn.Vsto
                     index++;
                 }
             }
-            thCount--;
+            Interlocked.Decrement(ref thCount);
         }
 
         /// <summary>
@@ -1628,7 +1628,7 @@ namespace Valdavia.VstoAddIn.Vsto
                     index++;
                 }
             }
-            thCount--;
+            Interlocked.Decrement(ref thCount);
         }
         
         /// <summary>
@@ -1654,7 +1654,7 @@ namespace Valdavia.VstoAddIn.Vsto
                     index++;
                 }
             }
-            thCount--;
+            Interlocked.Decrement(ref thCount);
         }
 
         public static void DealFooterInfo(Word.Range range)
@@ -1763,11 +1763,11 @@ namespace Valdavia.VstoAddIn.Vsto
                     workCount++;
                     index++;
                 }
-                thCount--;
+                Interlocked.Decrement(ref thCount);
             }
             catch(Exception ex)
             {
-                thCount--;
+                Interlocked.Decrement(ref thCount);
                 var str = ex.ToString();
                 Msg.ShowMsgBox(str);
             }
@@ -1797,7 +1797,7 @@ namespace Valdavia.VstoAddIn.Vsto
                     ExportTranslation.workCount++;
                 }
             }
-            thCount--;
+            Interlocked.Decrement(ref thCount);
         }
 
         private void btnCancel_Click(object sender, EventArgs e)

@@ -228,6 +228,8 @@ namespace Valdavia.VstoAddIn.Vsto
             if (StandAloneLogin(user, pwd))
             {
                 aDoc.UserID = user;
+                aDoc.SessionID = SysConfig.Instance.WTMsessID;
+                aDoc.Tcat2WSUrl = SysConfig.Instance.Tcat2WSUrl;
                 aDoc.ProjectID = "ProjectID_" + BusinessHelper.GetUserNameFromUserId(aDoc.UserID) + "_" + aDoc.SrcLanID.ToString() + "_" + aDoc.TarLanID.ToString();
 
                 //生成参数文件

@@ -185,6 +185,10 @@ namespace Valdavia.VstoAddIn.Vsto
 
             // 插入操作列并命名
             DataGridViewLinkColumn operateColumn = new DataGridViewLinkColumn();
+            // Appended after the bound columns so their indexes stay as generated. DisplayIndex
+            // below moves it to the front on screen. (Inserted before its link settings: Mono's
+            // link column sets them only once it belongs to a grid.)
+            dgvCheckResult.Columns.Insert(dgvCheckResult.Columns.Count, operateColumn);
             operateColumn.Name = "Operate";
             operateColumn.Text = "翻译";
             operateColumn.HeaderText = "操作";
@@ -195,9 +199,6 @@ namespace Valdavia.VstoAddIn.Vsto
             operateColumn.ActiveLinkColor = Color.Red;
             operateColumn.TrackVisitedState = false;
 
-            // Appended after the bound columns so their indexes stay as generated. DisplayIndex
-            // below moves it to the front on screen.
-            dgvCheckResult.Columns.Insert(dgvCheckResult.Columns.Count, operateColumn);
             dgvCheckResult.AllowUserToAddRows = false;
 
             // These columns are generated from TextEntity's public properties, so the names Range,

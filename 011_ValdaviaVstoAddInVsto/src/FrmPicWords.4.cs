@@ -8,8 +8,6 @@ using Valdavia.Framework.Business;
 using Valdavia.Framework.Core;
 using Valdavia.Framework.Utility;
 using Valdavia.VstoAddIn.AddInBase;
-using Valdavia.VstoAddIn.AddInBase.Enums;
-using Valdavia.VstoAddIn.AddInBase.Views;
 
 namespace Valdavia.VstoAddIn.Vsto
 {

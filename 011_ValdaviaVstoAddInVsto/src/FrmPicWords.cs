@@ -15,7 +15,6 @@ using Valdavia.VstoAddIn.AddInBase;
 using System.Management;
 using Microsoft.Win32;
 using System.Runtime.InteropServices;
-using Valdavia.VstoAddIn.Vsto.Word2007;
 using Font = System.Drawing.Font;
 namespace Valdavia.VstoAddIn.Vsto
 {

@@ -606,7 +606,7 @@ namespace Valdavia.VstoAddIn.Vsto
 
                         if (Helper.ContainBySentencePair(bmSource.Range.Text, bmTarget.Range.Text, thisSrc, thisTar))
                         {
-                            bool b = WordOptFunc.Instance.ExecuteFind(Globals.ThisAddIn.WSelection.Find, thisTar);
+                            bool b = WordOptFunc.Instance.ExecuteFind(Globals.ThisAddIn.WSelection.Find, thisTar, System.Type.Missing, System.Type.Missing);
 
                             if (b)
                             {
@@ -684,7 +684,7 @@ namespace Valdavia.VstoAddIn.Vsto
 
                         if (Helper.ContainBySentencePair(bmSource.Range.Text, bmTarget.Range.Text, thisSrc, thisTar))
                         {
-                            bool b = WordOptFunc.Instance.ExecuteFind(Globals.ThisAddIn.WSelection.Find, thisTar);
+                            bool b = WordOptFunc.Instance.ExecuteFind(Globals.ThisAddIn.WSelection.Find, thisTar, System.Type.Missing, System.Type.Missing);
 
                             if (b)
                             {

@@ -19,7 +19,7 @@ namespace Valdavia.VstoAddIn.Vsto
         /// </summary>
         private static FrmSubmitRevisionCorpus _instance;
         /// <summary>
-        /// Read once when the form is built and passed to every AppendSentence call.
+        /// Read when the form is built and again each time it is shown; passed to every AppendSentence call.
         /// </summary>
         private DocumentConfig _DocConfig = Globals.ThisAddIn.GetWorkConfig();
 
@@ -142,7 +142,7 @@ namespace Valdavia.VstoAddIn.Vsto
             get 
             {
                 // The collection is cached on the first read. Because the form is a singleton,
-                // later reads return that same collection unless the setter replaces it.
+                // showing it drops the cache, so each showing reads the active document's.
                 if (_ThisDocumentBookmarks == null)
                 {
                     _ThisDocumentBookmarks = Globals.ThisAddIn.ThisDocument.Bookmarks; ;
@@ -753,6 +753,8 @@ namespace Valdavia.VstoAddIn.Vsto
         {
             if (this.Visible)
             {
+                ThisDocumentBookmarks = null;
+                _DocConfig = Globals.ThisAddIn.GetWorkConfig();
                 this.lblMsg.Text = "";
                 this.lblMsg.ForeColor = Color.Black;
                 this.prTransmit.Value = 0;

@@ -334,6 +334,7 @@ namespace Valdavia.VstoAddIn.Vsto
                                     var oldNode = StringXmlNodeList[j];
                                     if (oldNode.NodeType == XmlNodeType.Text)
                                     {
+                                        newCellText = System.Net.WebUtility.HtmlDecode(newCellText);
                                         if (oldNode.Value != newCellText)
                                         {
                                             oldNode.Value = newCellText;

@@ -93,6 +93,8 @@ namespace Valdavia.VstoAddIn.Vsto
         protected override void LoadMySysConfig(IniFile file)
         {
             E7ServiceUrl = file.IniReadValue("E7login", "ServiceUrl");
+            MultiLanSwitchMana.Instance.ConnectionString = "Data Source=" + PubFunction.WorkPath() + @"Data\MultiLanguage.db3";
+            MultiLanSwitchMana.LanID = int.Parse(LanguagelocalizationID);
         }
 
         /// <summary>

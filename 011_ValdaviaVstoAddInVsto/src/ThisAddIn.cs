@@ -7,11 +7,7 @@ using System.Collections.Generic;
 using Valdavia.Framework.Business;
 using Valdavia.Framework.Utility;
 using Valdavia.Framework.Core;
-using Valdavia.Framework.Valdavia_Interface;
-using Valdavia.VstoAddIn.Utility;
-using Valdavia.VstoAddIn.Vsto.WordBase.WordDataDeal;
 using Valdavia.VstoAddIn.Vsto.WordBase.CommRibbonButtons;
-using Valdavia.VstoAddIn.Vsto.WordBase.WordDataDeal.WordXML;
 using Valdavia.VstoAddIn.AddInBase;
 
 namespace Valdavia.VstoAddIn.Vsto
@@ -383,10 +379,11 @@ namespace Valdavia.VstoAddIn.Vsto
             {
                 aDocConfig = this.GetCurrentConfig(Doc);
                 
-                // The ribbon state and the active document are refreshed only when the active
-                // document changes. activeDoc is cleared for documents without the left panel, so
+                // The ribbon state and the active document are refreshed when the active document
+                // changes, or when it is a document without the left panel (a newly opened one is
+                // already activeDoc). activeDoc is cleared for documents without the left panel, so
                 // later lookups with a null document fall back to Word's ActiveDocument.
-                if (!Doc.Equals(this.activeDoc))
+                if (!Doc.Equals(this.activeDoc) || aDocConfig == null || aDocConfig.IsUseLeftPnl != 1)
                 {
                     if (aDocConfig == null)
                     {

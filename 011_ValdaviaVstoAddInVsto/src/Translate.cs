@@ -694,6 +694,10 @@ namespace Valdavia.VstoAddIn.Vsto
             // set above.
             msr = SentRecUsingByTLX(msr, _DocConfig, TarText, bModify, bTransed, tmtype, tmUserName);
             myMatchSent.AppendSentence(msr);
+            if (_DocConfig.TeamWorkBool || SysConfig.Instance.IsConnectedWTM)
+            {
+                new CorporaVisitor().CallSentenceAdd(_DocConfig, SrcText, TarText, tmtype, bTransed);
+            }
             PubFunction.TestExitMethod("AppendSentence");
         }
 
@@ -1600,7 +1604,7 @@ namespace Valdavia.VstoAddIn.Vsto
             }
 
             string termFile = PubFunction.WorkPath() + "TermFile.txt";
-            if (!myWattUnicode.ExportTerm(_DocConfig.SrcLanID, _DocConfig.TarLanID, _DocConfig.HangYeName,
+            if (!myWattUnicode.ExportTerm(_DocConfig.SrcLanID, _DocConfig.TarLanID, _DocConfig.HangYeID,
                 termFile))
             {
                 return null;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Collections;
-using Valdavia.Framework.ExtendMethods;
 using Valdavia.Framework.Utility;
 using Valdavia.Framework.Business;
 using Valdavia.VstoAddIn.AddInBase;

@@ -265,7 +265,7 @@ namespace Valdavia.VstoAddIn.Vsto
             PubFunction.TestMsg(string.Format("Original Range start:{0},end:{1},text:{2}", cleanRange.Start, cleanRange.End, cleanRange.Text));
 
             string text = "";
-            Microsoft.Office.Interop.Word.Range tmpRange = InlineShapeOperation.Instance.TrimBlanksAndInlineShapes(srcRange, ref text);
+            Microsoft.Office.Interop.Word.Range tmpRange = InlineShapeOperation.Instance.TrimBlanksAndInlineShapes(srcRange, out text);
             if (InlineShapeOperation.Instance.ContainInlineShape(tmpRange))//防止删除tmpRange.Text为null时，出错
             {
                 // With inline shapes present, the search text is rebuilt with ^g in their place so

@@ -16,7 +16,7 @@ namespace Valdavia.VstoAddIn.Vsto
     /// c_Viewprojectterm as its GetALanguageText key, so keep both in step when renaming that
     /// caption.
     /// </summary>
-    internal class WordButtonEvent
+    internal partial class WordButtonEvent
     {
         #region 定义菜单项的标题
         /// <summary>

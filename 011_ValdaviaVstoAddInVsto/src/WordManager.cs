@@ -12,7 +12,7 @@ namespace Valdavia.VstoAddIn.Vsto
     /// <summary>
     /// Word, 句子级别的的管理类
     /// </summary>
-    public class WordManager
+    public partial class WordManager
     {
         public static int id = 0;
         public static int p = 0;
@@ -169,7 +169,7 @@ namespace Valdavia.VstoAddIn.Vsto
             return bResult;
         }
 
-        public static List<LostTransUnit> GetTextExcludeBookmark(Word.Document wordDocument, FrmLeakCheck frmMain, out string txtFile)
+        public static List<LostTransUnit> GetTextExcludeBookmark(Word.Document wordDocument, FrmLeakCheck2 frmMain, out string txtFile)
         {
             List<LostTransUnit> lstRet = new List<LostTransUnit>();
             try

@@ -54,6 +54,8 @@ namespace WordHost
         public void LoadAddIn(string path)
         {
             string dir = Path.GetDirectoryName(Path.GetFullPath(path));
+            // The add-in's folder on PATH, as Windows' own folder is: programs it starts by bare name (Explorer) are found there.
+            Environment.SetEnvironmentVariable("PATH", dir + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH"));
             AppDomain.CurrentDomain.AssemblyResolve += (o, e) =>
             {
                 string f = Path.Combine(dir, new AssemblyName(e.Name).Name + ".dll");

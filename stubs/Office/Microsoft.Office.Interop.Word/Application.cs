@@ -216,6 +216,7 @@ namespace Microsoft.Office.Interop.Word
 
     public class Options
     {
+        public Options() { DeletedTextMark = WdDeletedTextMark.wdDeletedTextMarkStrikeThrough; }
         public WdDeletedTextMark DeletedTextMark { get; set; }
         public bool CheckSpellingAsYouType { get; set; }
         public bool CheckGrammarAsYouType { get; set; }

@@ -177,7 +177,15 @@ namespace Microsoft.Office.Interop.Word
                 else if (wild && (c == '(' || c == ')')) sb.Append(c);
                 else sb.Append(Regex.Escape(c.ToString()));
             }
-            return whole && !wild ? "(?<![\\w])" + sb + "(?![\\w])" : sb.ToString();
+            if (!whole || wild || text.Length == 0) return sb.ToString();
+            return (Latin(text[0]) ? "(?<![\\w])" : "") + sb + (Latin(text[text.Length - 1]) ? "(?![\\w])" : "");
+        }
+
+        /// <summary>Whole words are matched only where a word of a spaced script begins or ends (as Word, which does
+        /// not apply the option to East Asian text).</summary>
+        private static bool Latin(char c)
+        {
+            return char.IsLetterOrDigit(c) && c < 0x2E80;
         }
     }
 

@@ -22,7 +22,8 @@ namespace Microsoft.Office.Interop.Word
         {
             get
             {
-                IEnumerable<Bookmark> l = d.Bms.ToArray();
+                IEnumerable<Bookmark> l;
+                lock (d.Sync) l = d.Bms.ToArray();
                 return within == null ? l.OrderBy(b => b.Name, StringComparer.OrdinalIgnoreCase).ToList() : l.Where(b => within.Hit(b.R)).OrderBy(b => b.R.s).ToList();
             }
         }
@@ -45,9 +46,13 @@ namespace Microsoft.Office.Interop.Word
         {
             if (Name == null || !Regex.IsMatch(Name, @"^[\p{L}_][\p{L}\p{N}_]{0,39}$")) throw new COMException("Bad bookmark name.");
             Range r = Range as Range ?? d.Win.Selection;
-            d.Bms.RemoveAll(b => string.Equals(b.Name, Name, StringComparison.OrdinalIgnoreCase));
-            Bookmark bm = new Bookmark(Name, new Range(d.Main, r.s, r.e));
-            d.Bms.Add(bm);
+            Bookmark bm;
+            lock (d.Sync)
+            {
+                d.Bms.RemoveAll(b => string.Equals(b.Name, Name, StringComparison.OrdinalIgnoreCase));
+                bm = new Bookmark(Name, new Range(d.Main, r.s, r.e));
+                d.Bms.Add(bm);
+            }
             d.Notify(true);
             return bm;
         }
@@ -63,7 +68,7 @@ namespace Microsoft.Office.Interop.Word
         public int End { get { return R.e; } set { R.End = value; } }
         public WdStoryType StoryType { get { return R.StoryType; } }
         public void Select() { R.Select(); }
-        public void Delete() { R.St.Doc.Bms.Remove(this); R.St.Doc.Notify(true); }
+        public void Delete() { lock (R.St.Doc.Sync) R.St.Doc.Bms.Remove(this); R.St.Doc.Notify(true); }
     }
 
     /// <summary>Comments (sorted by position); each has its reference mark "\x05" in the text after its scope.</summary>
@@ -137,9 +142,12 @@ namespace Microsoft.Office.Interop.Word
         internal List<int[]> Segments()
         {
             List<int[]> l = new List<int[]>();
-            string t = R.St.Sub(R.s, R.e);
-            int a = 0;
-            for (int i = t.IndexOf("\r\a"); i >= 0; i = t.IndexOf("\r\a", a)) { l.Add(new[] { R.s + a, R.s + i + 2 }); a = i + 2; }
+            lock (R.St.Doc.Sync)
+            {
+                string t = R.St.Sub(R.s, R.e);
+                int a = 0;
+                for (int i = t.IndexOf("\r\a"); i >= 0; i = t.IndexOf("\r\a", a)) { l.Add(new[] { R.s + a, R.s + i + 2 }); a = i + 2; }
+            }
             return l;
         }
 
@@ -208,7 +216,7 @@ namespace Microsoft.Office.Interop.Word
     {
         private readonly Range r;
         internal Cell(Range r) { this.r = r; }
-        public Range Range { get { return new Range(r.St, r.s, r.e) { cell = true }; } }
+        public Range Range { get { lock (r.St.Doc.Sync) return new Range(r.St, r.s, r.e) { cell = true }; } }
     }
 
     public class Columns : Coll<Column> { internal Columns(IEnumerable<Column> c) : base(c) { } }

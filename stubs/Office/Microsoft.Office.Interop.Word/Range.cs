@@ -1,5 +1,6 @@
 // Stand-in for Word's Range, Selection, Font, Shading and the unit collections (Microsoft.Office.Interop.Word
-// is not served here). A Range is a live [Start,End) span of a story; it moves with edits before it.
+// is not served here). A Range is a live [Start,End) span of a story; it moves with edits before it;
+// an edit reads its span and changes the text under the document's lock, as Word runs one call at a time.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -35,13 +36,16 @@ namespace Microsoft.Office.Interop.Word
             }
             set
             {
-                bool keep = cell && e - s >= 2 && St.T.ToString(e - 2, 2) == "\r\a";
-                St.Replace(s, keep ? e - 2 : e, value ?? "", this, null);
-                if (keep) e += 2;
+                lock (St.Doc.Sync)
+                {
+                    bool keep = cell && e - s >= 2 && St.T.ToString(e - 2, 2) == "\r\a";
+                    St.Replace(s, keep ? e - 2 : e, value ?? "", this, null);
+                    if (keep) e += 2;
+                }
             }
         }
 
-        public Range Duplicate { get { return new Range(St, s, e); } }
+        public Range Duplicate { get { lock (St.Doc.Sync) return new Range(St, s, e); } }
         public void SetRange(int Start, int End) { s = Math.Max(0, Math.Min(Start, St.Len)); e = Math.Max(s, Math.Min(End, St.Len)); }
         public bool InRange(Range Range) { return Range.St == St && s >= Range.s && e <= Range.e; }
         public void Select() { if (St.Main && St.Doc.Win != null) St.Doc.Win.Selection.SetRange(s, e); }
@@ -142,6 +146,8 @@ namespace Microsoft.Office.Interop.Word
         public Tables Tables { get { return new Tables(St.Doc, St.Doc.Tbls.Where(t => Hit(t.R))); } }
         public Fields Fields { get { return new Fields(Field.Scan(this)); } }
         public Revisions Revisions { get { return new Revisions(Revision.Scan(this)); } }
+        /// <summary>Inline pictures: each '\x01' character of the story, as Word reports them in Range.Text.</summary>
+        public InlineShapes InlineShapes { get { return new InlineShapes(Enumerable.Range(s, e - s).Where(i => St.T[i] == '\x01').Select(i => new InlineShape(new Range(St, i, i + 1)))); } }
         public XMLNodes XMLNodes { get { return new XMLNodes(St.Doc.Xml.Where(x => x.R.St == St && Hit(x.R)).OrderBy(x => x.R.s).ThenByDescending(x => x.R.e)); } }
 
         /// <summary>Whether the span r overlaps this range (an empty one counts when it touches it).</summary>
@@ -201,7 +207,7 @@ namespace Microsoft.Office.Interop.Word
         }
 
         /// <summary>Sets the value on every character; wdUndefined (a mixed value read back) changes nothing.</summary>
-        private void Set(object value, Func<Fmt, Fmt> f) { if (!Equals(value, 9999999) && !Equals(value, 9999999f) && !Equals(value, "")) r.St.Format(r.s, r.e, f); }
+        private void Set(object value, Func<Fmt, Fmt> f) { if (!Equals(value, 9999999) && !Equals(value, 9999999f) && !Equals(value, "")) lock (r.St.Doc.Sync) r.St.Format(r.s, r.e, f); }
 
         public WdColor Color { get { return (WdColor)Get(f => f.Color, 9999999); } set { Set((int)value, f => { f.Color = (int)value; return f; }); } }
         public float Size { get { return Get(f => f.Size, 9999999f); } set { Set(value, f => { f.Size = value; return f; }); } }
@@ -219,8 +225,8 @@ namespace Microsoft.Office.Interop.Word
     {
         private readonly Range r;
         internal Shading(Range r) { this.r = r; }
-        public WdColor BackgroundPatternColor { get { return r.Font.Shade; } set { if ((int)value != 9999999) r.St.Format(r.s, r.e, f => { f.Shade = (int)value; return f; }); } }
-        public WdTextureIndex Texture { get { return (WdTextureIndex)r.Font.Tex; } set { r.St.Format(r.s, r.e, f => { f.Texture = (int)value; return f; }); } }
+        public WdColor BackgroundPatternColor { get { return r.Font.Shade; } set { if ((int)value != 9999999) lock (r.St.Doc.Sync) r.St.Format(r.s, r.e, f => { f.Shade = (int)value; return f; }); } }
+        public WdTextureIndex Texture { get { return (WdTextureIndex)r.Font.Tex; } set { lock (r.St.Doc.Sync) r.St.Format(r.s, r.e, f => { f.Texture = (int)value; return f; }); } }
     }
 
     /// <summary>Paragraph alignment is not kept; paragraph shading is the characters' shading.</summary>
@@ -248,6 +254,16 @@ namespace Microsoft.Office.Interop.Word
         public T First { get { return this[1]; } }
         public T Last { get { return this[L.Count]; } }
         public IEnumerator GetEnumerator() { return L.GetEnumerator(); }
+    }
+
+    public enum WdInlineShapeType { wdInlineShapeEmbeddedOLEObject = 1, wdInlineShapePicture = 3 }
+    public class InlineShapes : Coll<InlineShape> { internal InlineShapes(IEnumerable<InlineShape> i) : base(i) { } }
+
+    public class InlineShape
+    {
+        internal InlineShape(Range r) { Range = r; }
+        public Range Range { get; private set; }
+        public WdInlineShapeType Type { get { return WdInlineShapeType.wdInlineShapePicture; } }
     }
 
     public class Paragraphs : Coll<Paragraph> { internal Paragraphs(IEnumerable<Paragraph> i) : base(i) { } }

@@ -48,17 +48,20 @@ namespace Microsoft.Office.Interop.Word
 
         internal string Sub(int a, int b) { lock (Doc.Sync) return T.ToString(a, b - a); }
 
-        /// <summary>The text of [a,b) as Range.Text gives it: hidden text left out unless the view shows it
-        /// (map: the position of each character returned, null when nothing was left out).</summary>
+        /// <summary>The text of [a,b) as Range.Text gives it: hidden text left out unless the view shows it, deleted
+        /// revisions left out while Options.DeletedTextMark hides them (map: the position of each character returned,
+        /// null when nothing was left out).</summary>
         internal string Visible(int a, int b, out List<int> map)
         {
             lock (Doc.Sync)
             {
                 map = null;
-                if (!Main || Doc.Win.View.ShowHiddenText || Doc.Win.View.ShowAll) return T.ToString(a, b - a);
+                bool hidden = Main && !Doc.Win.View.ShowHiddenText && !Doc.Win.View.ShowAll;
+                bool deleted = Main && Doc.Application.Options.DeletedTextMark == WdDeletedTextMark.wdDeletedTextMarkHidden;
+                if (!hidden && !deleted) return T.ToString(a, b - a);
                 StringBuilder sb = new StringBuilder();
                 map = new List<int>();
-                for (int i = a; i < b; i++) if (F[i].Hidden == 0) { sb.Append(T[i]); map.Add(i); }
+                for (int i = a; i < b; i++) if (!(hidden && F[i].Hidden != 0) && !(deleted && F[i].Rev == 2)) { sb.Append(T[i]); map.Add(i); }
                 return sb.ToString();
             }
         }

@@ -80,14 +80,42 @@ namespace Valdavia.Framework.Business
             for (int i = 0; i < procs.Length; i++)
             {
                 // ProcessName carries no ".exe", so sFileName must be given without the extension
-                // to match.
-                if (procs[i].ProcessName == sFileName)
+                // to match. Under Mono a managed program's process bears the runtime's name (mono-sgen),
+                // so its program file is looked for on its command line.
+                try
                 {
-                    procs[i].Kill();
-                    // Only the first matching process is killed, even when several share the name.
-                    break;
+                    if (procs[i].ProcessName == sFileName || MonoProgramName(procs[i]) == sFileName)
+                    {
+                        procs[i].Kill();
+                        // Only the first matching process is killed, even when several share the name.
+                        break;
+                    }
+                }
+                catch (InvalidOperationException)
+                {
+                    // 进程在查看时已退出（其 /proc 项也随之消失：IOException）
+                }
+                catch (IOException)
+                {
                 }
             }
+        }
+
+        /// <summary>
+        /// Mono 运行的托管程序：命令行（/proc/&lt;pid&gt;/cmdline）中程序文件的名字（不带扩展名）；其他进程为 null
+        /// </summary>
+        private static string MonoProgramName(Process proc)
+        {
+            string cmdline = "/proc/" + proc.Id + "/cmdline";
+            if (!proc.ProcessName.StartsWith("mono") || !File.Exists(cmdline))
+                return null;
+            string[] args = File.ReadAllText(cmdline).Split('\0');
+            for (int i = 1; i < args.Length; i++)
+            {
+                if (!args[i].StartsWith("-"))
+                    return Path.GetFileNameWithoutExtension(args[i].Replace('\\', '/'));
+            }
+            return null;
         }
 
         #endregion
