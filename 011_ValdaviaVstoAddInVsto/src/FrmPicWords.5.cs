@@ -320,6 +320,7 @@ namespace Valdavia.VstoAddIn.Vsto
             aTransInfo.MatchRate = _Record.MatchRate;
             aTransInfo.Transed = _Record.Transed;
             aTransInfo.tmtype = tmtype;
+            aTransInfo.IsXmlText = XmlManager.HasData;
             UserTrans.Instance.SaveTrans(aTransInfo, false, docConfig, targetHaveChage, tmtype);
             AppendSentenceDelegate append = Translate.Instance.AppendSentence;
             append.BeginInvoke(src, tar, docConfig, targetHaveChage, _Record.Transed ? 1 : 0, tmtype, tmUserName, null, null);

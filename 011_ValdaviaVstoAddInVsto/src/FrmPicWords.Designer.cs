@@ -89,7 +89,7 @@ namespace Valdavia.VstoAddIn.Vsto
             // pnlTop：匹配率、来源、工具按钮、插入与关闭
             // 
             pnlTop.Dock = DockStyle.Top;
-            pnlTop.Height = 26;
+            pnlTop.Size = new Size(628, 26);
             pnlTop.BackColor = Color.FromArgb(240, 249, 255);
             pnlTop.Controls.AddRange(new Control[] { tsTools, tsBtnUndo, btnInsertXml, lbConfig, picHide, lbClose, lblLocalMachine, lblRate, label1 });
             pnlTop.MouseDown += pnlContainer_MouseDown;
@@ -115,7 +115,7 @@ namespace Valdavia.VstoAddIn.Vsto
             tsBtnMatchCompare.Enabled = false;
             tsBtnMatchCompare.Click += tsBtnMatchCompare_Click;
             tsBtnUndo.Text = "撤销译文";
-            tsBtnUndo.SetBounds(350, 2, 70, 22);
+            tsBtnUndo.SetBounds(350, 1, 70, 24);
             tsBtnUndo.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             tsBtnUndo.Enabled = false;
             tsBtnUndo.Click += tsBtnUndo_Click;
@@ -126,7 +126,7 @@ namespace Valdavia.VstoAddIn.Vsto
             tlsBtnQuestion.Visible = false;
             tlsBtnQuestion.Click += tlsBtnQuestion_Click;
             btnInsertXml.Text = "XML标记";
-            btnInsertXml.SetBounds(430, 2, 70, 22);
+            btnInsertXml.SetBounds(430, 1, 70, 24);
             btnInsertXml.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             btnInsertXml.Visible = false;
             btnInsertXml.Click += delegate { cmsXmlView.Show(btnInsertXml, new Point(0, btnInsertXml.Height)); };
@@ -136,7 +136,7 @@ namespace Valdavia.VstoAddIn.Vsto
             lbConfig.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             lbConfig.LinkClicked += lbConfig_LinkClicked;
             picHide.Text = "插入";
-            picHide.SetBounds(540, 2, 44, 22);
+            picHide.SetBounds(540, 1, 44, 24);
             picHide.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             picHide.ContextMenuStrip = cmsForNextButton;
             picHide.Click += picHide_Click;

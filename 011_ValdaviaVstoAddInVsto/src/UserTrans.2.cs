@@ -79,6 +79,7 @@ namespace Valdavia.VstoAddIn.Vsto
             if (WordOptFunc.GetTransBookMarkFromARange(srcRange, out srcBk, out tarBk) == 0)
             {
                 _CurrSrcRange = srcBk.Range.Duplicate;
+                _CurrSrcRange.TextRetrievalMode.IncludeHiddenText = true;
                 srcText = CurrSrcRangeText;
                 aTransInfo.TarText = tarBk.Range.Text == null ? "" : tarBk.Range.Text.Trim();
                 aTransInfo.TarType = TUseTranslate.Corpus;
@@ -97,6 +98,9 @@ namespace Valdavia.VstoAddIn.Vsto
             {
                 aTransInfo.IsXmlText = true;
                 aTransInfo.SrcXmlText = WordXmlManager.GetAnyRangeXmlText(_CurrSrcRange);
+                XmlRichTextBoxManager xml = new XmlRichTextBoxManager();
+                xml.SetXmlText(aTransInfo.SrcXmlText);
+                srcText = xml.XmlTagText;
             }
             return srcText.Length > 0;
         }
@@ -136,7 +140,14 @@ namespace Valdavia.VstoAddIn.Vsto
                 tarRange = srcRange.Duplicate;
                 tarRange.SetRange(srcRange.End, srcRange.End);
             }
-            tarRange.Text = tarText;
+            if (aTransInfo.IsXmlText)
+            {
+                WordXmlManager.SetRangeXmlText(ref tarRange, tarText);
+            }
+            else
+            {
+                tarRange.Text = tarText;
+            }
             object oTar = tarRange;
             doc.Bookmarks.Add(tarBkName, ref oTar);
             SetFont(aDocConfig.TarLanID, tarRange.Font);

@@ -15,6 +15,7 @@ namespace Microsoft.Office.Interop.Word
         internal int s, e;
         internal bool cell;
         private Find find;
+        private TextRetrievalMode mode;
 
         internal Range(Story st, int start, int end) { St = st; s = Math.Max(0, Math.Min(start, st.Len)); e = Math.Max(s, Math.Min(end, st.Len)); st.Track(this); }
 
@@ -31,7 +32,7 @@ namespace Microsoft.Office.Interop.Word
             get
             {
                 List<int> map;
-                string t = e > s ? St.Visible(s, e, out map) : "";
+                string t = e <= s ? "" : mode != null && mode.IncludeHiddenText ? St.Sub(s, e) : St.Visible(s, e, out map);
                 return t.Length > 0 ? t : null;
             }
             set
@@ -45,7 +46,9 @@ namespace Microsoft.Office.Interop.Word
             }
         }
 
-        public Range Duplicate { get { lock (St.Doc.Sync) return new Range(St, s, e); } }
+        public Range Duplicate { get { lock (St.Doc.Sync) return new Range(St, s, e) { mode = mode == null ? null : new TextRetrievalMode { IncludeHiddenText = mode.IncludeHiddenText } }; } }
+        /// <summary>IncludeHiddenText: Text gives hidden text too, whatever the view shows.</summary>
+        public TextRetrievalMode TextRetrievalMode { get { return mode ?? (mode = new TextRetrievalMode()); } set { mode = value; } }
         public void SetRange(int Start, int End) { s = Math.Max(0, Math.Min(Start, St.Len)); e = Math.Max(s, Math.Min(End, St.Len)); }
         public bool InRange(Range Range) { return Range.St == St && s >= Range.s && e <= Range.e; }
         public void Select() { if (St.Main && St.Doc.Win != null) St.Doc.Win.Selection.SetRange(s, e); }
@@ -220,6 +223,8 @@ namespace Microsoft.Office.Interop.Word
         internal WdColor Shade { get { return (WdColor)Get(f => f.Shade, 9999999); } }
         internal int Tex { get { return Get(f => f.Texture, 9999999); } }
     }
+
+    public class TextRetrievalMode { public bool IncludeHiddenText { get; set; } }
 
     public class Shading
     {
