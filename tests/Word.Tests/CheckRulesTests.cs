@@ -42,7 +42,7 @@ namespace Word.Tests
         [Fact]
         public void ExtractsText_ListsTextOutsideTranslationPairsThatNeedsTranslating()
         {
-            HostSession s = TCloudDoc.Session("Old part new part.\r2024-05-06.\rLast.\r");
+            HostSession s = WordSessions.Start("Old part new part.\r2024-05-06.\rLast.\r");
             W.Document doc = s.Document;
             object src = Range(doc, 0, 8);
             doc.Bookmarks.Add("myBookMark_Src1", ref src);

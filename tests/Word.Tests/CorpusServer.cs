@@ -130,17 +130,10 @@ namespace Word.Tests
             for (int i = 0; i < ms / 50; i++) { Thread.Sleep(50); Application.DoEvents(); }
         }
 
-        // A new Word with the add-in (its write-once Globals.ThisAddIn cleared, as in a new process) on a document of text.
-        public static HostSession Start(string text)
-        {
-            typeof(ThisAddIn).Assembly.GetType("Valdavia.VstoAddIn.Vsto.Globals").GetField("_ThisAddIn", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-            return WordSessions.Start(text);
-        }
-
         // 启动TCloud on the session's document (the options dialog of a first start is saved as it is).
         public static HostSession StartTCloud(string text)
         {
-            HostSession s = Start(text);
+            HostSession s = WordSessions.Start(text);
             Answer(() => s.Click("btn_TransAssistant"));
             return s;
         }

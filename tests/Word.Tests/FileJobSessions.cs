@@ -49,7 +49,7 @@ namespace Word.Tests
         // Closes the active document, its changes dropped (the add-in's save prompt answered No).
         public static void Close(HostSession session)
         {
-            Dialogs.Answer(() => session.Application.CloseDocument(session.Document, d => false), f => All(f).OfType<Button>().First(b => b.Text.Replace("&", "") == "No"));
+            Dialogs.Answer(() => session.Application.CloseDocument(session.Document, d => false), f => Ui.All(f).OfType<Button>().First(b => b.Text.Replace("&", "") == "No"));
         }
 
         // Answers each dialog: a file dialog gets file typed in, FrmMsg is confirmed, a system box gets OK/Yes; every
@@ -60,7 +60,7 @@ namespace Word.Tests
             {
                 if (seen != null)
                     seen(f);
-                Control[] all = All(f).ToArray();
+                Control[] all = Ui.All(f).ToArray();
                 if (f.GetType().FullName == "System.Windows.Forms.CommonDialog+DialogForm")
                 {
                     all.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
@@ -86,17 +86,7 @@ namespace Word.Tests
         // The texts a dialog shows.
         public static string Texts(Form f)
         {
-            return f.Text + "|" + string.Join("|", All(f).Select(c => c.Text));
-        }
-
-        private static System.Collections.Generic.IEnumerable<Control> All(Control c)
-        {
-            foreach (Control x in c.Controls)
-            {
-                yield return x;
-                foreach (Control y in All(x))
-                    yield return y;
-            }
+            return f.Text + "|" + string.Join("|", Ui.All(f).Select(c => c.Text));
         }
     }
 }

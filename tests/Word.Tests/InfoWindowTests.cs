@@ -64,7 +64,7 @@ namespace Word.Tests
         [Fact]
         public void AboutShowsTheVersionAndHidesOnTheNextClick()
         {
-            HostSession s = Ui.Start("Some text.");
+            HostSession s = WordSessions.Start("Some text.");
             Assert.True(s.Click("btn_About"));
             Assert.True(AboutFormSimplified.Instance.Visible);
             Assert.Contains("版本：" + SysConfig.Instance.CurrVer, Ui.Texts(AboutFormSimplified.Instance));
@@ -78,7 +78,7 @@ namespace Word.Tests
         {
             using (CorpusServer server = new CorpusServer())
             {
-                HostSession s = Ui.Start("Some text.");
+                HostSession s = WordSessions.Start("Some text.");
                 Assert.True(s.Click("btn_ReleaseInfo"));
                 Assert.True(FormInfomation.Instance.Visible);
                 Assert.Contains("TCloud 信息发布", Page(SysConfig.Instance.ShowInfoUrl));
@@ -95,7 +95,7 @@ namespace Word.Tests
         [Fact]
         public void SwitchingToEnglishTranslatesTheDialogsAndTheNextRibbon()
         {
-            HostSession s = Ui.Start("Some text.");
+            HostSession s = WordSessions.Start("Some text.");
             try
             {
                 Ui.Answer(() => s.Click("btn_ChangeLang"), f => Ui.Find<ComboBox>(f).SelectedValue = "1033");
@@ -103,7 +103,7 @@ namespace Word.Tests
                 Assert.Equal("1033", new Valdavia.Framework.Utility.IniFile(PubFunction.WorkPath() + "SysConfig.ini").IniReadValue("Languagelocalization", "LanguagelocalizationID"));
                 Assert.StartsWith("Properties|", Ui.Texts(new FormSetOption()));
                 Ui.Close(s);
-                s = Ui.Start("Some text.");
+                s = WordSessions.Start("Some text.");
                 Assert.Equal("Start TCloud", s.Label(s.CustomUI.Descendants().Single(e => (string)e.Attribute("id") == "btn_TransAssistant")));
             }
             finally

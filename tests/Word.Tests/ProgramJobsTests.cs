@@ -12,7 +12,7 @@ namespace Word.Tests
         [InlineData("btn_CheckUpdates", "TcatUpdate", "TcatUpdate.exe \"Word2007\"")]
         public void TheRibbonStartsTheProgramWithItsArguments(string button, string program, string started)
         {
-            WordHost.HostSession s = Ui.Start("Some text.");
+            WordHost.HostSession s = WordSessions.Start("Some text.");
             Programs.Clear();
             Assert.True(s.Click(button));
             Assert.EndsWith(string.Format(started, Valdavia.Framework.Business.PubFunction.WorkPath()), Programs.WaitFor(program == "CAM" ? "CAM.EXE" : program + ".exe"));

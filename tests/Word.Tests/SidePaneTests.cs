@@ -109,13 +109,8 @@ namespace Word.Tests
 
         private static void Press(Form form, string button, string done)
         {
-            All(form).OfType<Button>().Single(b => b.Text == button).PerformClick();
-            Assert.Contains(All(form), c => c is Label && c.Text == done);
-        }
-
-        private static IEnumerable<Control> All(Control c)
-        {
-            return c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
+            Ui.All(form).OfType<Button>().Single(b => b.Text == button).PerformClick();
+            Assert.Contains(Ui.All(form), c => c is Label && c.Text == done);
         }
     }
 }

@@ -14,18 +14,9 @@ namespace Word.Tests
     // floating window, as a user does; the messages the add-in shows meanwhile are read and answered.
     internal static class TCloudDoc
     {
-        // The stand-in Word with the add-in on a new document; Word loads the add-in once per process (each load in
-        // its own application domain), so its write-once Globals is cleared first.
-        public static HostSession Session(string text)
-        {
-            typeof(ThisAddIn).Assembly.GetType("Valdavia.VstoAddIn.Vsto.Globals").GetField("_ThisAddIn", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-            FrmPicWords.Instance.DocConfig = null;
-            return WordSessions.Start(text);
-        }
-
         public static HostSession Start(string text)
         {
-            HostSession s = Session(text);
+            HostSession s = WordSessions.Start(text);
             Dialogs.Answer(() => s.Click("btn_TransAssistant"), f =>
             {
                 ((ComboBox)f.Controls.Find("cmbSourceLanguageId", true)[0]).SelectedValue = "1033";
@@ -96,10 +87,10 @@ namespace Word.Tests
             Dialogs.Answer(() => { act(); return 0; }, f =>
             {
                 answered.Add(f);
-                List<Button> buttons = All(f).OfType<Button>().Where(b => b.Visible).ToList();
+                List<Button> buttons = Ui.All(f).OfType<Button>().Where(b => b.Visible).ToList();
                 if (f.GetType().Name == "DialogForm")
                 {
-                    All(f).Where(c => c.GetType() == typeof(ComboBox)).ElementAt(1).Text = savePath;
+                    Ui.All(f).Where(c => c.GetType() == typeof(ComboBox)).ElementAt(1).Text = savePath;
                     return buttons.First(b => b.Text == "Save");
                 }
                 FrmMsg frm = f as FrmMsg;
@@ -108,16 +99,6 @@ namespace Word.Tests
             });
             foreach (Form f in answered.Where(f => f.Owner != null))
                 f.Owner = null;
-        }
-
-        public static IEnumerable<Control> All(Control c)
-        {
-            foreach (Control x in c.Controls)
-            {
-                yield return x;
-                foreach (Control y in All(x))
-                    yield return y;
-            }
         }
 
         public static T Field<T>(object o, string name)

@@ -188,7 +188,7 @@ namespace Word.Tests
                 Translating.Part<TextBox>(frm, "tbKeys").Text = "table";
                 Translating.Part<Button>(frm, "btnSearch").PerformClick();
                 Translating.Answer(Translating.Part<Button>(frm, "btnOptions").PerformClick, "OK",
-                    f => Translating.All(f).OfType<ListBox>().First(l => l.Items.Contains("14")).SelectedItem = "14");
+                    f => Ui.All(f).OfType<ListBox>().First(l => l.Items.Contains("14")).SelectedItem = "14");
                 list.Select(0, 2);
                 Assert.Equal(14f, list.SelectionFont.Size);
 

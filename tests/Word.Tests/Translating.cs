@@ -22,8 +22,6 @@ namespace Word.Tests
         {
             foreach (string f in new[] { "wstdb.db3", "wstdb.dat" })
                 File.Delete(Path.Combine(WordSessions.Folder, "Data", f));
-            // Word runs each load of the add-in in an AppDomain of its own, where Globals.ThisAddIn starts unset.
-            typeof(ThisAddIn).Assembly.GetType("Valdavia.VstoAddIn.Vsto.Globals").GetField("_ThisAddIn", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             S = WordSessions.Start(text);
             Dialogs.Answer(() => S.Click("btn_TransAssistant"), f =>
             {
@@ -116,7 +114,7 @@ namespace Word.Tests
             Dialogs.Answer<object>(() => { act(); return null; }, f =>
             {
                 if (fill != null) fill(f);
-                Button[] buttons = All(f).OfType<Button>().Where(b => b.Visible).ToArray();
+                Button[] buttons = Ui.All(f).OfType<Button>().Where(b => b.Visible).ToArray();
                 return buttons.FirstOrDefault(b => b.Text.Replace("&", "") == press) ?? buttons.FirstOrDefault(b => b.Text == "OK" || b.Text == "确认") ?? buttons.Last();
             }, f => seen.Add(MessageText(f)));
             return seen;
@@ -127,15 +125,6 @@ namespace Word.Tests
             FieldInfo box = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
             Control detail = f.Controls.Find("txtDetailMsg", true).FirstOrDefault();
             return box != null ? (string)box.GetValue(f) : detail != null ? detail.Text : f.Text;
-        }
-
-        public static IEnumerable<Control> All(Control c)
-        {
-            foreach (Control x in c.Controls)
-            {
-                yield return x;
-                foreach (Control y in All(x)) yield return y;
-            }
         }
 
         /// <summary>Raises an event of a control as the user's action does (e.g. "OnKeyDown", "OnClick", "OnTick").</summary>

@@ -20,7 +20,6 @@ namespace Microsoft.Office.Interop.Word
         internal Range(Story st, int start, int end) { St = st; s = Math.Max(0, Math.Min(start, st.Len)); e = Math.Max(s, Math.Min(end, st.Len)); st.Track(this); }
 
         internal static int Int(object o, int dflt) { return o == null || o is Missing ? dflt : Convert.ToInt32(o); }
-        internal static bool Bool(object o, bool dflt) { return o == null || o is Missing ? dflt : Convert.ToBoolean(o); }
 
         public Document Document { get { return St.Doc; } }
         public int Start { get { return s; } set { s = Math.Max(0, Math.Min(value, St.Len)); if (e < s) e = s; } }

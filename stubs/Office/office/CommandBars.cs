@@ -204,7 +204,6 @@ namespace Microsoft.Office.Core
     {
         private MsoButtonStyle _style;
         private MsoButtonState _state;
-        private stdole.IPictureDisp _picture, _mask;
 
         internal CommandBarButton(CommandBars owner) : base(owner) { }
 
@@ -212,8 +211,6 @@ namespace Microsoft.Office.Core
 
         public MsoButtonStyle Style { get { return _style; } set { Set(ref _style, value); } }
         public MsoButtonState State { get { return _state; } set { Set(ref _state, value); } }
-        public stdole.IPictureDisp Picture { get { return _picture; } set { Set(ref _picture, value); } }
-        public stdole.IPictureDisp Mask { get { return _mask; } set { Set(ref _mask, value); } }
 
         /// <summary>Raises Click on this button and, when it has a Tag, on every button with the same Tag.</summary>
         public override void Execute()
