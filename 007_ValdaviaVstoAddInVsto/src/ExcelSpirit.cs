@@ -878,9 +878,10 @@ namespace Valdavia.VstoAddIn.Vsto
                         Msg.ShowMsgBox("辅助翻译提示", "已经到了最后行!");
                         PubFunction.TestMsg("已经到了最下行！");
                     }
-                    // The recursive call scans the wrapped row from its first candidate. Each
-                    // level wraps at most one row.
+                    // The recursive call scans the wrapped row from its first candidate and selects
+                    // the cell found. Each level wraps at most one row.
                     MoveToNextCellFlow(nextCell);
+                    return;
                 }
                 string sTemp = "";
                 // As in the other scans, the last used column is reached without being tested and

@@ -203,7 +203,7 @@ namespace Valdavia.VstoAddIn.Vsto
         }
 
         /// <summary>
-        /// 接受译文：存入用户翻译记忆；单元格的最后一个句段接受后写单元格、存稿件数据库、移到下一单元格，否则显示下一句段
+        /// 接受译文：存入用户翻译记忆；单元格的最后一个句段接受后存稿件数据库、写单元格、移到下一单元格，否则显示下一句段
         /// </summary>
         private void AcceptTranslation()
         {
@@ -217,8 +217,10 @@ namespace Valdavia.VstoAddIn.Vsto
                 PicWordsBLL.Instance.StartThreadAboutLoadData(this);
                 return;
             }
-            PicWordsBLL.Instance.AsyncWriteCellText(this, Cache.Instance.ValueFmt(Globals.ThisAddIn.DocumentConfig.WriteExcelCellMode));
+            // 先存句段：写合并单元格时重新选定合并区域，选择事件会重新读入该单元格的句段
+            string cellText = Cache.Instance.ValueFmt(Globals.ThisAddIn.DocumentConfig.WriteExcelCellMode);
             PicWordsBLL.Instance.AsyncSave(this);
+            PicWordsBLL.Instance.AsyncWriteCellText(this, cellText);
             PicWordsBLL.Instance.AsyncMoveNextCell(this);
         }
 

@@ -227,7 +227,15 @@ namespace Valdavia.VstoAddIn.Vsto
             ChangeButtonsIcon(_captionOfAutoTranslate, _captionOfStopTranslate, true);
             AutoTransDelegate autoTrans = () =>
             {
-                AutoTranslateCls.AutoTranslateForSheet();
+                try
+                {
+                    AutoTranslateCls.AutoTranslateForSheet();
+                }
+                catch (Exception ex)
+                {
+                    // 例如中途切换了工作表（已提示），原表的单元格不能再选定：翻译到此结束
+                    PubFunction.TestMsg(ex);
+                }
                 return TranslateState.Ended;
             };
             autoTrans.BeginInvoke(ar => TaskFinishedLite(autoTrans.EndInvoke(ar)), null);
