@@ -32,7 +32,7 @@ namespace ExcelTests
         private static FrmPicWords Win { get { return FrmPicWords.Instance; } }
 
         /// <summary>Waits until the window has shown the translation of its segment.</summary>
-        private static void Settle()
+        internal static void Settle()
         {
             for (int i = 0; i < 200 && Xl.Ui(() => Win.IsBusy); i++) Thread.Sleep(25);
         }
@@ -42,7 +42,7 @@ namespace ExcelTests
             Xl.Find<ToolStrip>(f, t => true).SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Text == text).PerformClick();
         }
 
-        private static string Shown()
+        internal static string Shown()
         {
             return Xl.Ui(() => Win.rtbCarry.Text + "|" + Win.rtbResult.Text + "|" + Win.lblRate.Text + "|" + Win.lblLocalMachine.Text);
         }
