@@ -101,13 +101,13 @@ namespace Valdavia.Framework.Business
         /// <summary>
         /// 执行查询，返回SQLiteDataReader；关闭Reader时连接随之关闭
         /// </summary>
-        public SQLiteDataReader ExecuteReader(string sql)
+        public SQLiteDataReader ExecuteReader(string sql, params SQLiteParameter[] cmdParms)
         {
             SQLiteConnection conn = new SQLiteConnection(connectionString);
             conn.Open();
             try
             {
-                SQLiteCommand cmd = new SQLiteCommand(sql, conn);
+                SQLiteCommand cmd = PrepareCommand(conn, null, sql, cmdParms);
                 return cmd.ExecuteReader(CommandBehavior.CloseConnection);
             }
             catch

@@ -742,15 +742,15 @@ namespace Valdavia.VstoAddIn.AddInBase
         #region Methods
 
         /// <summary>
-        /// Construction runs LoadLanguage, LoadHangYe and LoadSysConfig in that order, then probes
-        /// the network. Any exception stops the remaining steps, sets IsInitError and shows a
-        /// message, so later fields keep their initializers or defaults.
-        /// </summary>
-        /// <summary>
         /// 插件的配置实例（供AddInBase中的窗体读取配置）
         /// </summary>
         public static SysConfigBase Current { get; private set; }
 
+        /// <summary>
+        /// Construction runs LoadLanguage, LoadHangYe and LoadSysConfig in that order, then probes
+        /// the network. Any exception stops the remaining steps, sets IsInitError and shows a
+        /// message, so later fields keep their initializers or defaults.
+        /// </summary>
         protected SysConfigBase()
         {
             Current = this;

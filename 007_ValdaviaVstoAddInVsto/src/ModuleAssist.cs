@@ -153,7 +153,15 @@ namespace Valdavia.VstoAddIn.Vsto
             if (!Regex.IsMatch(ids, @"^[0-9]+(,[0-9]+)*$")) return list;
             SQLiteHelperCls helper = new SQLiteHelperCls();
             helper.connectionString = "Data Source=" + PubFunction.WorkPath() + @"Data\wstdb.db3";
-            System.Data.SQLite.SQLiteDataReader reader = helper.ExecuteReader("select Src,Tar from sentence where LSID in (" + ids + ")");
+            string[] idList = ids.Split(',');
+            string[] names = new string[idList.Length];
+            System.Data.SQLite.SQLiteParameter[] paras = new System.Data.SQLite.SQLiteParameter[idList.Length];
+            for (int i = 0; i < idList.Length; i++)
+            {
+                names[i] = "@id" + i;
+                paras[i] = new System.Data.SQLite.SQLiteParameter(names[i], long.Parse(idList[i]));
+            }
+            System.Data.SQLite.SQLiteDataReader reader = helper.ExecuteReader("select Src,Tar from sentence where LSID in (" + string.Join(",", names) + ")", paras);
             while (reader.Read())
             {
                 SentenceExample example = new SentenceExample();

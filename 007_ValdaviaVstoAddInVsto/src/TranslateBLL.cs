@@ -463,7 +463,6 @@ namespace Valdavia.VstoAddIn.Vsto
                 strSQL.Append("[ID] INTEGER  NOT NULL PRIMARY KEY AUTOINCREMENT,");
                 strSQL.Append("[SheetID] TEXT    NOT NULL,");
                 strSQL.Append("[CellAddr] Char(10)  NOT NULL,");
-                strSQL.Append("[CellInterNo] INTEGER NULL,");
                 strSQL.Append("[Src] BLOB  NULL,");
                 strSQL.Append("[Tar] BLOB  NULL,");
                 strSQL.Append("[AddTime] FLOAT  NULL,");
@@ -471,6 +470,7 @@ namespace Valdavia.VstoAddIn.Vsto
                 strSQL.Append(");");
 
                 SQLiteHelper.ExecuteSql(trans, conn, strSQL.ToString());
+                SQLiteHelper.ExecuteSql(trans, conn, "ALTER TABLE [TbTranslate] ADD COLUMN [CellInterNo] INTEGER NULL;");
                 SQLiteHelper.ExecuteSql(trans, conn, "CREATE TABLE [TbSheets] ([ID] INTEGER NOT NULL PRIMARY KEY AUTOINCREMENT, [SheetName] TEXT NOT NULL);");
 
                 trans.Commit();

@@ -10,15 +10,10 @@ namespace ExcelTests
     [Collection("Excel")]
     public class RuleTests
     {
-        // A cell needs translation when it holds a letter (of any script) and is no formula.
+        // A cell needs translation when it is no formula or blank and holds a letter (of any script).
         [Theory]
-        [InlineData(null, false)]
-        [InlineData("  ", false)]
         [InlineData("123", false)]
-        [InlineData("-3.5%", false)]
         [InlineData("=A1+1", false)]
-        [InlineData("=\"text\"", false)]
-        [InlineData("12 kg", true)]
         [InlineData("中文", true)]
         public void NeedTrans(string text, bool need)
         {

@@ -97,6 +97,7 @@ namespace ExcelTests
                 Dictionary<string, string> html = Search();
                 Assert.Contains(">world<", html["TermHtmlMark"]);
                 Assert.Contains("Hello, world.", html["SentenceHtmlMark"]);
+                Assert.Contains("本地例句", html["SentenceHtmlMark"]);
             });
         }
 
