@@ -33,7 +33,7 @@ namespace Valdavia.VstoAddIn.Vsto
         /// <summary>
         /// 单元格中的译文：原文书签（已翻译句的原文）以外的文本
         /// </summary>
-        string GetTranslationRangeText(Word.Range range)
+        internal static string GetTranslationRangeText(Word.Range range)
         {
             StringBuilder sb = new StringBuilder();
             object start = range.Start;

@@ -7,7 +7,7 @@ namespace Valdavia.VstoAddIn.Vsto
     public partial class WordXmlManager
     {
         /// <summary>
-        /// <paramref name="range"/>内部的XML文本：其中的各最外层节点（不含与range本身重合的节点）写成标签，其间文本转义
+        /// <paramref name="range"/>内部的XML文本（已翻译句只取译文）：其中的各最外层节点（不含与range本身重合的节点）写成标签，其间文本转义
         /// </summary>
         public static string GetRangeXmlText(Word.Range range)
         {
@@ -21,12 +21,12 @@ namespace Valdavia.VstoAddIn.Vsto
                     continue;
                 }
                 end = nodeRange.Start;
-                sb.Append(GetClearText(range.Document.Range(ref start, ref end).Text));
+                sb.Append(GetClearText(MifXmlManager.GetTranslationRangeText(range.Document.Range(ref start, ref end))));
                 sb.AppendFormat("<{0}{1}>{2}</{0}>", xmlNode.BaseName, GetXmlAttributesString(xmlNode), GetRangeXmlText(nodeRange));
                 start = nodeRange.End;
             }
             end = range.End;
-            sb.Append(GetClearText(range.Document.Range(ref start, ref end).Text));
+            sb.Append(GetClearText(MifXmlManager.GetTranslationRangeText(range.Document.Range(ref start, ref end))));
             return sb.ToString();
         }
     }

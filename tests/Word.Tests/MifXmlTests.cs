@@ -90,6 +90,17 @@ namespace Word.Tests
             return host.Document.Range(ref start, ref end);
         }
 
+        // Row translated as TCloud leaves it: the source (its first length characters) hidden in its bookmark, the
+        // translation after it in its own.
+        private static void Translate(HostSession host, int row, int length, string translation)
+        {
+            object src = CellText(host, row, 0, length), tar = CellText(host, row, length, 0);
+            ((WordApi.Range)tar).Text = translation;
+            ((WordApi.Range)src).Font.Hidden = 1;
+            host.Document.Bookmarks.Add("myBookMark_Src" + row, ref src);
+            host.Document.Bookmarks.Add("myBookMark_Tar" + row, ref tar);
+        }
+
         private string WriteFile(string name, string text)
         {
             string path = Path.Combine(dir, name);
@@ -146,11 +157,7 @@ namespace Word.Tests
             HostSession host = OpenNewDocument();
             string doc = host.Document.FullName, first = Path.Combine(dir, "first.mif"), second = Path.Combine(dir, "second.mif");
             Click(host, "btn_ImportMif", WriteFile("a.mif", Mif));
-            object src = CellText(host, 1, 0, 12), tar = CellText(host, 1, 12, 0);
-            ((WordApi.Range)tar).Text = "你好，世界。";
-            ((WordApi.Range)src).Font.Hidden = 1;
-            host.Document.Bookmarks.Add("myBookMark_Src1", ref src);
-            host.Document.Bookmarks.Add("myBookMark_Tar1", ref tar);
+            Translate(host, 1, 12, "你好，世界。");
             CellText(host, 3, 0, 12).Text = "第二段。";
             Assert.Contains("导出成功!", Click(host, "btn_ExportMif", first));
 
@@ -208,11 +215,12 @@ namespace Word.Tests
                 CellText(host, 2, 0, 0).Text = "按";
                 CellText(host, 2, 1, 6).Text = "";
                 CellText(host, 3, 0, 12).Text = "停下 & 等待。";
+                Translate(host, 1, 12, "用户指南");
                 Assert.Contains("导出成功!", Click(host, "btn_ExportXml", saved));
 
                 XmlDocument x = new XmlDocument();
                 x.Load(saved);
-                Assert.Equal("User's guide", x.SelectSingleNode("/doc/title").InnerText);
+                Assert.Equal("用户指南", x.SelectSingleNode("/doc/title").InnerText);
                 Assert.Equal("按<b>Start</b>开始。", x.SelectSingleNode("/doc/para").InnerXml);
                 Assert.Equal("停下 & 等待。", x.SelectSingleNode("/doc/note").InnerText);
             }
