@@ -75,18 +75,32 @@ namespace WordHost
             map = m;
             if (s == shown && runs.ToString() == sig) { ShowSelection(); return; }
             rendering = true;
-            if (s != shown) { Text = s; shown = s; }
+            shown = s;
             sig = runs.ToString();
             shades = new List<Tuple<int, int, Color>>();
-            for (int a = 0; a < fm.Count;)
+            // The text and its runs' formats go in at once as RTF: the box lays out its text again for each
+            // format set on a selection, which froze the window for minutes on a document of some pages.
+            StringBuilder rtf = new StringBuilder(), colors = new StringBuilder();
+            List<int> ones = new List<int>();
+            for (int a = 0, n = 1; a < fm.Count; n++)
             {
                 int b = a + 1;
                 while (b < fm.Count && fm[b].Same(fm[a])) b++;
-                Select(a, b - a);
-                SelectionColor = fm[a].Color;
-                SelectionFont = new Font(Font, (fm[a].Bold ? FontStyle.Bold : 0) | (fm[a].Strike ? FontStyle.Strikeout : 0));
+                colors.Append(@"\red").Append(fm[a].Color.R).Append(@"\green").Append(fm[a].Color.G).Append(@"\blue").Append(fm[a].Color.B).Append(';');
+                rtf.Append(@"\cf").Append(n).Append(fm[a].Bold ? @"\b" : @"\b0").Append(fm[a].Strike ? @"\strike " : @"\strike0 ");
+                for (int i = a; i < b; i++)
+                    rtf.Append(s[i] == '\n' ? @"\par " : s[i] == '\t' ? @"\tab " : s[i] == '\\' || s[i] == '{' || s[i] == '}' ? "\\" + s[i] : s[i] > 126 ? @"\u" + (short)s[i] + "?" : s[i].ToString());
+                if (b - a == 1) ones.Add(a);
                 if (!Auto(fm[a].Shade)) shades.Add(Tuple.Create(a, b, ToColor(fm[a].Shade)));
                 a = b;
+            }
+            Rtf = @"{\rtf1\ansi{\fonttbl{\f0 " + Font.Name + @";}}{\colortbl;" + colors + @"}\f0\fs" + Math.Round(Font.SizeInPoints * 2) + rtf + "}";
+            // Mono's RTF reader keeps the format before a run of one character for it: those are set here.
+            foreach (int a in ones)
+            {
+                Select(a, 1);
+                SelectionColor = fm[a].Color;
+                SelectionFont = new Font(Font, (fm[a].Bold ? FontStyle.Bold : 0) | (fm[a].Strike ? FontStyle.Strikeout : 0));
             }
             selS = -1;
             ShowSelection();
