@@ -300,6 +300,11 @@ namespace Valdavia.VstoAddIn.Vsto
             }
             else
             {
+                // No document window found: the bottom of the screen's working area, centred, 24 pixels above
+                // its edge as GetLocationBottom does in the window (else it would open over the ribbon).
+                var area = Screen.PrimaryScreen.WorkingArea;
+                frm.Left = area.Left + (area.Width - frm.Width) / 2;
+                frm.Top = area.Bottom - frm.Height - 24;
                 frm.TopMost = true;
                 if (!frm.Visible)
                 {

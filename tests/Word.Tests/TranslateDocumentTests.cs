@@ -26,6 +26,8 @@ namespace Word.Tests
                 t.Cursor("cat");
                 Assert.True(t.S.Click("btn_BeginTran"));
                 Assert.True(t.S.IsPressed("btn_BeginTran") && Win.Visible);
+                // No document window here: the window sits at the bottom of the screen, off the ribbon.
+                Assert.Equal(Screen.PrimaryScreen.WorkingArea.Bottom - 24, Win.Bottom);
                 Assert.Equal("The cat is on the table.", Translating.Source("The cat is on the table."));
                 Assert.Equal("猫是在桌子.", Win.TarTextBox.Text);
                 Assert.Equal("机器", Win.lblLocalMachine.Text);
