@@ -699,8 +699,6 @@ namespace Valdavia.VstoAddIn.Vsto
                         if (SysConfig.Instance.IsUseWTM)
                         {
                             transRecord = visitorStand.GetBestMatchFromNetCorpus(aDocConfig, transRecord);
-                            // A server match is kept: the local memory and machine translation are not asked.
-                            isTransed = transRecord.CorporaAccessType == CorporaAccessType.Orignal;
                         }
                     }
                     catch (Exception ex)

@@ -238,7 +238,9 @@ namespace Valdavia.VstoAddIn.Vsto
                 }
                 return TranslateState.Ended;
             };
-            autoTrans.BeginInvoke(ar => TaskFinishedLite(autoTrans.EndInvoke(ar)), null);
+            // A thread of its own, not the thread pool: a thread that opens a window (the run's FrmMsg) keeps WinForms'
+            // synchronization context, and on a pool thread it would stall the web requests that run there later.
+            new System.Threading.Thread(() => TaskFinishedLite(autoTrans())) { IsBackground = true }.Start();
         }
 
         public void btn_ViewMTTranslate_Click(IRibbonControl control, bool pressed)

@@ -13,8 +13,9 @@ using Xunit;
 
 namespace ExcelTests
 {
-    // X3 with the corpus server: connected through the options dialog's connect page (AutoMatchWTM=1), the assisted
-    // translation window shows the server's translation of a segment with its match rate and origin 公共库.
+    // X3 with the corpus server: connected through the options dialog's connect page (AutoMatchWTM=1), with machine
+    // translation not chosen (it would replace the server's match, as a local match would), the assisted translation
+    // window shows the server's translation of a segment with its match rate and origin 公共库.
     // The server (TCloudServer.exe) runs on a free port with its own data; SysConfig.ini points at it until Dispose.
     [Collection("Excel")]
     public class ServerMatchTests : IDisposable
@@ -58,7 +59,8 @@ namespace ExcelTests
             Directory.Delete(data, true);
         }
 
-        // 选项设置 → connect page: user and password, 连接, then 保存设置. Returns the status label and the message box texts.
+        // 选项设置 → connect page: user and password, 连接; machine translation unticked; 保存设置. Returns the status label
+        // and the message box texts.
         private static string Connect(string user, string password)
         {
             string texts = "";
@@ -73,6 +75,7 @@ namespace ExcelTests
                 Xl.Find<TextBox>(f, t => t.Name == "tbStandAloneUser").Single().Text = user;
                 Xl.Find<TextBox>(f, t => t.Name == "tbStandAlonePwd").Single().Text = password;
                 Xl.Find<Button>(f, b => b.Name == "IbtAloneConnection").Single().PerformClick();
+                Xl.Find<CheckBox>(f, c => c.Text == "如果本地与公共语料库没有匹配，显示机器翻译").Single().Checked = false;
                 texts = Xl.Find<Label>(f, l => l.Name == "LabAloneStatus").Single().Text + texts;
             });
             return texts;
@@ -88,10 +91,7 @@ namespace ExcelTests
             Assert.StartsWith("语料服务器连接失败！|用户登陆失败！|", Connect("test", "wrong").Replace("|系统提示", ""));
             Assert.False(Xl.Ui(() => SysConfig.Instance.IsConnectedWTM));
 
-            // In a full run a login request at times stalls until its 5 s time-out (seen with Mono): tried again.
-            string connected = Connect("test", "test");
-            for (int i = 0; i < 2 && !Xl.Ui(() => SysConfig.Instance.IsConnectedWTM); i++) connected = Connect("test", "test");
-            Assert.Equal("语料服务器连接成功！", connected);
+            Assert.Equal("语料服务器连接成功！", Connect("test", "test"));
             Assert.True(Xl.Ui(() => SysConfig.Instance.IsUseWTM));
 
             Xl.Ui(() =>
