@@ -109,7 +109,9 @@ namespace ExcelHost
             _pending = 0;
             if (_closed) return;
             Excel.Workbook wb = _app.ActiveWorkbook;
-            _sheet = wb == null ? null : (Excel.Worksheet)wb.ActiveSheet;
+            Excel.Worksheet sheet = wb == null ? null : (Excel.Worksheet)wb.ActiveSheet;
+            if (sheet != _sheet) _grid.EndEdit(); // an open edit goes to the sheet it was made on
+            _sheet = sheet;
             Text = "ExcelHost" + (wb == null ? "" : " - " + wb.Name);
             RefreshBars();
             RefreshTabs(wb);
