@@ -208,6 +208,14 @@ namespace Valdavia.Framework.Business
         /// <returns>反馈的DialogResult值</returns>
         private static DialogResult ThisShow(string msg, string detailMsg, MsgType msgType, ButtonVisible buttonVisible)
         {
+            // Windows Forms on Mono cannot run windows on two threads at once (they share one X connection and the
+            // text drawing): asked for on another thread (自动翻译 ends on its worker thread), the message is shown on
+            // the thread of the open windows.
+            Form main = Application.OpenForms.Count > 0 ? Application.OpenForms[0] : null;
+            if (main != null && main.InvokeRequired)
+            {
+                return (DialogResult)main.Invoke(new Func<DialogResult>(() => ThisShow(msg, detailMsg, msgType, buttonVisible)));
+            }
             if (_Instance == null)
             {
                 _Instance = new FrmMsg();

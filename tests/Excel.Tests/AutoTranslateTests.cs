@@ -5,6 +5,7 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
+using ExcelHost;
 using Valdavia.Framework.Business;
 using Valdavia.VstoAddIn.Vsto;
 using Xunit;
@@ -98,16 +99,54 @@ namespace ExcelTests
             Assert.Equal("-", Cell(wb, "B3"));
         }
 
-        // Switching sheets during the run is warned of; the run ends there (the cells of the sheet left cannot be selected).
+        private static ToolStripButton Tab(Form host, string sheet)
+        {
+            return Xl.Find<ToolStrip>(host, t => true).SelectMany(t => t.Items.OfType<ToolStripButton>()).Single(b => b.Text == sheet);
+        }
+
+        // Switching sheets during the run (a click on the other sheet's tab in Excel's window) is warned of; the run ends
+        // there (the cells of the sheet left cannot be selected) and the window goes on answering. An edit left open in
+        // the grid when a tab is clicked goes to the sheet it was made on.
         [Fact]
         public void SwitchingSheetsDuringTheRunIsWarned()
         {
-            Excel.Workbook wb = Xl.Open(Xl.NewBook("天" + AssistedTranslationTests.Words() + "。\n天" + AssistedTranslationTests.Words() + "。\n天" + AssistedTranslationTests.Words() + "。", "Other"));
-            Xl.Ui(() => Xl.Session.Click("翻译助理"));
-            Assert.Equal(new[] { "自动翻译没有暂停或者结束前请不要切换页面！", "自动翻译完成！" },
-                Run("$A$2", () => ((Excel.Worksheet)wb.Sheets["Sheet2"]).Activate()));
-            Assert.True(Xl.Ui(() => Xl.Session.Button("自动翻译").Visible));
-            Assert.StartsWith("天", (string)Xl.Ui(() => ((Excel.Worksheet)wb.Sheets["Sheet1"]).get_Range("A3").Value2));
+            Excel.Workbook wb = Xl.Open(Xl.NewBook(string.Join("\n", Enumerable.Range(0, 100).Select(i => "天" + AssistedTranslationTests.Words() + "。")), "Other"));
+            int hwnd = Xl.App.Hwnd;
+            HostForm host = Xl.Ui(() => new HostForm(Xl.Session));
+            try
+            {
+                DataGridView grid = Xl.Ui(() =>
+                {
+                    host.Show();
+                    Xl.Session.Click("翻译助理");
+                    return Xl.Find<DataGridView>(host, g => true).Single();
+                });
+                // A1 of Sheet1 is being edited when Sheet2's tab is clicked; the edit does not end up in Sheet2.
+                Xl.Ui(() =>
+                {
+                    grid.BeginEdit(false);
+                    Tab(host, "Sheet2").PerformClick();
+                });
+                Xl.Ui(() => grid.EndEdit());
+                Assert.Equal("Other", Cell(wb, "A1"));
+                Xl.Ui(() => Tab(host, "Sheet1").PerformClick());
+
+                // The click comes while the run goes on, as the user's does; both messages are open at once.
+                Assert.Equal(new[] { "自动翻译完成！", "自动翻译没有暂停或者结束前请不要切换页面！" },
+                    Run("$A$80", () => host.BeginInvoke((MethodInvoker)(() => Tab(host, "Sheet2").PerformClick()))).OrderBy(m => m.Length));
+                Assert.True(Xl.Ui(() => Xl.Session.Button("自动翻译").Visible));
+                Assert.Equal("Other", Xl.Ui(() => grid[0, 0].Value));
+                Assert.StartsWith("天", (string)Xl.Ui(() => ((Excel.Worksheet)wb.Sheets["Sheet1"]).get_Range("A90").Value2));
+            }
+            finally
+            {
+                Xl.Ui(() =>
+                {
+                    host.Dispose();
+                    Xl.App.SavePrompt = null;
+                    Xl.App.Hwnd = hwnd;
+                });
+            }
         }
     }
 }

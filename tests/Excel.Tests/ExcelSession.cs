@@ -153,8 +153,14 @@ namespace ExcelTests
                         {
                             try
                             {
+                                Button button = press(dialog);
+                                if (!button.CanSelect)
+                                {
+                                    answered.Remove(dialog); // a dialog opened over it is answered first
+                                    return;
+                                }
                                 if (seen != null) seen(dialog);
-                                press(dialog).PerformClick();
+                                button.PerformClick();
                             }
                             catch (Exception e)
                             {
