@@ -24,8 +24,9 @@ namespace ExcelHost
         private readonly DataGridView _grid = new DataGridView();
         private readonly List<ToolStrip> _bars = new List<ToolStrip>();
         private readonly Dictionary<CustomTaskPane, Panel> _panes = new Dictionary<CustomTaskPane, Panel>();
+        private readonly System.Windows.Forms.Timer _timer = new System.Windows.Forms.Timer { Interval = 100 };
         private Excel.Worksheet _sheet;
-        private string _barsKey, _tabsKey, _windowKey;
+        private string _barsKey, _tabsKey, _windowKey, _rowsKey;
         private int _pending;
         private bool _sync, _closed;
 
@@ -78,6 +79,14 @@ namespace ExcelHost
                 CustomTaskPaneCollection.PaneAdded -= OnPaneAdded;
                 CustomTaskPaneCollection.PaneRemoved -= OnPaneRemoved;
             };
+            // Changes are shown on a timer: a refresh posted for each change left Mono's X11 driver no gap to read input in.
+            _timer.Tick += (s, e) =>
+            {
+                if (Interlocked.Exchange(ref _pending, 0) != 0) Try(RefreshAll);
+                else if (RowsKey() != _rowsKey) Try(RefreshRows);
+            };
+            _timer.Start();
+            Disposed += (s, e) => _timer.Dispose();
             Try(RefreshAll);
         }
 
@@ -96,7 +105,7 @@ namespace ExcelHost
 
         private void OnChanged(object sender, EventArgs e)
         {
-            if (IsHandleCreated && !IsDisposed && Interlocked.Exchange(ref _pending, 1) == 0) BeginInvoke((Action)(() => Try(RefreshAll)));
+            _pending = 1;
         }
 
         private Excel.Range Cell(int row, int col)
@@ -243,16 +252,6 @@ namespace ExcelHost
                     }
                 }
                 if (_grid.RowCount != rows) _grid.RowCount = rows;
-                for (int r = 0; r < rows; r++)
-                {
-                    int h = (int)((double)Cell(r, 0).RowHeight / 0.75) + 5;
-                    if (_grid.Rows[r].Height != h) _grid.Rows[r].Height = h;
-                    for (int c = 0; c < cols; c++)
-                    {
-                        string text = Convert.ToString(Cell(r, c).Text);
-                        if (!Equals(_grid[c, r].Value, text)) _grid[c, r].Value = text;
-                    }
-                }
                 int[] box = GridBox();
                 if (!_grid.IsCurrentCellInEditMode && (box == null || box[0] != sel.Row || box[1] != sel.Column
                     || box[2] != sel.Row + sel.Rows.Count - 1 || box[3] != sel.Column + sel.Columns.Count - 1))
@@ -260,10 +259,44 @@ namespace ExcelHost
                     _grid.CurrentCell = _grid[sel.Column - 1, sel.Row - 1];
                     foreach (Excel.Range c in sel.Cells) _grid[c.Column - 1, c.Row - 1].Selected = true;
                 }
+                RefreshRows();
             }
             finally
             {
                 _sync = false;
+            }
+        }
+
+        private string RowsKey()
+        {
+            return _grid.VerticalScrollingOffset + "|" + _grid.DisplayedRowCount(true);
+        }
+
+        /// <summary>Reads the rows the grid shows; the others are read when they come into view.</summary>
+        private void RefreshRows()
+        {
+            bool sync = _sync;
+            _sync = true;
+            try
+            {
+                // Mono leaves FirstDisplayedScrollingRowIndex at 0 when the grid scrolls to its current cell.
+                int first = 0;
+                for (int y = _grid.VerticalScrollingOffset; first < _grid.RowCount - 1 && y >= _grid.Rows[first].Height; first++) y -= _grid.Rows[first].Height;
+                for (int r = first; r < _grid.RowCount && r <= first + _grid.DisplayedRowCount(true); r++)
+                {
+                    int h = (int)((double)Cell(r, 0).RowHeight / 0.75) + 5;
+                    if (_grid.Rows[r].Height != h) _grid.Rows[r].Height = h;
+                    for (int c = 0; c < _grid.ColumnCount; c++)
+                    {
+                        string text = Convert.ToString(Cell(r, c).Text);
+                        if (!Equals(_grid[c, r].Value, text)) _grid[c, r].Value = text;
+                    }
+                }
+                _rowsKey = RowsKey();
+            }
+            finally
+            {
+                _sync = sync;
             }
         }
 

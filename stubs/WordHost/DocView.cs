@@ -1,5 +1,6 @@
 // Stand-in for Word's document window: shows the Word stand-in's document in a RichTextBox and keeps
-// both in step. Typing edits the document; edits the add-in makes through the interop redraw the view.
+// both in step. Typing edits the document; edits the add-in makes through the interop redraw the view
+// when they pause.
 // Hidden text is left out unless the view shows it, deleted revisions are struck through, shading is
 // painted over the text (Mono's RichTextBox draws no background colours).
 using System;
@@ -18,7 +19,7 @@ namespace WordHost
         private List<int> map = new List<int>();
         private string shown = "", sig = "";
         private List<Tuple<int, int, Color>> shades = new List<Tuple<int, int, Color>>();
-        private volatile bool dirty;
+        private volatile bool dirty, changing;
         private bool rendering, selPending, justEdited;
         private int selS = -1, selE = -1;
         private readonly Timer timer = new Timer { Interval = 150 };
@@ -39,7 +40,7 @@ namespace WordHost
         public void Bind(Word.Document d)
         {
             doc = d;
-            d.Changed += (o, e) => dirty = true;
+            d.Changed += (o, e) => dirty = changing = true;
             Render();
         }
 
@@ -168,7 +169,10 @@ namespace WordHost
         private void Tick()
         {
             if (doc == null || rendering) return;
-            if (dirty) Render();
+            // The view is set again when the changes pause: setting it after each change of a run made every
+            // sentence cost more than the one before.
+            if (dirty && !changing) Render();
+            changing = false;
             if (selPending && MouseButtons == MouseButtons.None)
             {
                 selPending = false;
