@@ -40,7 +40,11 @@ namespace Microsoft.Office.Interop.Word
             return b;
         }
 
-        private Bookmark Find(string name) { return Items.FirstOrDefault(b => string.Equals(b.Name, name, StringComparison.OrdinalIgnoreCase)); }
+        private Bookmark Find(string name)
+        {
+            // Names are unique: no sorting is needed (sorting all of them at each look-up slowed every sentence of a run).
+            lock (d.Sync) return d.Bms.FirstOrDefault(b => string.Equals(b.Name, name, StringComparison.OrdinalIgnoreCase) && (within == null || within.Hit(b.R)));
+        }
 
         public Bookmark Add(string Name, ref object Range)
         {
