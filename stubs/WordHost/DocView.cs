@@ -169,8 +169,8 @@ namespace WordHost
         private void Tick()
         {
             if (doc == null || rendering) return;
-            // The view is set again when the changes pause: setting it after each change of a run made every
-            // sentence cost more than the one before.
+            // The view is set again when the changes pause: setting it after each change of a run took most of
+            // the run's time, more with each sentence the document grew by.
             if (dirty && !changing) Render();
             changing = false;
             if (selPending && MouseButtons == MouseButtons.None)
