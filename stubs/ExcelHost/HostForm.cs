@@ -279,9 +279,11 @@ namespace ExcelHost
             _sync = true;
             try
             {
-                // Mono leaves FirstDisplayedScrollingRowIndex at 0 when the grid scrolls to its current cell.
+                // Mono leaves FirstDisplayedScrollingRowIndex at 0 when the grid scrolls to its current cell; scrolled to the
+                // bottom, it shows the last rows that fit whole, from above the scroll offset.
                 int first = 0;
                 for (int y = _grid.VerticalScrollingOffset; first < _grid.RowCount - 1 && y >= _grid.Rows[first].Height; first++) y -= _grid.Rows[first].Height;
+                first = Math.Min(first, _grid.RowCount - _grid.DisplayedRowCount(false));
                 for (int r = first; r < _grid.RowCount && r <= first + _grid.DisplayedRowCount(true); r++)
                 {
                     int h = (int)((double)Cell(r, 0).RowHeight / 0.75) + 5;

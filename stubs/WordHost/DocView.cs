@@ -2,7 +2,7 @@
 // both in step. Typing edits the document; edits the add-in makes through the interop redraw the view
 // when they pause.
 // Hidden text is left out unless the view shows it, deleted revisions are struck through, shading is
-// painted over the text (Mono's RichTextBox draws no background colours).
+// painted behind the text after each paint (Mono's RichTextBox draws no background colours).
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -17,11 +17,13 @@ namespace WordHost
     {
         private Word.Document doc;
         private List<int> map = new List<int>();
+        private List<Fmtd> fmts = new List<Fmtd>();
         private string shown = "", sig = "";
         private List<Tuple<int, int, Color>> shades = new List<Tuple<int, int, Color>>();
         private volatile bool dirty, changing;
         private bool rendering, selPending, justEdited;
-        private int selS = -1, selE = -1;
+        private int selS = -1, selE = -1, laidWidth;
+        private Rectangle painting;
         private readonly Timer timer = new Timer { Interval = 150 };
 
         /// <summary>Raised when the user has moved the selection (the Word selection is already updated).</summary>
@@ -32,6 +34,9 @@ namespace WordHost
             HideSelection = false;
             WordWrap = true;
             DetectUrls = false;
+            // Always shown: Mono hides a bar that it sets up while the window is disabled (a dialog is open), and a
+            // bar that came and went would wrap the lines again.
+            ScrollBars = RichTextBoxScrollBars.ForcedVertical;
             Font = new Font(FontFamily.GenericSansSerif, 10f);
             timer.Tick += (o, e) => Tick();
             timer.Start();
@@ -72,47 +77,87 @@ namespace WordHost
                 fm.Add(new Fmtd { Color = Auto(f[i].Color) ? ForeColor : ToColor(f[i].Color), Bold = f[i].Bold != 0, Strike = f[i].Rev == 2, Shade = f[i].Shade });
             }
             for (int i = 0; i < fm.Count; i++) if (i == 0 || !fm[i].Same(fm[i - 1])) runs.Append(i).Append(fm[i]).Append(';');
-            string s = sb.ToString();
+            string s = sb.ToString(), old = shown;
             map = m;
-            if (s == shown && runs.ToString() == sig) { ShowSelection(); return; }
+            if (s == old && runs.ToString() == sig) { ShowSelection(); return; }
+            // The span that changed: [p, old.Length - q) of the old text is [p, s.Length - q) of the new one.
+            int p = 0, q = 0;
+            while (p < old.Length && p < s.Length && old[p] == s[p] && fmts[p].Same(fm[p])) p++;
+            while (q < old.Length - p && q < s.Length - p && old[old.Length - 1 - q] == s[s.Length - 1 - q] && fmts[old.Length - 1 - q].Same(fm[s.Length - 1 - q])) q++;
             rendering = true;
             shown = s;
             sig = runs.ToString();
+            fmts = fm;
             shades = new List<Tuple<int, int, Color>>();
+            for (int a = 0, b; a < fm.Count; a = b)
+            {
+                for (b = a + 1; b < fm.Count && fm[b].Same(fm[a]); b++) { }
+                if (!Auto(fm[a].Shade)) shades.Add(Tuple.Create(a, b, ToColor(fm[a].Shade)));
+            }
+            if (s != old && Text == s)
+            {
+                // What the user typed is in the box already: only its formats are set.
+                for (int a = p, b; a < s.Length - q; a = b)
+                {
+                    for (b = a + 1; b < s.Length - q && fm[b].Same(fm[a]); b++) { }
+                    Format(a, b);
+                }
+                selS = -1;
+                ShowSelection();
+            }
+            else
+            {
+                int top = GetCharIndexFromPosition(new Point(1, 1));
+                Load(top <= p ? top : top >= old.Length - q ? top + s.Length - old.Length : p);
+            }
+            rendering = false;
+        }
+
+        /// <summary>Sets the whole text into the box with its runs' formats, with the character top on its first line.</summary>
+        private void Load(int top)
+        {
+            rendering = true;
+            laidWidth = Width;
             // The text and its runs' formats go in at once as RTF: the box lays out its text again for each
             // format set on a selection, which froze the window for minutes on a document of some pages.
             StringBuilder rtf = new StringBuilder(), colors = new StringBuilder();
             List<int> ones = new List<int>();
-            for (int a = 0, n = 1; a < fm.Count; n++)
+            for (int a = 0, n = 1; a < fmts.Count; n++)
             {
                 int b = a + 1;
-                while (b < fm.Count && fm[b].Same(fm[a])) b++;
-                colors.Append(@"\red").Append(fm[a].Color.R).Append(@"\green").Append(fm[a].Color.G).Append(@"\blue").Append(fm[a].Color.B).Append(';');
-                rtf.Append(@"\cf").Append(n).Append(fm[a].Bold ? @"\b" : @"\b0").Append(fm[a].Strike ? @"\strike " : @"\strike0 ");
+                while (b < fmts.Count && fmts[b].Same(fmts[a])) b++;
+                colors.Append(@"\red").Append(fmts[a].Color.R).Append(@"\green").Append(fmts[a].Color.G).Append(@"\blue").Append(fmts[a].Color.B).Append(';');
+                rtf.Append(@"\cf").Append(n).Append(fmts[a].Bold ? @"\b" : @"\b0").Append(fmts[a].Strike ? @"\strike " : @"\strike0 ");
                 for (int i = a; i < b; i++)
-                    rtf.Append(s[i] == '\n' ? @"\par " : s[i] == '\t' ? @"\tab " : s[i] == '\\' || s[i] == '{' || s[i] == '}' ? "\\" + s[i] : s[i] > 126 ? @"\u" + (short)s[i] + "?" : s[i].ToString());
+                    rtf.Append(shown[i] == '\n' ? @"\par " : shown[i] == '\t' ? @"\tab " : shown[i] == '\\' || shown[i] == '{' || shown[i] == '}' ? "\\" + shown[i] : shown[i] > 126 ? @"\u" + (short)shown[i] + "?" : shown[i].ToString());
                 if (b - a == 1) ones.Add(a);
-                if (!Auto(fm[a].Shade)) shades.Add(Tuple.Create(a, b, ToColor(fm[a].Shade)));
                 a = b;
             }
             Rtf = @"{\rtf1\ansi{\fonttbl{\f0 " + Font.Name + @";}}{\colortbl;" + colors + @"}\f0\fs" + Math.Round(Font.SizeInPoints * 2) + rtf + "}";
             // Mono's RTF reader keeps the format before a run of one character for it: those are set here.
-            foreach (int a in ones)
-            {
-                Select(a, 1);
-                SelectionColor = fm[a].Color;
-                SelectionFont = new Font(Font, (fm[a].Bold ? FontStyle.Bold : 0) | (fm[a].Strike ? FontStyle.Strikeout : 0));
-            }
+            foreach (int a in ones) Format(a, a + 1);
+            // The box scrolls a caret above its view to its top.
+            if (top > 0) { Select(TextLength, 0); Select(top, 0); }
             selS = -1;
             ShowSelection();
             rendering = false;
             Invalidate();
         }
 
+        /// <summary>Sets the colour and font of the box's characters [a, b) from the document's.</summary>
+        private void Format(int a, int b)
+        {
+            // Each format set lays out the lines again: only what differs is set.
+            Select(a, b - a);
+            if (SelectionColor.ToArgb() != fmts[a].Color.ToArgb()) SelectionColor = fmts[a].Color;
+            if (SelectionFont == null || SelectionFont.Style != fmts[a].Style) SelectionFont = new Font(Font, fmts[a].Style);
+        }
+
         private struct Fmtd
         {
             public Color Color; public bool Bold, Strike; public int Shade;
             public bool Same(Fmtd o) { return Color == o.Color && Bold == o.Bold && Strike == o.Strike && Shade == o.Shade; }
+            public FontStyle Style { get { return (Bold ? FontStyle.Bold : 0) | (Strike ? FontStyle.Strikeout : 0); } }
             public override string ToString() { return Color.ToArgb() + "," + Bold + "," + Strike + "," + Shade; }
         }
 
@@ -157,7 +202,7 @@ namespace WordHost
             if (b > last) b = Math.Max(a, last);
             object oa = a, ob = b;
             Word.Range r = doc.Range(ref oa, ref ob);
-            if ((r.Text ?? "").IndexOf('\a') >= 0) { shown = null; Render(); return; }
+            if ((r.Text ?? "").IndexOf('\a') >= 0) { sig = null; Render(); return; }
             Word.View v = doc.ActiveWindow.View;
             r.Text = now.Substring(p, now.Length - q - p).Replace('\n', '\r');
             if (r.End > r.Start && r.Font.Hidden != 0 && !v.ShowHiddenText && !v.ShowAll) r.Font.Hidden = 0;
@@ -187,24 +232,66 @@ namespace WordHost
             else if (!selPending) ShowSelection();
         }
 
-        protected override void WndProc(ref Message m)
+        protected override void OnSizeChanged(EventArgs e)
         {
-            base.WndProc(ref m);
-            if (m.Msg == 0x000F && shades.Count > 0) PaintShades();
+            // Mono's box mixes up the formats of its lines when it wraps them again at another width (its next paint
+            // throws): the text is set afresh at the new width instead.
+            bool again = IsHandleCreated && Width != laidWidth && shown.Length > 0;
+            int top = again ? GetCharIndexFromPosition(new Point(1, 1)) : 0;
+            laidWidth = Width;
+            if (again)
+            {
+                rendering = true;
+                Clear();
+                rendering = false;
+            }
+            base.OnSizeChanged(e);
+            if (again) Load(top);
         }
 
-        private void PaintShades()
+        protected override void OnPaintBackground(PaintEventArgs e)
         {
-            int first = GetCharIndexFromPosition(Point.Empty), last = GetCharIndexFromPosition(new Point(Width, Height)) + 1;
+            base.OnPaintBackground(e);
+            painting = e.ClipRectangle;
+        }
+
+        protected override void WndProc(ref Message m)
+        {
+            if (m.Msg == 0x000F) painting = Rectangle.Empty;
+            base.WndProc(ref m);
+            if (m.Msg == 0x000F && shades.Count > 0 && !painting.IsEmpty) PaintShades(painting);
+        }
+
+        /// <summary>Paints the shading in the area that a paint has just drawn, and the text again over it; the
+        /// selection keeps the box's colours.</summary>
+        private void PaintShades(Rectangle clip)
+        {
+            int first = GetCharIndexFromPosition(new Point(0, clip.Top)), last = GetCharIndexFromPosition(new Point(Width, clip.Bottom)) + 1;
+            int selA = SelectionStart, selB = selA + SelectionLength;
             using (Graphics g = CreateGraphics())
+            {
+                g.SetClip(clip);
                 foreach (Tuple<int, int, Color> s in shades.Where(x => x.Item2 > first && x.Item1 < last))
-                    using (Brush br = new SolidBrush(Color.FromArgb(90, s.Item3)))
-                        for (int i = Math.Max(s.Item1, first); i < Math.Min(s.Item2, last); i++)
+                {
+                    Fmtd f = fmts[s.Item1];
+                    Color fore = !Enabled && f.Color.ToArgb() == SystemColors.WindowText.ToArgb() ? SystemColors.GrayText : f.Color;
+                    using (Brush back = new SolidBrush(s.Item3), text = new SolidBrush(fore))
+                    using (Font font = new Font(Font, f.Style))
+                        for (int i = Math.Max(s.Item1, first), j; i < Math.Min(s.Item2, last); i = j)
                         {
-                            Point p = GetPositionFromCharIndex(i), n = GetPositionFromCharIndex(i + 1);
-                            int w = n.Y == p.Y && n.X > p.X ? n.X - p.X : 6;
-                            g.FillRectangle(br, p.X, p.Y, w, Font.Height);
+                            // A piece on one line; a tab or paragraph end is a piece of its own.
+                            Point p = GetPositionFromCharIndex(i);
+                            bool sel = selA <= i && i < selB, mark = shown[i] < ' ';
+                            for (j = i + 1; j < s.Item2 && !mark && shown[j] >= ' ' && (selA <= j && j < selB) == sel && GetPositionFromCharIndex(j).Y == p.Y; j++) { }
+                            if (sel) continue;
+                            Point n = GetPositionFromCharIndex(j);
+                            string piece = mark ? "" : shown.Substring(i, j - i);
+                            float w = n.Y == p.Y && n.X > p.X ? n.X - p.X : mark ? 6 : g.MeasureString(piece, font, PointF.Empty, StringFormat.GenericTypographic).Width;
+                            g.FillRectangle(back, p.X, p.Y, w, Font.Height);
+                            g.DrawString(piece, font, text, p.X, p.Y, StringFormat.GenericTypographic);
                         }
+                }
+            }
         }
     }
 }
