@@ -54,14 +54,15 @@ namespace Valdavia.Framework.Core
 
                     object[] outArgs;
                     // Exceptions thrown by the target reach the catch wrapped in
-                    // TargetInvocationException, so that wrapper is what gets logged and returned.
+                    // TargetInvocationException, so the inner exception is what gets logged and returned.
                     object returnValue = callMessage.MethodBase.Invoke(this.GetUnwrappedServer(), outArgs = callMessage.Args);
 
                     message = new ReturnMessage(returnValue, outArgs, outArgs.Length, callMessage.LogicalCallContext, callMessage);
 
                 }
-                catch (Exception e)
+                catch (Exception ex)
                 {
+                    Exception e = (ex is TargetInvocationException && ex.InnerException != null) ? ex.InnerException : ex;
                     // Only failures are logged; successful calls write nothing.
                     if (isLog)
                     {
