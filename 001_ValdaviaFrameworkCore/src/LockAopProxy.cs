@@ -54,7 +54,8 @@ namespace Valdavia.Framework.Core
                 {
                     // Exceptions go back to the caller inside the return message instead of being
                     // thrown from Invoke.
-                    message = new ReturnMessage(e, callMessage);
+                    Exception inner = (e is System.Reflection.TargetInvocationException && e.InnerException != null) ? e.InnerException : e;
+                    message = new ReturnMessage(inner, callMessage);
                 }
                 return message;
             }
