@@ -103,6 +103,7 @@ namespace Valdavia.LowerErrorCheckTool.BLL
                     int i = c.ClientSize.Width % (int)c.Font.Size == 0
                         ? Convert.ToInt32(c.ClientSize.Width / c.Font.Size)
                         : Convert.ToInt32(c.ClientSize.Width / c.Font.Size) + 1;
+                    i = Math.Min(i, remaining.Length);
 
                     // Each pass cuts i characters off the front. Once what remains fits in a
                     // single line, it is appended and the loop stops.
@@ -397,13 +398,13 @@ namespace Valdavia.LowerErrorCheckTool.BLL
                     // Real line breaks are turned into literal escape sequences so the text can
                     // match the stored MainLanguage form; they are turned back before being
                     // assigned to the control.
-                    if (_baseText.Contains("\n"))
-                    {
-                        _baseText = _baseText.Replace("\n", @"\n");
-                    }
                     if (_baseText.Contains("\r\n"))
                     {
                         _baseText = _baseText.Replace("\r\n", @"\r\n");
+                    }
+                    if (_baseText.Contains("\n"))
+                    {
+                        _baseText = _baseText.Replace("\n", @"\n");
                     }
 
                     #region 匹配语言文本列表的菜单控件的语言文本，刷新为当前语言的文本
@@ -426,13 +427,13 @@ namespace Valdavia.LowerErrorCheckTool.BLL
 
                     // This reverses the escaping done above, so the control shows real line
                     // breaks.
-                    if (newText.Contains(@"\n"))
-                    {
-                        newText = newText.Replace(@"\n", "\n");
-                    }
                     if (newText.Contains(@"\r\n"))
                     {
                         newText = newText.Replace(@"\r\n", "\r\n");
+                    }
+                    if (newText.Contains(@"\n"))
+                    {
+                        newText = newText.Replace(@"\n", "\n");
                     }
 
                     _thisControl.Text = newText;
