@@ -176,7 +176,7 @@ namespace TermAnnotationTool {
 
             try
             {
-                XmlDocument xmlDoc = GetXMLDataFromUrl("http://www.termservice.example/api.php?temp=" + Guid.NewGuid().ToString() + "&c=1001&i=1&u=" + userName + "&p=" + password, true);
+                XmlDocument xmlDoc = GetXMLDataFromUrl("http://www.termservice.example/api.php?temp=" + Guid.NewGuid().ToString() + "&c=1001&i=1&u=" + Uri.EscapeDataString(userName) + "&p=" + Uri.EscapeDataString(password), true);
 
                 if (xmlDoc == null || xmlDoc.SelectSingleNode("Result") == null)
                 {
@@ -512,8 +512,9 @@ namespace TermAnnotationTool {
                 request.Timeout = 5000;
                 if (cookie.Length == 0)
                 {
-                    cookie = response.Headers.Get("Set-Cookie");
-                    GetXMLDataFromUrl(url, checkData);
+                    cookie = response.Headers.Get("Set-Cookie") ?? "";
+                    if (cookie.Length > 0)
+                        GetXMLDataFromUrl(url, checkData);
                 }
 
                 responseStream = response.GetResponseStream();
