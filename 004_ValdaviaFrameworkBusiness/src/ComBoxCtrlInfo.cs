@@ -89,7 +89,7 @@ namespace Valdavia.Framework.Business
             {
                 // Each item is rebuilt from its recorded original, so switching languages
                 // repeatedly never translates a translation.
-                for (int i = 0; i < cb.Items.Count; i++)
+                for (int i = 0; itemTextArr != null && i < cb.Items.Count && i < itemTextArr.Length; i++)
                 {
                     lanText = _lanTextList.Find(ml => ml.LanID == _lanID && ml.MainLanguage == Valdavia.Framework.Utility.CommonHelper.FilterPunctuation(itemTextArr[i]));
                     if (lanText != null)
@@ -129,24 +129,25 @@ namespace Valdavia.Framework.Business
                         dtTemp = (DataTable)obj;
                     }
 
+                    string displayColumn = ListBoxCtrlInfo.ToColumnName(dtTemp, displayMemer);
                     if (dtTemp.Rows.Count > 0)
                     {
                         foreach (DataRow dr in dtTemp.Rows)
                         {
                             // The DisplayMember column is assumed to exist in the table; an empty
                             // DisplayMember makes the column lookup fail.
-                            lanText = _lanTextList.Find(ml => ml.LanID == _lanID && ml.MainLanguage == Valdavia.Framework.Utility.CommonHelper.FilterPunctuation(dr[displayMemer].ToString()));
+                            lanText = _lanTextList.Find(ml => ml.LanID == _lanID && ml.MainLanguage == Valdavia.Framework.Utility.CommonHelper.FilterPunctuation(dr[displayColumn].ToString()));
                             if (lanText != null)
                             {
-                                dr[displayMemer] = dr[displayMemer].ToString().Replace(Valdavia.Framework.Utility.CommonHelper.FilterPunctuation(dr[displayMemer].ToString()), lanText.LangText);
+                                dr[displayColumn] = dr[displayColumn].ToString().Replace(Valdavia.Framework.Utility.CommonHelper.FilterPunctuation(dr[displayColumn].ToString()), lanText.LangText);
                             }
                         }
                     }
                     // DataSource is rebound first, and DisplayMember, ValueMember and the
                     // selection are restored afterwards, because rebinding resets them.
                     cb.DataSource = dtTemp;
-                    cb.DisplayMember = displayMemer;
-                    cb.ValueMember = valueMember;
+                    cb.DisplayMember = displayColumn;
+                    cb.ValueMember = ListBoxCtrlInfo.ToColumnName(dtTemp, valueMember);
                     cb.SelectedValue = selectedValue;
                 }
             }

@@ -397,7 +397,7 @@ namespace Valdavia.Framework.Business
             base.SetControl(c);
             ComboBox cb = (ComboBox)_thisControl;
             // Unbound items are captured as strings. Refresh indexes this array by item position,
-            // so the item count must not change afterwards.
+            // and items added afterwards are left as they are.
             if (cb.DataSource == null && cb.Items.Count > 0)
             {
                 itemTextArr = new string[cb.Items.Count];
@@ -452,7 +452,7 @@ namespace Valdavia.Framework.Business
             }
             if (cb.DataSource == null && cb.Items.Count > 0)
             {
-                for (int i = 0; i < cb.Items.Count; i++)
+                for (int i = 0; itemTextArr != null && i < cb.Items.Count && i < itemTextArr.Length; i++)
                 {
                     // Each item is rebuilt from its captured original text, so translating twice
                     // never compounds.

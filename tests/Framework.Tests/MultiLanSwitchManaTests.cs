@@ -1,6 +1,7 @@
 using System;
 using System.Data.SQLite;
 using System.IO;
+using System.Windows.Forms;
 using Valdavia.Framework.Business;
 using Xunit;
 
@@ -40,6 +41,19 @@ namespace Framework.Tests
                 Assert.Equal("Line one\r\nLine two", MultiLanSwitchMana.GetALanguageText(@"第一行\r\n第二行"));
                 Assert.Equal("term base", MultiLanSwitchMana.GetALanguageText("术语库"));
                 Assert.Equal("确认", MultiLanSwitchMana.GetALanguageText("确认"));
+
+                // A combo box filled after its form was registered keeps its items, and the controls after it are switched.
+                Form form = new Form { Name = "LateItemsForm" };
+                ComboBox combo = new ComboBox();
+                Label label = new Label { Text = "关闭" };
+                form.Controls.Add(combo);
+                form.Controls.Add(label);
+                MultiLanSwitchMana.RegistryInstance(form);
+                combo.Items.Add("确认");
+                MultiLanSwitchMana.RefreshLanguage();
+                MultiLanSwitchMana.UnRegistryInstance(form);
+                Assert.Equal("确认", combo.Items[0]);
+                Assert.Equal("Close", label.Text);
             }
             finally
             {
