@@ -126,6 +126,7 @@ namespace Valdavia.Framework.Business
                     {
                         index = Convert.ToInt32(c.ClientSize.Width / c.Font.Size);
                     }
+                    index = Math.Min(index, normalText.Length);
                     for (int i = 0; i < linecount; i++)
                     {
                         result.Append(normalText.Substring(0, index));
@@ -436,13 +437,13 @@ namespace Valdavia.Framework.Business
                     controlChangedText = _baseText;
                 }
                 //此处为解决多语言换行符丢失问题(包括\n和\r\n)
-                if (controlChangedText.Contains("\\n"))
-                {
-                    controlChangedText = controlChangedText.Replace("\\n", "\n");
-                }
                 if (controlChangedText.Contains("\\r\\n"))
                 {
                     controlChangedText = controlChangedText.Replace("\\r\\n", "\r\n");
+                }
+                if (controlChangedText.Contains("\\n"))
+                {
+                    controlChangedText = controlChangedText.Replace("\\n", "\n");
                 }
                 _thisControl.Text = controlChangedText;
             }
