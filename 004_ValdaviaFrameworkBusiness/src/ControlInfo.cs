@@ -72,6 +72,10 @@ namespace Valdavia.Framework.Business
 
                     //每行显示的字符数量
                     int count = c.ClientSize.Width % (int)c.Font.Size == 0 ? Convert.ToInt32(c.ClientSize.Width / c.Font.Size) : Convert.ToInt32(c.ClientSize.Width / c.Font.Size) + 1;
+                    if (count > striH.Length)
+                    {
+                        count = striH.Length;
+                    }
                     // For width 100 and font 9, count = round(11.1) + 1 = 12. The loop takes 12
                     // characters, then the remaining 8 fit on one line, so it stops early. The
                     // result always ends with a newline.
@@ -361,13 +365,13 @@ namespace Valdavia.Framework.Business
                         m_str = _baseText;
                     }
 
-                    if (m_str.Contains(@"\n"))
-                    {
-                        m_str = m_str.Replace(@"\n", "\n");
-                    }
                     if (m_str.Contains(@"\r\n"))
                     {
                         m_str = m_str.Replace(@"\r\n", "\r\n");
+                    }
+                    if (m_str.Contains(@"\n"))
+                    {
+                        m_str = m_str.Replace(@"\n", "\n");
                     }
                     _thisControl.Text = m_str;
                 }
