@@ -116,6 +116,7 @@ namespace Valdavia.Framework.Business
             get { return _ShowTopTitle; }
             set
             {
+                if (_ShowTopTitle == value) return;
                 _ShowTopTitle = value;
                 PanTop.Visible = _ShowTopTitle;
                 // Hiding moves the content up by the title height, but only if it sits at least
@@ -149,6 +150,7 @@ namespace Valdavia.Framework.Business
             get { return _ShowMax; }
             set
             {
+                if (_ShowMax == value) return;
                 _ShowMax = value;
                 PbMax.Visible = _ShowMax;
                 // Hiding maximize shifts minimize right by 25 to close the gap, from 93 to 118
@@ -169,6 +171,7 @@ namespace Valdavia.Framework.Business
             get { return _ShowClose; }
             set
             {
+                if (_ShowClose == value) return;
                 _ShowClose = value;
                 PbClose.Visible = _ShowClose;
                 // Hiding close shifts both other buttons right by 25, so minimize goes from 93 to
