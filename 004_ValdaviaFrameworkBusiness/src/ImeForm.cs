@@ -100,14 +100,14 @@ namespace Valdavia.Framework.Business
         }
         /// <summary>
         /// Hiding moves panContent up by the bar height and showing moves it down; with a 30-pixel
-        /// bar, Top 31 becomes 1 and back. The shift is applied on every assignment, not only when
-        /// the value changes.
+        /// bar, Top 31 becomes 1 and back. The shift is applied only when the value changes.
         /// </summary>
         public bool ShowTopTitle
         {
             get { return _ShowTopTitle; }
             set
             {
+                if (_ShowTopTitle == value) return;
                 _ShowTopTitle = value;
                 //PanTop
                 PanTop.Visible = _ShowTopTitle;
@@ -148,6 +148,7 @@ namespace Valdavia.Framework.Business
             get { return _ShowMax; }
             set
             {
+                if (_ShowMax == value) return;
                 _ShowMax = value;
                 PbMax.Visible = _ShowMax;
                 if (!_ShowMax)
@@ -171,6 +172,7 @@ namespace Valdavia.Framework.Business
             get { return _ShowClose; }
             set
             {
+                if (_ShowClose == value) return;
                 _ShowClose = value;
                 PbClose.Visible = _ShowClose;
                 if (!_ShowClose)
