@@ -39,6 +39,8 @@ namespace Valdavia.Framework.Business
         public static extern bool ImmGetConversionStatus(IntPtr himc, ref int lpdw, ref int lpdw2);
         [DllImport("imm32.dll ", EntryPoint = "ImmSimulateHotKey")]
         public static extern int ImmSimulateHotKey(IntPtr hwnd, int lngHotkey);
+        [DllImport("imm32.dll ", EntryPoint = "ImmReleaseContext")]
+        public static extern bool ImmReleaseContext(IntPtr hwnd, IntPtr himc);
 
         [DllImport("user32.dll", EntryPoint = "SendMessageA")]
         public static extern IntPtr SendMessage(IntPtr hWnd, int msg, int wparam, int lparam);
@@ -97,6 +99,7 @@ namespace Valdavia.Framework.Business
                     ImmSimulateHotKey(this.Handle, IME_CHOTKEY_SHAPE_TOGGLE);
                 }
             }
+            ImmReleaseContext(this.Handle, context);
         }
 
         public override string Text

@@ -43,6 +43,10 @@ namespace Valdavia.Framework.Business
         [DllImport("imm32.dll ")]
         public static extern int ImmSimulateHotKey(IntPtr hwnd, int lngHotkey);
 
+        [DllImport("imm32.dll ")]
+        public static extern bool ImmReleaseContext(IntPtr hwnd, IntPtr himc);
+
+
         //输入法处理
 
         public ImeForm()
@@ -78,6 +82,7 @@ namespace Valdavia.Framework.Business
                         ImmSimulateHotKey(this.Handle, IME_CHOTKEY_SHAPE_TOGGLE);
                 }
             }
+            ImmReleaseContext(this.Handle, a);
         }
 
         private bool _ShowTopTitle = true;

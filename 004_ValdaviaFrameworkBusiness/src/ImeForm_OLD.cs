@@ -9,13 +9,16 @@ namespace Valdavia.Framework.Business
     /// <summary>  
     /// 解决输入法中英文问题的窗体  
     /// </summary>
-    public class ImeForm_OLD : System.Windows.Forms.Form
+    public partial class ImeForm_OLD : System.Windows.Forms.Form
     {
         [DllImport("imm32.dll ")]
         public static extern IntPtr ImmGetContext(IntPtr hwnd);
 
         [DllImport("imm32.dll ")]
         public static extern bool ImmGetOpenStatus(IntPtr himc);
+
+        [DllImport("imm32.dll ")]
+        public static extern bool ImmReleaseContext(IntPtr hwnd, IntPtr himc);
 
         [DllImport("imm32.dll ")]
         public static extern bool ImmSetOpenStatus(IntPtr himc, bool b);
@@ -66,6 +69,7 @@ namespace Valdavia.Framework.Business
             get { return _ShowTopTitle; }
             set
             {
+                bool wasShown = _ShowTopTitle;
                 _ShowTopTitle = value;
                 PanTop.Visible = _ShowTopTitle;
                 if (!_ShowTopTitle)
@@ -79,10 +83,10 @@ namespace Valdavia.Framework.Business
                     }
 
                 }
-                else
+                else if (!wasShown)
                 {
-                    // There is no matching guard here, so each assignment of true adds the height
-                    // again. The offsets stay correct only while hide and show alternate.
+                    // The height is added back only when the title was hidden before this
+                    // assignment, so a repeated show leaves the content in place.
                     panContent.Top += PanTop.Height;
                 }
             }
@@ -104,6 +108,7 @@ namespace Valdavia.Framework.Business
             get { return _ShowMax; }
             set
             {
+                bool wasShown = _ShowMax;
                 _ShowMax = value;
                 PbMax.Visible = _ShowMax;
 
@@ -114,7 +119,7 @@ namespace Valdavia.Framework.Business
                     // button is shown.
                     PbMini.Left += PbMax.Width;
                 }
-                else
+                else if (!wasShown)
                 {
                     PbMini.Left -= PbMax.Width;
                 }
@@ -128,17 +133,18 @@ namespace Valdavia.Framework.Business
             get { return _ShowClose; }
             set
             {
+                bool wasShown = _ShowClose;
                 _ShowClose = value;
                 PbClose.Visible = _ShowClose;
                 if (!_ShowClose)
                 {
                     // Both remaining buttons slide right by the close button's width. PbMini moves
-                    // from 96 to 121 and PbMax from 121 to 146. As with the other toggles, the
-                    // positions assume hide and show alternate.
+                    // from 96 to 121 and PbMax from 121 to 146. Showing the button moves them
+                    // back only when it was hidden before.
                     PbMini.Left += PbClose.Width;
                     PbMax.Left += PbClose.Width;
                 }
-                else
+                else if (!wasShown)
                 {
                     PbMini.Left -= PbClose.Width;
                     PbMax.Left -= PbClose.Width;
@@ -183,6 +189,7 @@ namespace Valdavia.Framework.Business
                         ImmSimulateHotKey(this.Handle, IME_CHOTKEY_SHAPE_TOGGLE);
                 }
             }
+            ImmReleaseContext(this.Handle, imc);
         }
 
         public ImeForm_OLD()

@@ -7,7 +7,7 @@
  *             FindWindow, FindWindowEx, GetDesktopWindow, GetWindowText, GetScrollPos, SetScrollPos,
  *             GetScrollRange - no native windows to act on: no window found, no effect
  *   imm32:    ImmGetContext, ImmGetOpenStatus, ImmSetOpenStatus, ImmGetConversionStatus,
- *             ImmSimulateHotKey - no input method context */
+ *             ImmSimulateHotKey, ImmReleaseContext - no input method context */
 #include <dirent.h>
 #include <limits.h>
 #include <stdint.h>
@@ -197,3 +197,4 @@ int ImmGetOpenStatus(HANDLE imc) { return 0; }
 int ImmSetOpenStatus(HANDLE imc, int open) { return 0; }
 int ImmGetConversionStatus(HANDLE imc, int *conv, int *sent) { return 0; }
 int ImmSimulateHotKey(HANDLE w, int key) { return 0; }
+int ImmReleaseContext(HANDLE w, HANDLE imc) { return 1; }
