@@ -130,11 +130,11 @@ namespace Valdavia.Framework.Business
             {
                 this.TabPages[e.Index].BorderStyle = BorderStyle.None;
                 Graphics g = e.Graphics;
-                // Graphics.Clear fills the whole drawing surface, not just this tab. Any non-zero
+                // The fill covers only this tab's bounds. Any non-zero
                 // state draws the page outline instead.
                 if (e.State == 0)
                 { 
-                    g.Clear(defaultGgColor);
+                    g.FillRectangle(new SolidBrush(defaultGgColor), e.Bounds);
                 }
                 else
                 {
@@ -146,9 +146,9 @@ namespace Valdavia.Framework.Business
                 e.DrawBackground();
                 // The fill and the caption area reach 3 pixels below the item bounds.
                 rec.Height = rec.Height + 3;
-                // This is an exact comparison, so a state that combines Selected with other flags
-                // takes the image branch.
-                if (e.State == DrawItemState.Selected)
+                // This tests the Selected flag, so a state that combines Selected with other flags
+                // still takes the highlight branch.
+                if ((e.State & DrawItemState.Selected) == DrawItemState.Selected)
                 {
                     Brush bs = new SolidBrush(focusBgColor);
                     g.FillRectangle(bs, rec);
