@@ -85,6 +85,15 @@ namespace Valdavia.Framework.Business
             }
         }
 
+        internal static string ToColumnName(DataTable table, string member)
+        {
+            if (string.IsNullOrEmpty(member) || table.Columns.Contains(member))
+            {
+                return member;
+            }
+            return member.Substring(member.LastIndexOf('.') + 1);
+        }
+
         public override void Refresh()
         {
             MultiLanguage lanText = new MultiLanguage();
@@ -101,7 +110,7 @@ namespace Valdavia.Framework.Business
             {
                 // Each item is rebuilt from its recorded original, so switching languages
                 // repeatedly never translates a translation.
-                for (int i = 0; i < lb.Items.Count; i++)
+                for (int i = 0; itemTextArr != null && i < lb.Items.Count && i < itemTextArr.Length; i++)
                 {
                     lanText = _lanTextList.Find(ml => ml.LanID == _lanID && ml.MainLanguage == Valdavia.Framework.Utility.CommonHelper.FilterPunctuation(itemTextArr[i]));
                     if (lanText != null)
@@ -139,22 +148,23 @@ namespace Valdavia.Framework.Business
                         dtTemp = (DataTable)obj;
                     }
 
+                    string displayColumn = ToColumnName(dtTemp, displayMemer);
                     if (dtTemp.Rows.Count > 0)
                     {
                         foreach (DataRow dr in dtTemp.Rows)
                         {
-                            lanText = _lanTextList.Find(ml => ml.LanID == _lanID && ml.MainLanguage == Valdavia.Framework.Utility.CommonHelper.FilterPunctuation(dr[displayMemer].ToString()));
+                            lanText = _lanTextList.Find(ml => ml.LanID == _lanID && ml.MainLanguage == Valdavia.Framework.Utility.CommonHelper.FilterPunctuation(dr[displayColumn].ToString()));
                             if (lanText != null)
                             {
-                                dr[displayMemer] = dr[displayMemer].ToString().Replace(Valdavia.Framework.Utility.CommonHelper.FilterPunctuation(dr[displayMemer].ToString()), lanText.LangText);
+                                dr[displayColumn] = dr[displayColumn].ToString().Replace(Valdavia.Framework.Utility.CommonHelper.FilterPunctuation(dr[displayColumn].ToString()), lanText.LangText);
                             }
                         }
                     }
                     // DataSource is rebound first, and DisplayMember, ValueMember and the
                     // selection are restored afterwards, because rebinding resets them.
                     lb.DataSource = dtTemp;
-                    lb.DisplayMember = displayMemer;
-                    lb.ValueMember = valueMember;
+                    lb.DisplayMember = displayColumn;
+                    lb.ValueMember = ToColumnName(dtTemp, valueMember);
                     lb.SelectedValue = selectedValue;
                 }
             }
