@@ -216,11 +216,18 @@ namespace Valdavia.Framework.Business
             IntPtr pRec = Marshal.AllocHGlobal(Marshal.SizeOf(aSentRec));
             Marshal.StructureToPtr(aSentRec, pRec, true);
 
-            if (_AppendSentence(pRec) != 0)
+            try
             {
-                return true;
+                if (_AppendSentence(pRec) != 0)
+                {
+                    return true;
+                }
+                return false;
             }
-            return false;
+            finally
+            {
+                Marshal.FreeHGlobal(pRec);
+            }
         }
 
         [LockAopMethod]
