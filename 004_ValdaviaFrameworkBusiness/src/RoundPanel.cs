@@ -69,10 +69,17 @@ namespace Valdavia.Framework.Business
             // The radius is used as the side of each arc's bounding square. A radius of 12 draws a
             // quarter of a 12x12 ellipse, which curves about 6 pixels.
             int r = this._Radius, r2 = this._Radius;
-            //扇形1  
-            path.AddArc(new RectangleF(tempRStartX, tempRStartY, r2, r2), 180F, 90F);
-            //扇形2  
-            path.AddArc(new RectangleF(tempREndX - r2, tempRStartY, r2, r2), 270F, 90F);
+            if (r2 > 0)
+            {
+                //扇形1  
+                path.AddArc(new RectangleF(tempRStartX, tempRStartY, r2, r2), 180F, 90F);
+                //扇形2  
+                path.AddArc(new RectangleF(tempREndX - r2, tempRStartY, r2, r2), 270F, 90F);
+            }
+            else
+            {
+                path.AddLine(new PointF(tempRStartX, tempRStartY), new PointF(tempREndX, tempRStartY));
+            }
             //线段1  
             path.AddLine(new PointF(tempREndX, 0f), new PointF(tempREndX, tempREndY));
             //线段2  
