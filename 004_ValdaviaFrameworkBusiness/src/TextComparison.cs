@@ -17,6 +17,7 @@ namespace Valdavia.Framework.Business
         public static string regexStr = "[.！｛｝【】<>《》（）。,，：“”‘’？\"\\?()!:]";
 
         public static bool _punctuationBool = true;
+        private static readonly object _comparisonLock = new object();
         /// <summary>
         /// 文本比较
         /// </summary>
@@ -40,6 +41,8 @@ namespace Valdavia.Framework.Business
             // the field and takes no parameter for it. The value stays after return, and
             // TextComparisonForWord and TextComparisonForChar also read it when they are called
             // directly.
+            lock (_comparisonLock)
+            {
             _punctuationBool = punctuationBool;
             newSrcText = ContentProcessing(newSrcText);
             newTarText = ContentProcessing(newTarText);
@@ -62,6 +65,7 @@ namespace Valdavia.Framework.Business
             else//逐字比较
             {
                 retuls = TextComparisonForChar(newSrcText, newTarText, srcText, tarText);
+            }
             }
             return retuls;
         }
