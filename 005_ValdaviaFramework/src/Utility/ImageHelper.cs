@@ -38,8 +38,11 @@ namespace Valdavia.Framework.Utility
             {
                 try
                 {
-                    System.Drawing.Bitmap img = ResizeImage(System.Drawing.Image.FromFile(imagePath), width, height);
-                    img.Save(newImagePath);
+                    using (System.Drawing.Image src = System.Drawing.Image.FromFile(imagePath))
+                    using (System.Drawing.Bitmap img = ResizeImage(src, width, height))
+                    {
+                        img.Save(newImagePath);
+                    }
                 }
                 catch
                 {
@@ -61,7 +64,8 @@ namespace Valdavia.Framework.Utility
             {
                 try
                 {
-                    System.Drawing.Image img = System.Drawing.Image.FromFile(imagePath);
+                    using (System.Drawing.Image img = System.Drawing.Image.FromFile(imagePath))
+                    {
                     int newW = maxWidth;
                     int newH = maxHeight;
 
@@ -76,12 +80,15 @@ namespace Valdavia.Framework.Utility
                     {
                         newH = (img.Height * maxWidth / img.Width  );
                     }
-                    System.Drawing.Bitmap imgXL = ResizeImage(System.Drawing.Image.FromFile(imagePath), newW, newH);
+                    using (System.Drawing.Bitmap imgXL = ResizeImage(img, newW, newH))
+                    {
                     // Appends to the full file name, so "a.jpg" becomes "a.jpg.thumb.png" next to
                     // the original.
                     string imgXLPath = imagePath + ".thumb.png";
                     imgXL.Save(imgXLPath, System.Drawing.Imaging.ImageFormat.Png);
                     return imgXLPath;
+                    }
+                    }
                 }
                 catch
                 {
