@@ -332,17 +332,17 @@ namespace Valdavia.VstoAddIn.AddInBase
         {
             foreach (MifItem item in Alllist)
             {
-                // With an include list, any non-root node, or a root not in the list, stops the
-                // loop for the rest of this sibling list, not just this item.
-                if (inculdeIds != null && (item.Parent != null || inculdeIds.Contains(item.Id) == false))
+                // With an include list, a root not in the list is skipped; non-root nodes are
+                // always descended into.
+                if (inculdeIds != null && item.Parent == null && inculdeIds.Contains(item.Id) == false)
                 {//如果此项不在要获取的ID里
-                    break;
+                    continue;
                 }
-                // Excluded nodes also stop the rest of their sibling list, cutting off the
-                // following siblings along with it.
+                // Excluded nodes are skipped along with their subtree; following siblings are
+                // still visited.
                 if (uncludeMifItems != null && uncludeMifItems.Contains(item))
                 {//如果此项要排除掉
-                    break;
+                    continue;
                 }
 
                 // Only String nodes directly in Para/ParaLine are collected.
