@@ -54,16 +54,17 @@ namespace Valdavia.VstoAddIn.AddInBase
                 int indexOfItem = stringItemParent.Children.IndexOf(stringItem);
                 MifItem Font = GetNewChineseFontItem(stringItemParent, stringItem.Depth);
 
-                // When the String is at index 2 or later, the new Font goes one slot earlier, in
-                // place of the node before it if that is a Font. At index 0 or 1 it is inserted
+                // When the String is at index 2 or later, the new Font replaces the node before it
+                // if that is a Font, else goes right before the String. At index 0 or 1 it is inserted
                 // right before the String.
                 if (indexOfItem > 1)//若前面有Font节点
                 {
                     if (stringItemParent.Children[indexOfItem - 1].Id == "Font")//如果前一个节点本身就是一个Font节点
                     { 
                         stringItemParent.Children.RemoveAt(indexOfItem - 1);
+                        indexOfItem--;
                     }
-                    stringItemParent.Children.Insert(indexOfItem - 1, Font);
+                    stringItemParent.Children.Insert(indexOfItem, Font);
                 }
                 else
                 {

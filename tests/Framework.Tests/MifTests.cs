@@ -126,5 +126,17 @@ namespace Framework.Tests
             Assert.Equal("`宋体'", firstLine.Children[0].Children.Single(i => i.Id == "FFamily").Property);
             Assert.Equal(1, saved.GetStringMifItem().Count(i => i.Property == "`Not for translation'"));
         }
+
+        [Fact]
+        public void ChineseFontGoesRightBeforeTheStringNotBeforeTheNodeBeforeIt()
+        {
+            string source = Path.Combine(dir, "a.mif");
+            File.WriteAllText(source, "<TextFlow \n <Para \n  <ParaLine \n   <TextRectID 8>\n   <Char Tab>\n   <String `Hello'>\n  >\n >\n>\n");
+            MifReader reader = new MifReader();
+            reader.OpenMif(source);
+            MifItem line = reader.GetAllParallelMifItemList().First(i => i.Id == "ParaLine");
+            Assert.True(MifWriter.InsertStringChineseFont(line.Children[2]));
+            Assert.Equal(new[] { "TextRectID", "Char", "Font", "String" }, line.Children.ConvertAll(i => i.Id));
+        }
     }
 }
