@@ -154,7 +154,7 @@ namespace Valdavia.VstoAddIn.Vsto
                     {
                         srcCell = aCell.Offset[0, -1];
                         strSrcCellText = srcCell.FormulaR1C1.ToString();
-                        if (strSrcCellText.IndexOf('=', 1, 1) != -1)
+                        if (strSrcCellText.StartsWith("=", StringComparison.Ordinal))
                         {
                             // FormulaR1C1 is copied as is, so relative references keep their
                             // offsets. A reference one column left of the source cell now points
