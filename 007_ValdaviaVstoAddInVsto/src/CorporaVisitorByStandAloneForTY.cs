@@ -169,7 +169,7 @@ namespace Valdavia.VstoAddIn.Vsto
             url.Append("&sess=" + aDoc.SessionID);//单机库登录访问路径
             url.Append("&pid=" + "ProjectID_" + BusinessHelper.GetUserNameFromUserId(aDoc.UserID) + "_" + aDoc.SrcLanID + "_" + aDoc.TarLanID);
             url.Append("&tid=" + aDoc.TaskID);//上传文档 那棵访问路径
-            url.Append("&s=" + src);//原文
+            url.Append("&s=" + Uri.EscapeDataString(src ?? string.Empty));//原文
             url.Append("&mcid=0"); //用户库id(从0开始(自备)
             url.Append("&mtid=0"); //术语库id
             url.Append("&mmid=0"); //记忆库id
@@ -189,7 +189,7 @@ namespace Valdavia.VstoAddIn.Vsto
         public string GetVisitSessionIdUrl(string srv, string user, string pwd)
         {
             StringBuilder url = new StringBuilder();
-            url.AppendFormat("{0}&u={1}&p={2}", srv, user, pwd);
+            url.AppendFormat("{0}&u={1}&p={2}", srv, Uri.EscapeDataString(user ?? string.Empty), Uri.EscapeDataString(pwd ?? string.Empty));
             return url.ToString();
         }
 

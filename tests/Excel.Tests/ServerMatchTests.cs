@@ -102,5 +102,15 @@ namespace ExcelTests
             AssistedTranslationTests.Settle();
             Assert.Equal("欢迎使用翻译助手。|Welcome to the translation assistant.|100%|公共库", AssistedTranslationTests.Shown());
         }
+
+        // A segment holding "&", "+" or "#" reaches the server whole, read as the server reads a query.
+        [Fact]
+        public void SegmentWithAmpersandPlusAndHashReachesTheServerWhole()
+        {
+            string url = CorporaVisitorByStandAloneForTY.Instance.GetVisitWtmUrl("Tom & Jerry + C#", new DocumentConfig { StandAloneSrvHostUrl = "http://127.0.0.1/" });
+            TCloudServer.Req req = new TCloudServer.Req();
+            req.Parse(new Uri(url).Query.Substring(1));
+            Assert.Equal("Tom & Jerry + C#", req["s"]);
+        }
     }
 }
