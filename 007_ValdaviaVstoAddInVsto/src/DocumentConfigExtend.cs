@@ -124,9 +124,9 @@ namespace Valdavia.VstoAddIn.Vsto
                 wsRang.Cells[9, 1] = "DocID";
                 wsRang.Cells[9, 2] = doc.OwnDocID;
             }
-            catch
+            catch (Exception ex)
             {
-                
+                FrmMsg.Show("写入单元格错误！", ex.ToString());
             }
         }
         
