@@ -127,7 +127,7 @@ namespace Valdavia.VstoAddIn.Vsto
         {
             if (bFlag)
             {
-                WindowState = FormWindowState.Maximized;
+                WindowState = FormWindowState.Normal;
                 TopMost = true;
             }
             else
