@@ -289,30 +289,31 @@ namespace Valdavia.VstoAddIn.Vsto
                 // Different
                 if (diffs[1].ListPos.Count > 0 && diffs[1].MatchCompareResult == MatchCompareResult.Different)
                 {
-                    // Pasting changes the text length, so j adds one for each paste already made.
+                    // Each inserted space lengthens the text by one, so j adds one for each space
+                    // already inserted.
                     // The third position therefore starts at pos.Start + 2. The Less and More
-                    // positions are coloured above, before any paste, so their offsets still match
+                    // positions are coloured above, before any insertion, so their offsets still match
                     // the original text.
                     int j = 0;
                     foreach (MatchCompareDiff.Pos pos in diffs[1].ListPos)
                     {
-                        // Paste has no effect on a read-only RichTextBox, so the box is made
-                        // writable for each paste and set back afterwards.
+                        // Inserting has no effect on a read-only RichTextBox, so the box is made
+                        // writable for each insertion and set back afterwards.
                         rtb.ReadOnly = false;
 
-                        // The copy goes through the system clipboard. Whatever the clipboard held
-                        // is replaced here and then cleared after the paste.
-                        richTextBoxSpace.Copy();//Write to the clipboard
+                        // The spacer's formatted text is read directly, so the system clipboard
+                        // is left untouched.
+                        string spaceRtf = richTextBoxSpace.SelectedRtf;
 
                         rtb.SelectionStart = pos.Start + j;
                         rtb.SelectionLength = pos.Length;
                         rtb.SelectionColor = Color.Red;
                         rtb.SelectionFont = new Font(rtb.Font, FontStyle.Underline);
 
-                        rtb.Paste();
+                        rtb.SelectionLength = 0;
+                        rtb.SelectedRtf = spaceRtf;
 
                         j++;
-                        Clipboard.Clear();
                         rtb.ReadOnly = true;
                         rtb.DeselectAll();
                     }

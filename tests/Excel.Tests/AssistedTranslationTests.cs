@@ -206,8 +206,8 @@ namespace ExcelTests
                     Valdavia.Framework.Business.TUseTranslate.UseLocalMT, "", "", "") };
                 RichTextBox rtb = frm.rtbMatchingSent;
                 Func<int, bool> marked = i => { rtb.Select(i, 1); return rtb.SelectionColor == System.Drawing.Color.Red && rtb.SelectionFont.Underline; };
-                Assert.Equal("ab efZZ", rtb.Text.TrimEnd());
-                Assert.Equal(new[] { true, true, false, false, true, true }, new[] { 0, 1, 3, 4, 5, 6 }.Select(marked));
+                Assert.Equal("ab XYefZZ", rtb.Text.TrimEnd());
+                Assert.Equal(new[] { true, true, true, true, false, false, true, true }, new[] { 0, 1, 3, 4, 5, 6, 7, 8 }.Select(marked));
                 Assert.Equal("50%", Win.lblRate.Text);
             });
         }
