@@ -71,7 +71,7 @@ namespace Valdavia.VstoAddIn.Vsto
 
             targetRtb.DeselectAll();
             targetRtb.SelectionFont = new Font("宋体", 10, FontStyle.Bold);
-            targetRtb.SelectionStart = targetStartIndex;
+            targetRtb.SelectionStart = targetStartIndex < 0 ? targetRtb.TextLength : targetStartIndex;
 
             // Counts the characters from the line start up to the first CR or LF, or to the end of
             // the text for the last line. An empty line or a negative start index leaves the count
@@ -100,7 +100,7 @@ namespace Valdavia.VstoAddIn.Vsto
             int indexHeader = triggerRtb.GetCharIndexFromPosition(new Point(1, 1));
             int lineHeader = triggerRtb.GetLineFromCharIndex(indexHeader);
             int targetStartHeader = targetRtb.GetFirstCharIndexFromLine(lineHeader);
-            targetRtb.SelectionStart = targetStartHeader;
+            targetRtb.SelectionStart = targetStartHeader < 0 ? targetRtb.TextLength : targetStartHeader;
             targetRtb.ScrollToCaret();
         }
 
