@@ -15,6 +15,8 @@ namespace Valdavia.VstoAddIn.Vsto
         private int fullPreviewHeight;
         private Font font;
         private static bool IsShow = false;
+        private string loadedSrcFile;
+        private string loadedTarFile;
         [System.Runtime.InteropServices.DllImport("user32.dll", EntryPoint = "SetScrollPos")]
         private static extern int SetScrollPos(IntPtr hwnd, int nBar, int nPos, bool bRedraw);
         [System.Runtime.InteropServices.DllImport("user32.dll", EntryPoint = "GetScrollPos")]
@@ -167,11 +169,13 @@ namespace Valdavia.VstoAddIn.Vsto
 
         public void Show(string srcFile, string tarFile)
         {
-            // The files are read only on the first call. IsShow is static and never reset, so
-            // later calls with other paths just show the form as already loaded.
-            if (!IsShow)
+            // The files are read on the first call and whenever the paths differ from the ones
+            // last loaded; later calls with the same paths just show the form as already loaded.
+            if (!IsShow || srcFile != loadedSrcFile || tarFile != loadedTarFile)
             {
                 LoadFromFile(srcFile, tarFile);
+                loadedSrcFile = srcFile;
+                loadedTarFile = tarFile;
                 IsShow = true;
             }
             base.Show();
