@@ -275,7 +275,7 @@ namespace Valdavia.VstoAddIn.Vsto
             }
 
             //用一个特定方法来处理Html标记
-            strSource = Regex.Replace(strSource, @"</?([a-z][a-z0-9]*)[^<>]*>", new MatchEvaluator(CapText));
+            strSource = Regex.Replace(strSource, @"</?([a-z][a-z0-9]*)[^<>]*>", new MatchEvaluator(CapText), RegexOptions.IgnoreCase);
             return strSource;
         }
 
