@@ -102,7 +102,7 @@ namespace Valdavia.VstoAddIn.Vsto
             int lastCount = 0;
             try
             {
-                for (int i = 0; i < arrayListStr.Length; i++)
+                for (int i = 0; i < arrayListStr.Length && i < arrayListInt.Length; i++)
                 {
                     arrayListInt[i] = new int[3];
                     if (srcRowCount == 0 || i < arrayListStr.Length)
