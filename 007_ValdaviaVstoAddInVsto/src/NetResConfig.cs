@@ -108,13 +108,25 @@ namespace Valdavia.VstoAddIn.Vsto
             {
                 cbterm.Checked = true;
             }
+            else
+            {
+                cbterm.Checked = false;
+            }
             if ((htmlMark & 2) > 0)
             {
                 cbTranslate.Checked = true;
             }
+            else
+            {
+                cbTranslate.Checked = false;
+            }
             if ((htmlMark & 4) > 0)
             {
                 cbsent.Checked = true;
+            }
+            else
+            {
+                cbsent.Checked = false;
             }
 
             // Codes 0 to 4 must match the ones Save writes for each radio button.
