@@ -248,18 +248,28 @@ namespace Valdavia.VstoAddIn.Vsto
                 sql = "select * from TbTranslate where SheetID='" + EscapeSql(sheetID) + "' and CellAddr='" + EscapeSql(cellAddr) + "'  order by SheetID asc,CellAddr asc,AddTime asc,ID asc";
                 SQLiteDataReader sdr = SQLiteHelper.ExecuteReader(sql);
                 int n = 0;
-                while (sdr.Read())
+                try
                 {
-                    string strSheetID = sdr["SheetID"].ToString();
-                    string strCellAddr = sdr["CellAddr"].ToString();
-                    // Src and Tar must be non-NULL BLOBs holding UTF-8 text; a NULL makes the cast
-                    // throw.
-                    string strSrc = Encoding.UTF8.GetString((byte[])sdr["Src"]);
-                    string strTar = Encoding.UTF8.GetString((byte[])sdr["Tar"]);
+                    while (sdr.Read())
+                    {
+                        string strSheetID = sdr["SheetID"].ToString();
+                        string strCellAddr = sdr["CellAddr"].ToString();
+                        // Src and Tar must be non-NULL BLOBs holding UTF-8 text; a NULL makes the cast
+                        // throw.
+                        string strSrc = Encoding.UTF8.GetString((byte[])sdr["Src"]);
+                        string strTar = Encoding.UTF8.GetString((byte[])sdr["Tar"]);
 
-                    srcArr[n] = strSrc;
-                    tarArr[n] = strTar;
-                    n = n + 1;
+                        srcArr[n] = strSrc;
+                        tarArr[n] = strTar;
+                        n = n + 1;
+                    }
+                }
+                finally
+                {
+                    if (!sdr.IsClosed)
+                    {
+                        sdr.Close();
+                    }
                 }
                 // Returns true only when the cell has at least one record; otherwise the arrays
                 // are empty.
@@ -424,6 +434,10 @@ namespace Valdavia.VstoAddIn.Vsto
             {
                 manuscriptSheetCodeNames.Add(sdr["SheetID"].ToString());
 
+            }
+            if (!sdr.IsClosed)
+            {
+                sdr.Close();
             }
             worker.ReportProgress(10);
 
