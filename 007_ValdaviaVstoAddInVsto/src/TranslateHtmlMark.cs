@@ -13,6 +13,8 @@ namespace Valdavia.VstoAddIn.Vsto
     public class TranslateHtmlMark : HtmlMarkLocalBase
     {
         private string WTMHtml;
+        private int lastRenderId;
+        private readonly object renderLock = new object();
         private string WordHtml;
         private string MachineTranslateHtml;
 
@@ -24,19 +26,24 @@ namespace Valdavia.VstoAddIn.Vsto
             // The three fields are cleared before the threads start, so a source that fails, is
             // switched off or times out shows as empty rather than leaving the previous sentence's
             // HTML.
-            WTMHtml = WordHtml = MachineTranslateHtml = string.Empty;
+            int renderId;
+            lock (renderLock)
+            {
+                renderId = ++lastRenderId;
+                WTMHtml = WordHtml = MachineTranslateHtml = string.Empty;
+            }
 
             Thread thTranslate = new Thread(new ParameterizedThreadStart(InitWTMHtml));
             thTranslate.IsBackground = true;
-            thTranslate.Start();
+            thTranslate.Start(renderId);
 
             Thread thWord = new Thread(new ParameterizedThreadStart(InitWordHtml));
             thWord.IsBackground = true;
-            thWord.Start();
+            thWord.Start(renderId);
 
             Thread thMachine = new Thread(new ParameterizedThreadStart(InitMachineTranslateHtml));
             thMachine.IsBackground = true;
-            thMachine.Start();
+            thMachine.Start(renderId);
 
             // Each Join waits up to 5000 ms and the waits run one after another, so the worst case
             // is about 15 s, not 5 s. A thread still running after its wait keeps going in the
@@ -98,7 +105,13 @@ namespace Valdavia.VstoAddIn.Vsto
                     sbHtml.AppendFormat("<li class='PL17 targetGray'>{0}</li>", GetALanguageText("来源:公共库"));
                 }
 
-                WTMHtml = sbHtml.ToString();
+                lock (renderLock)
+                {
+                    if ((int)obj == lastRenderId)
+                    {
+                        WTMHtml = sbHtml.ToString();
+                    }
+                }
             }
             catch (Exception ex)
             {
@@ -153,7 +166,13 @@ namespace Valdavia.VstoAddIn.Vsto
                     sbHtml.AppendFormat("<li class='PL17 targetGray'>{0}</li>", WebUtility.HtmlEncode(GetALanguageText("来源:" + netWord.Comefrom)));
                 }
 
-                WordHtml = sbHtml.ToString();
+                lock (renderLock)
+                {
+                    if ((int)obj == lastRenderId)
+                    {
+                        WordHtml = sbHtml.ToString();
+                    }
+                }
             }
             catch (Exception ex)
             {
@@ -182,7 +201,13 @@ namespace Valdavia.VstoAddIn.Vsto
                 // The result is HTML-encoded because it goes straight into the markup.
                 sbHtml.AppendFormat("<li class='PL17'><span class='targetBlue' onclick='copyToClipboard(this);'>{0}</span></li>", WebUtility.HtmlEncode(strTran));
 
-                MachineTranslateHtml = sbHtml.ToString();
+                lock (renderLock)
+                {
+                    if ((int)obj == lastRenderId)
+                    {
+                        MachineTranslateHtml = sbHtml.ToString();
+                    }
+                }
             }
             catch (Exception ex)
             {

@@ -21,6 +21,8 @@ namespace Valdavia.VstoAddIn.Vsto
         private string WTMHtml;           //WTM词典
         private string WordHtml;          //网络翻译结果
         private string MachineTranslateHtml;      //机器翻译结果
+        private int lastRenderId;
+        private readonly object renderLock = new object();
 
         /// <summary>
         /// 以html的方式获取内容
@@ -32,17 +34,22 @@ namespace Valdavia.VstoAddIn.Vsto
             sbHtml.Append("<ul>");
 
             // Reset before starting threads so stale results from an earlier selection are never
-            // rendered.
-            WTMHtml = WordHtml = MachineTranslateHtml = string.Empty;
+            // rendered; a thread of an earlier render writes nothing.
+            int renderId;
+            lock (renderLock)
+            {
+                renderId = ++lastRenderId;
+                WTMHtml = WordHtml = MachineTranslateHtml = string.Empty;
+            }
             Thread th1 = new Thread(new ParameterizedThreadStart(InitWTMHtml));
             th1.IsBackground = true;
-            th1.Start();
+            th1.Start(renderId);
             Thread th2 = new Thread(new ParameterizedThreadStart(InitWordHtml));
             th2.IsBackground = true;
-            th2.Start();
+            th2.Start(renderId);
             Thread th3 = new Thread(new ParameterizedThreadStart(InitMachineTranslateHtml));
             th3.IsBackground = true;
-            th3.Start();
+            th3.Start(renderId);
 
             // Each thread gets up to 5 seconds; results arriving later are ignored for this
             // render.
@@ -99,7 +106,13 @@ namespace Valdavia.VstoAddIn.Vsto
                     sbHtml.Append("</li>");
                     sbHtml.AppendFormat("<li class='PL17 targetGray'>{0}</li>", GetALanguageText("来源:公共库"));
                 }
-                WTMHtml = sbHtml.ToString();
+                lock (renderLock)
+                {
+                    if ((int)obj == lastRenderId)
+                    {
+                        WTMHtml = sbHtml.ToString();
+                    }
+                }
             }
             catch (Exception ex)
             {
@@ -143,7 +156,13 @@ namespace Valdavia.VstoAddIn.Vsto
                     }
                     sbHtml.AppendFormat("<li class='PL17 targetGray'>{0}</li>", HttpUtility.HtmlEncode(GetALanguageText("来源:" + netWordMeanList.Comefrom)));
                 }
-                WordHtml = sbHtml.ToString();
+                lock (renderLock)
+                {
+                    if ((int)obj == lastRenderId)
+                    {
+                        WordHtml = sbHtml.ToString();
+                    }
+                }
             }
             catch (Exception ex)
             {
@@ -172,7 +191,13 @@ namespace Valdavia.VstoAddIn.Vsto
                 sbHtml.AppendFormat("<li class='PL17'><span class='targetBlue' onclick='copyToClipboard(this);'>{0}</span></li>",
                     HttpUtility.HtmlEncode(translateStr));
 
-                MachineTranslateHtml = sbHtml.ToString();
+                lock (renderLock)
+                {
+                    if ((int)obj == lastRenderId)
+                    {
+                        MachineTranslateHtml = sbHtml.ToString();
+                    }
+                }
             }
             catch (Exception ex)
             {
