@@ -48,7 +48,12 @@ namespace Valdavia.VstoAddIn.Vsto
 		/// </summary>
 		public void ClearSheetCusProperty(Excel.Worksheet aSheet)
 		{
+			List<Excel.CustomProperty> props = new List<Excel.CustomProperty>();
 			foreach (Excel.CustomProperty c in aSheet.CustomProperties)
+			{
+				props.Add(c);
+			}
+			foreach (Excel.CustomProperty c in props)
 			{
 				c.Delete();
 			}
@@ -150,12 +155,14 @@ namespace Valdavia.VstoAddIn.Vsto
 				Excel.Worksheet sheet;
 
                 List<string> li = new List<string>();
+                List<Excel.Worksheet> startSheets = new List<Excel.Worksheet>();
                 foreach (Excel.Worksheet item in aSheets)
                 {
                     li.Add(item.Name);
+                    startSheets.Add(item);
                 }
 
-				foreach (Microsoft.Office.Interop.Excel.Worksheet aSheet in aSheets)
+				foreach (Microsoft.Office.Interop.Excel.Worksheet aSheet in startSheets)
 				{
 					// Clears the tab colour before copying, so the copy does not inherit it.
 					aSheet.Tab.ColorIndex = Excel.XlColorIndex.xlColorIndexNone;
