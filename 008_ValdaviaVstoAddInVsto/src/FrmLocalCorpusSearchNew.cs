@@ -14,8 +14,8 @@ using Valdavia.Framework.Utility;
 namespace Valdavia.VstoAddIn.Vsto
 {
     /// <summary>
-    /// Search window that is kept alive between uses. Closing only hides it, and Instance hands
-    /// back the same object.
+    /// Search window that is kept alive between uses. A user's close only hides it, and Instance
+    /// hands back the same object; any other close disposes it.
     /// </summary>
     public class FrmLocalCorpusSearchNew : ImeForm
     {
@@ -31,8 +31,8 @@ namespace Valdavia.VstoAddIn.Vsto
         }
         #endregion
         /// <summary>
-        /// Created on first access and reused afterwards. Since FormClosing cancels the close, the
-        /// close button never disposes it.
+        /// Created on first access and reused afterwards. Since FormClosing cancels a user's close,
+        /// the close button never disposes it; other closes clear it in FormClosed.
         /// </summary>
         public static FrmLocalCorpusSearchNew Instance
         {
@@ -324,7 +324,7 @@ namespace Valdavia.VstoAddIn.Vsto
                 listSens.Add(cut);
                 int remainderLength = CommonHelper.GetTextLength(remainder) - CommonHelper.GetTextLength(cut);
                 string newRemainder = CommonHelper.getStrLenB(remainder, CommonHelper.GetTextLength(cut), remainderLength);
-                if (remainderLength < truncation)
+                if (remainderLength < truncation || c == count - 1)
                 {
                     listSens.Add(newRemainder);
                     break;
@@ -580,15 +580,22 @@ namespace Valdavia.VstoAddIn.Vsto
 
         private void FrmLocalCorpusSearchNew_FormClosing(object sender, FormClosingEventArgs e)
         {
-            this.Hide();//如果用户关闭窗口就隐藏
-            // Cancelling turns every close into a hide, so Instance stays usable. A cancelled
-            // close raises no FormClosed, so the unregistration there does not run.
-            e.Cancel = true;//屏蔽窗体的关闭   
+            if (e.CloseReason == CloseReason.UserClosing)
+            {
+                this.Hide();//如果用户关闭窗口就隐藏
+                // Cancelling turns a user close into a hide, so Instance stays usable. A cancelled
+                // close raises no FormClosed, so the unregistration there does not run.
+                e.Cancel = true;//屏蔽窗体的关闭   
+            }
         }
 
         private void FrmLocalCorpusSearchNew_FormClosed(object sender, FormClosedEventArgs e)
         {
             MultiLanSwitchMana.UnRegistryInstance(this);
+            if (object.ReferenceEquals(_Instance, this))
+            {
+                _Instance = null;
+            }
         }
 
         private void FrmLocalCorpusSearchNew_Load(object sender, EventArgs e)

@@ -35,7 +35,7 @@ namespace Valdavia.VstoAddIn.Vsto
             set { _srcKey = value; }
         }
         /// <summary>
-        /// Created on first use. It stays alive because closing only hides it.
+        /// Created on first use. It stays alive because a user's close only hides it.
         /// </summary>
         public static FrmLocalCorpusSearchNew Instance
         {
@@ -493,18 +493,25 @@ namespace Valdavia.VstoAddIn.Vsto
         }
 
         /// <summary>
-        /// Closing is cancelled and the window hidden, so the instance returned by Instance can be
-        /// shown again.
+        /// A user's close is cancelled and the window hidden, so the instance returned by Instance
+        /// can be shown again.
         /// </summary>
         private void FrmLocalCorpusSearchNew_FormClosing(object sender, FormClosingEventArgs e)
         {
-            Hide();
-            e.Cancel = true;
+            if (e.CloseReason == CloseReason.UserClosing)
+            {
+                Hide();
+                e.Cancel = true;
+            }
         }
 
         private void FrmLocalCorpusSearchNew_FormClosed(object sender, FormClosedEventArgs e)
         {
             MultiLanSwitchMana.UnRegistryInstance(this);
+            if (object.ReferenceEquals(_Instance, this))
+            {
+                _Instance = null;
+            }
         }
 
         protected override void Dispose(bool disposing)
