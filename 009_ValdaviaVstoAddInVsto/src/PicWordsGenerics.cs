@@ -147,6 +147,7 @@ namespace Valdavia.VstoAddIn.Vsto
                     {
                         tmpWorker.CancelAsync();
                         IsBusy = false;//为空闲
+                        tmpWorker = null;
                     }
                 };
             }
@@ -183,6 +184,10 @@ namespace Valdavia.VstoAddIn.Vsto
             });
             worker.RunWorkerCompleted += new RunWorkerCompletedEventHandler((sender, ee) =>
             {
+                if (worker != tmpWorker)
+                {
+                    return;
+                }
                 if (ee.Error == null)
                 {
                     if (!ee.Cancelled)
@@ -193,7 +198,7 @@ namespace Valdavia.VstoAddIn.Vsto
                         {
                             this.BeginInvoke(new MethodInvoker(() =>
                             {
-                                if (BusyCount > 0)
+                                if (BusyCount > 0 && worker == tmpWorker)
                                 {
                                     if(resultAction!=null)
                                     resultAction.Invoke((T)ee.Result);
@@ -262,6 +267,7 @@ namespace Valdavia.VstoAddIn.Vsto
                     {
                         tmpWorker.CancelAsync();
                         IsBusy = false;//为空闲
+                        tmpWorker = null;
                     }
                 };
             }
@@ -292,6 +298,10 @@ namespace Valdavia.VstoAddIn.Vsto
             });
             worker.RunWorkerCompleted += new RunWorkerCompletedEventHandler((sender, ee) =>
             {
+                if (worker != tmpWorker)
+                {
+                    return;
+                }
                 if (ee.Error == null)
                 {
                     if (!ee.Cancelled)
@@ -300,7 +310,7 @@ namespace Valdavia.VstoAddIn.Vsto
                         {
                             this.BeginInvoke(new MethodInvoker(() =>
                             {
-                                if (BusyCount > 0)
+                                if (BusyCount > 0 && worker == tmpWorker)
                                 {
                                     if(resultAction!=null)
                                     resultAction.Invoke((T)ee.Result);
