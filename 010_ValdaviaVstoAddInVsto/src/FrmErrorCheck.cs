@@ -296,6 +296,8 @@ namespace Valdavia.VstoAddIn.Vsto
 
         private void btnSearch_Click(object sender, EventArgs e)
         {
+            bool old = true;
+            bool old2 = true;
             try
             {
                 if (this.lblMsg.InvokeRequired)
@@ -344,8 +346,8 @@ namespace Valdavia.VstoAddIn.Vsto
 
                 // Both view flags are forced on for the scan. Afterwards only the ones this method
                 // switched on are set back, so a setting the user already had on is left alone.
-                var old = Globals.ThisAddIn.Application.ActiveWindow.View.ShowAll;
-                var old2 = Globals.ThisAddIn.Application.ActiveWindow.View.ShowHiddenText;
+                old = Globals.ThisAddIn.Application.ActiveWindow.View.ShowAll;
+                old2 = Globals.ThisAddIn.Application.ActiveWindow.View.ShowHiddenText;
                 if (!old)
                     Globals.ThisAddIn.Application.ActiveWindow.View.ShowAll = true;
                 if (!old2)
@@ -394,6 +396,10 @@ namespace Valdavia.VstoAddIn.Vsto
                 {
                     _listWordTranslateUnitsClone = Filter(_listWordTranslateUnits, errorTypes);
                 }
+                else
+                {
+                    _listWordTranslateUnitsClone = new List<WordTranslateUnitEx>();
+                }
 
                 if (_listWordTranslateUnitsClone.Count % pageSize == 0)
                 {
@@ -438,6 +444,13 @@ namespace Valdavia.VstoAddIn.Vsto
                     _CheckError = null;
                 }
                 PubFunction.TestMsg(ex);
+                this.panel1.Enabled = true;
+                this.pnlBottom.Enabled = true;
+                Completed();
+                if (!old)
+                    Globals.ThisAddIn.Application.ActiveWindow.View.ShowAll = old;
+                if (!old2)
+                    Globals.ThisAddIn.Application.ActiveWindow.View.ShowHiddenText = old2;
             }
         }
 
@@ -811,7 +824,7 @@ namespace Valdavia.VstoAddIn.Vsto
             }
             else
             {
-                do
+                while (r && isInBookmark)   //如果搜索当前位置能找到，但是当前位置是在某个Bookmark中时，文档中的查询必须继续
                 {
                     bkm.Range.Select();
 
@@ -820,8 +833,8 @@ namespace Valdavia.VstoAddIn.Vsto
                     wSelection.Collapse(ref actionWdCollapseDirection);
                     r = WordHelper.FindInSelection(wSelection, text);
                     isInBookmark = SelectionInOneBookmark(wSelection, out bkm);
-                } while (!r || isInBookmark);   //如果搜索当前位置能找到，但是当前位置是在某个Bookmark中时，文档中的查询必须继续
-                isSuc = true;
+                }
+                isSuc = r;
             }
 
             return isSuc;
