@@ -171,9 +171,9 @@ namespace Valdavia.VstoAddIn.Vsto
                 {
                     int j = 0;
                     int jCnt = wordDocument.Bookmarks.Count;
-                    // Bookmarks are deleted while this collection is being enumerated. Progress
-                    // runs from 11 up to 51 over the bookmark count.
-                    foreach (Bookmark myBookmark in wordDocument.Bookmarks)
+                    // Bookmarks are deleted while a snapshot of this collection is enumerated.
+                    // Progress runs from 11 up to 51 over the bookmark count.
+                    foreach (Bookmark myBookmark in wordDocument.Bookmarks.Cast<Bookmark>().ToList())
                     {
                         if (myBookmark.Name.StartsWith("myBookMark_Src") || myBookmark.Name.StartsWith("myBookMark_Tar"))
                         {
@@ -192,7 +192,7 @@ namespace Valdavia.VstoAddIn.Vsto
                 {
                     // Comments are removed so their text does not show up in the plain-text
                     // export.
-                    foreach (Comment cm in wordDocument.Comments)
+                    foreach (Comment cm in wordDocument.Comments.Cast<Comment>().ToList())
                     {
                         cm.Delete();
                     }
@@ -214,8 +214,9 @@ namespace Valdavia.VstoAddIn.Vsto
                 //删除目录以外的域
                 if (wordDocument.Fields != null && wordDocument.Fields.Count > 0)
                 {
-                    foreach (Field fd in wordDocument.Fields)
+                    for (int fi = wordDocument.Fields.Count; fi >= 1; fi--)
                     {
+                        Field fd = wordDocument.Fields[fi];
                         // Table-of-contents fields are kept and every other field is deleted.
                         if (fd.Type != WdFieldType.wdFieldTOC)
                         {
