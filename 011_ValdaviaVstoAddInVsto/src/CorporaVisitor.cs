@@ -235,10 +235,9 @@ namespace Valdavia.VstoAddIn.Vsto
 
             StringBuilder sb = new StringBuilder();
 
-            // The user and password are joined without URL encoding, so a value with "&", "=" or
-            // "#" changes the query the server sees. srv must already hold a "?" and its own
+            // The user and password are URL-encoded. srv must already hold a "?" and its own
             // parameters, because "&u=" is appended directly.
-            sb.AppendFormat("{0}&u={1}&p={2}", srv, user, pwd);
+            sb.AppendFormat("{0}&u={1}&p={2}", srv, Uri.EscapeDataString(user ?? string.Empty), Uri.EscapeDataString(pwd ?? string.Empty));
 
             sUrl = sb.ToString();
 

@@ -292,7 +292,7 @@ namespace Valdavia.VstoAddIn.Vsto
 
             try
             {
-                var url = string.Format("{0}&u={1}&p={2}", srv, user, pwd);
+                var url = string.Format("{0}&u={1}&p={2}", srv, Uri.EscapeDataString(user ?? string.Empty), Uri.EscapeDataString(pwd ?? string.Empty));
                 PubFunction.TestMsg(string.Format("sessionUrl：{0}", string.Format("{0}&u={1}&p=***", srv, user)));
                 //取SessionID
                 var weberXmlData = HttpWeb.GetWebRequestString(url, 3000);
