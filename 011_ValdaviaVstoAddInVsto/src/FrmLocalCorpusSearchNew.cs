@@ -190,9 +190,9 @@ namespace Valdavia.VstoAddIn.Vsto
                 listSens.Add(subStr);
                 var index = phelper.GetTextLength(tarText) - phelper.GetTextLength(subStr);
                 var nextText = phelper.getStrLenB(tarText, phelper.GetTextLength(subStr), index);
-                // When the rest is shorter than a line it becomes the last piece and the loop
-                // ends. It may be empty.
-                if (index < subBoxWidth)
+                // When the rest is shorter than a line, or on the last pass, it becomes the last
+                // piece and the loop ends. It may be empty.
+                if (index < subBoxWidth || i == divisor - 1)
                 {
                     listSens.Add(nextText);
                     break;
@@ -277,7 +277,7 @@ namespace Valdavia.VstoAddIn.Vsto
                 var sourceSubTextLength = phelper.GetTextLength(subStr);
                 var index = sourceTextLength - sourceSubTextLength;
                 var nextText = phelper.getStrLenB(tarText, phelper.GetTextLength(subStr), index);
-                if (index < subBoxWidth)
+                if (index < subBoxWidth || i == divisor - 1)
                 {
                     listSens.Add(nextText);
                     break;
