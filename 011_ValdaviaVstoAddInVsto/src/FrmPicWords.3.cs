@@ -122,8 +122,10 @@ namespace Valdavia.VstoAddIn.Vsto
             catch ( Exception ex)
             {
                 PubFunction.TestMsg(ex);
+                Msg.ShowMsgBoxBySys("系统提示", "译文保存失败！", MsgType.Error, true, this);
+                return;
             }
-            // Runs even when saving failed.
+            // Skipped when saving failed, so the window stays open with the translation.
             doc.WordDocument.UndoClear();   //清空撤销记录
 
             lbClose_Click(null, null);
