@@ -490,11 +490,13 @@ namespace Valdavia.VstoAddIn.Vsto
         public void SearchInBookmark(string thisSrc, string thisTar)
         {
             Bookmark bmSource = null, bmTarget = null;
+            Bookmark bmSourceNext = null, bmTargetNext = null;
+
+            //获取到当前书签
+            GetBookmarkNearestCursor(Globals.ThisAddIn.WSelection, BookmarkOrientation.Down, out bmSource, out bmTarget);
 
             while (true)
             {
-                //获取到当前书签
-                GetBookmarkNearestCursor(Globals.ThisAddIn.WSelection, BookmarkOrientation.Down, out bmSource, out bmTarget);
                 // No source bookmark ends the search; a source without a target returns.
                 if (bmSource == null) { break; }
                 if (bmTarget == null) { return; }
@@ -538,14 +540,20 @@ namespace Valdavia.VstoAddIn.Vsto
                     return;
                 }
 
-                // Only the pair nearest the caret is checked on each pass. On no match the user
+                // On no match the search steps to the next pair. After the last pair the user
                 // can restart from the top of the story; otherwise the search stops.
+                WordOptFunc.GetNextBookmark(bmSource, bmTarget, out bmSourceNext, out bmTargetNext);
+                bmSource = bmSourceNext;
+                bmTarget = bmTargetNext;
+                if (bmSource != null && bmTarget != null) { continue; }
+
                 DialogResult ifBegain1 = Msg.ShowMsgBoxBySys("系统提示", "已经搜索到了最后,是否从文档的开头继续搜索？", MsgType.QUESTION, true, this);
                 if (ifBegain1 != DialogResult.OK) { break; }
 
                 object u = WdUnits.wdStory;
                 object m = WdMovementType.wdMove;
                 Globals.ThisAddIn.WSelection.HomeKey(ref u, ref m);
+                GetBookmarkNearestCursor(Globals.ThisAddIn.WSelection, BookmarkOrientation.Down, out bmSource, out bmTarget);
             }
         }
 
@@ -929,7 +937,7 @@ namespace Valdavia.VstoAddIn.Vsto
                             // nearest pair again from the top of the document.
                             nextseq = 0; runOnlyOnce = false;
 
-                            FindItInAllBookmarks(thisSrc, thisTar);
+                            FindItInAllBookmarks(thisSrc, thisTar); return;
                         }
                     }
                     else
