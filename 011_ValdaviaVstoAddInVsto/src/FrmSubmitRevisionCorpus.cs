@@ -298,6 +298,7 @@ namespace Valdavia.VstoAddIn.Vsto
             catch (Exception ex)
             {
                 PubFunction.TestMsg(ex);
+                return false;
             }
 
             PubFunction.TestExitMethod("CheckRevisionCorpo");
@@ -577,8 +578,12 @@ namespace Valdavia.VstoAddIn.Vsto
                 bool isOK = CheckRevisionCorpo(ListSourceBms);
                 if (!isOK)
                 {
-                    this.lblMsg.Text = "该稿件没有需要提交的审订语料！";
-                    this.lblMsg.ForeColor = Color.Red;
+                    this.Invoke(new MethodInvoker(() =>
+                    {
+                        this.trmPreLoad.Enabled = false;
+                        this.lblMsg.Text = "该稿件没有需要提交的审订语料！";
+                        this.lblMsg.ForeColor = Color.Red;
+                    }));
                     return;
                 }
 
