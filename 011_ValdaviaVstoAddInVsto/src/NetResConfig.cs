@@ -60,18 +60,9 @@ namespace Valdavia.VstoAddIn.Vsto
             // HtmlMark is a bit set: 1 terms, 2 definitions, 4 example sentences, matching the
             // checkbox Tags.
             int mark = SysConfig.Instance.HtmlMark;
-            if ((mark & 1) > 0)
-            {
-                cbterm.Checked = true;
-            }
-            if ((mark & 2) > 0)
-            {
-                cbTranslate.Checked = true;
-            }
-            if ((mark & 4) > 0)
-            {
-                cbsent.Checked = true;
-            }
+            cbterm.Checked = (mark & 1) > 0;
+            cbTranslate.Checked = (mark & 2) > 0;
+            cbsent.Checked = (mark & 4) > 0;
 
             // Codes are 0 none, 1 to 4 dictionaries; any other value leaves the radio buttons as
             // they are.
