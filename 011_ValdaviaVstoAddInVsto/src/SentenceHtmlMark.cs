@@ -24,6 +24,8 @@ namespace Valdavia.VstoAddIn.Vsto
         private string WTMCorpusHtml;      //WTM语料
         private string TMSentenceHtml;     //本地例句
         private string NetSentenceHtml;    //网络例句
+        private readonly object htmlLock = new object();
+        private int loadGeneration;
 
         /// <summary>
         /// 以html的方式获取内容
@@ -36,19 +38,24 @@ namespace Valdavia.VstoAddIn.Vsto
 
             // Reset before starting the threads so a source that fails or times out this time
             // cannot show the previous selection's results.
-            LocalCorpusHtml = WTMCorpusHtml = TMSentenceHtml = NetSentenceHtml = string.Empty;
+            int generation;
+            lock (htmlLock)
+            {
+                generation = ++loadGeneration;
+                LocalCorpusHtml = WTMCorpusHtml = TMSentenceHtml = NetSentenceHtml = string.Empty;
+            }
             Thread th1 = new Thread(InitLocalCorpusHtml);
             th1.IsBackground = true;
-            th1.Start();
+            th1.Start(generation);
             Thread th2 = new Thread(InitWTMCorpusHtml);
             th2.IsBackground = true;
-            th2.Start();
+            th2.Start(generation);
             Thread th3 = new Thread(InitTMSentenceHtml);
             th3.IsBackground = true;
-            th3.Start();
+            th3.Start(generation);
             Thread th4 = new Thread(InitNetSentenceHtml);
             th4.IsBackground = true;
-            th4.Start();
+            th4.Start(generation);
 
             // Each join waits at most 5 seconds, so in the worst case the whole panel waits about
             // 20 seconds; a thread still running afterwards is background and may write its field
@@ -124,7 +131,10 @@ namespace Valdavia.VstoAddIn.Vsto
                     sbHtml.AppendFormat("<li class='PL17 targetGray'>{2}:{0}% &nbsp;&nbsp;&nbsp;{1}</li>",
                         (int)(item.machRate * 100), GetALanguageText("来源:本地语料库"), GetALanguageText("匹配率"));
                 }
-                LocalCorpusHtml = sbHtml.ToString();
+                lock (htmlLock)
+                {
+                    if ((int)obj == loadGeneration) LocalCorpusHtml = sbHtml.ToString();
+                }
             }
             catch (Exception ex)
             {
@@ -159,7 +169,10 @@ namespace Valdavia.VstoAddIn.Vsto
                             HttpUtility.UrlEncode(item.Source), HttpUtility.UrlEncode(item.Target));
                     }
                 }
-                WTMCorpusHtml = sbHtml.ToString();
+                lock (htmlLock)
+                {
+                    if ((int)obj == loadGeneration) WTMCorpusHtml = sbHtml.ToString();
+                }
             }
             catch (Exception ex)
             {
@@ -189,7 +202,10 @@ namespace Valdavia.VstoAddIn.Vsto
                         sbHtml.AppendFormat("<li class='PL17 targetGray'>{0}</li>", GetALanguageText("来源:本地例句"));
                     }
                 }
-                TMSentenceHtml = sbHtml.ToString();
+                lock (htmlLock)
+                {
+                    if ((int)obj == loadGeneration) TMSentenceHtml = sbHtml.ToString();
+                }
             }
             catch (Exception ex)
             {
@@ -223,7 +239,10 @@ namespace Valdavia.VstoAddIn.Vsto
                         sbHtml.AppendFormat("<li class='PL17 targetGray'>{0}</li>", HttpUtility.HtmlEncode(GetALanguageText("来源:" + netSentence.Comefrom)));
                     }
                 }
-                NetSentenceHtml = sbHtml.ToString();
+                lock (htmlLock)
+                {
+                    if ((int)obj == loadGeneration) NetSentenceHtml = sbHtml.ToString();
+                }
             }
             catch (Exception ex)
             {
