@@ -169,15 +169,15 @@ namespace Valdavia.VstoAddIn.Vsto
                     wAPP.Selection.Start = selBegin;
                     wAPP.Selection.End = selEnd + offsetCount;
                 }
+                int docEndBefore = wDoc.Content.End;
                 bool bl = wAPP.Selection.Find.Execute(ref missing, ref missing, ref MatchWholeWord, ref missing, ref missing, ref missing,
                     ref missing, ref Wrap, ref missing, ref missing,
                     ref ReplaceAll, ref missing, ref missing, ref missing, ref missing);
                 if (bl && selEnd > selBegin + 1)
                 {
-                    // Every successful replace-all widens the selection end by one, on the
-                    // assumption that each pass adds one character in range; a term that matches
-                    // several times adds more.
-                    offsetCount++;
+                    // Every successful replace-all widens the selection end by the number of
+                    // characters the pass added to the document.
+                    offsetCount += wDoc.Content.End - docEndBefore;
                     wAPP.Selection.Start = selBegin;
                     wAPP.Selection.End = selEnd + offsetCount;
                 }

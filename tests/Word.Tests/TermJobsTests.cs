@@ -73,6 +73,21 @@ namespace Word.Tests
         }
 
         [Fact]
+        public void FlagTerms_InASelection_CommentsATermThatFollowsOneOccurringTwice()
+        {
+            string a = "a" + TCloudDoc.NewWord(), b = "z" + TCloudDoc.NewWord(); // terms are flagged in order of source
+            HostSession s = TCloudDoc.Start("Start. The " + a + " and " + a + " meet the " + b + "\r\nAfter.\r\n");
+            AddTerm(s, a, "甲项");
+            AddTerm(s, b, "乙项");
+            string text = s.Document.Content.Text;
+            s.Select(text.IndexOf("The "), text.IndexOf(b) + b.Length);
+            Assert.Equal(new[] { "术语批注完成！" }, TCloudDoc.Messages(() => s.Click("btn_FlagTerms")));
+            Assert.Equal(2, s.Document.Comments.Cast<W.Comment>().Count(c => c.Range.Text == a + "\t甲项"));
+            Assert.Equal(1, s.Document.Comments.Cast<W.Comment>().Count(c => c.Range.Text == b + "\t乙项"));
+            TCloudDoc.Close(s);
+        }
+
+        [Fact]
         public void DelTermFlag_RemovesAllComments()
         {
             string word = TCloudDoc.NewWord();
