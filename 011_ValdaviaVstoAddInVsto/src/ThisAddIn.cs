@@ -918,9 +918,9 @@ namespace Valdavia.VstoAddIn.Vsto
             }
         }
         /// <summary>
-        /// A null doc falls back to activeDoc, then to Word's ActiveDocument. A COMException while
-        /// reading a sidebar's document returns that sidebar as the match. Other failures, or a
-        /// sidebar with no window, mark it as closed, and it is removed with its config.
+        /// A null doc falls back to activeDoc, then to Word's ActiveDocument. A failure while
+        /// reading a sidebar's document, including a COMException, or a sidebar with no window,
+        /// marks it as closed, and it is removed with its config.
         /// </summary>
         public SidebarControl GetCurrentLeftPnl(Word.Document doc)
         {
@@ -973,8 +973,8 @@ namespace Valdavia.VstoAddIn.Vsto
                         }
                         catch (COMException)
                         {
-                            outSidebar = sidebar;
-                            break;
+                            outTaskPane1 = tan;
+                            docConfig1 = sidebar.DocConfig;
                         }
                         catch (Exception ex)
                         {
