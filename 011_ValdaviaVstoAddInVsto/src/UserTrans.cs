@@ -385,6 +385,7 @@ namespace Valdavia.VstoAddIn.Vsto
 
             try
             {
+                bool isQuestionSrc = false;
                 // A pending question source is consumed once: it is cleared below whether or not
                 // it matched, so only the next saved sentence is compared with it.
                 if (FrmPicWords.Instance.questionSrc.Length > 0)
@@ -400,7 +401,7 @@ namespace Valdavia.VstoAddIn.Vsto
                     //译文以绿色显示
                     if (srcRange.Text.Trim().Equals(FrmPicWords.Instance.questionSrc.Trim()))
                     {
-                        tarRange.Font.Color = WdColor.wdColorSeaGreen;
+                        isQuestionSrc = true;
                     }
 
                     FrmPicWords.Instance.questionSrc = "";
@@ -414,7 +415,10 @@ namespace Valdavia.VstoAddIn.Vsto
                 else
                     transTool = TransTool.wtTranslPanel;
 
-                tarRange.Font.Color = Translate.Instance.GetTransColor2(_DocConfig, transTool, aTransInfo, bModify, tmaType);
+                WdColor tarColor = Translate.Instance.GetTransColor2(_DocConfig, transTool, aTransInfo, bModify, tmaType);
+                if (isQuestionSrc)
+                    tarColor = WdColor.wdColorSeaGreen;
+                tarRange.Font.Color = tarColor;
 
                 if (tmpRange.Text != null)
                 {
@@ -474,7 +478,7 @@ namespace Valdavia.VstoAddIn.Vsto
                     srcRange.Shading.BackgroundPatternColor = WdColor.wdColorGray10;
                 }
 
-                tarRange.Font.Color = srcRange.Font.Color;
+                tarRange.Font.Color = tarColor;
                 tarRange.Font.Size = srcRange.Font.Size;
                 // Set after the source formatting so the target stays visible even when it shares
                 // a paragraph with hidden source.

@@ -51,6 +51,22 @@ namespace Word.Tests
         }
 
         [Fact]
+        public void InsertAfterQuestioningTheSentenceShowsTheTargetInGreen()
+        {
+            using (Translating t = new Translating(Doc))
+            {
+                t.Cursor("cat");
+                t.S.Click("btn_BeginTran");
+                Assert.Equal("The cat is on the table.", Translating.Source("The cat is on the table."));
+                Win.TarTextBox.Text = "猫在桌子上。";
+                Win.questionSrc = "The cat is on the table.";
+                Translating.Part<Button>(Win, "picHide").PerformClick();
+                Assert.Equal((int)W.WdColor.wdColorSeaGreen, t.Format("猫在").Color);
+                Assert.Equal("", Win.questionSrc);
+            }
+        }
+
+        [Fact]
         public void InsertWritesThePairStoresItAndEnterGoesOnToTheNextSentence()
         {
             using (Translating t = new Translating(Doc))
