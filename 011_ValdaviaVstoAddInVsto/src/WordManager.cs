@@ -127,7 +127,7 @@ namespace Valdavia.VstoAddIn.Vsto
                     else
                     {
                         string[] arPatterns = new string[]{
-							 @"\b(?:(?:https?|ftp|file)://|www\.|ftp\.)
+							 @"(?x)\b(?:(?:https?|ftp|file)://|www\.|ftp\.)
 		              (?:\([-A-Z0-9+&@#/%=~_|$?!:,.]*\)|[-A-Z0-9+&@#/%=~_|$?!:,.])*
 		              (?:\([-A-Z0-9+&@#/%=~_|$?!:,.]*\)|[A-Z0-9+&@#/%=~_|$])"
 							,
@@ -186,8 +186,14 @@ namespace Valdavia.VstoAddIn.Vsto
                     int jcnt = 0;
                     int bmcnt = wordDocument.Bookmarks.Count;
                     int p = 0;
-                    foreach (Word.Bookmark bm in wordDocument.Bookmarks)
+                    for (int bi = wordDocument.Bookmarks.Count; bi >= 1; bi--)
                     {
+                        if (bi > wordDocument.Bookmarks.Count)
+                        {
+                            continue;
+                        }
+                        object bmIndex = bi;
+                        Word.Bookmark bm = wordDocument.Bookmarks.get_Item(ref bmIndex);
                         //清除tcloud翻译生成对应的书签
                         if (bm.Name.StartsWith("myBookMark_Src")
                             || bm.Name.StartsWith("myBookMark_Tar"))
@@ -217,8 +223,9 @@ namespace Valdavia.VstoAddIn.Vsto
 
                 if (wordDocument.Comments != null && wordDocument.Comments.Count > 0)
                 {
-                    foreach (Word.Comment item in wordDocument.Comments)
+                    for (int ci = wordDocument.Comments.Count; ci >= 1; ci--)
                     {
+                        Word.Comment item = wordDocument.Comments[ci];
                         item.Delete();
                     }
                 }
@@ -242,8 +249,9 @@ namespace Valdavia.VstoAddIn.Vsto
                 #region 删除域
                 if (wordDocument.Fields != null && wordDocument.Fields.Count > 0)
                 {
-                    foreach (Word.Field item in wordDocument.Fields)
+                    for (int fi = wordDocument.Fields.Count; fi >= 1; fi--)
                     {
+                        Word.Field item = wordDocument.Fields[fi];
                         //保留超链接域
                         if (item.Type != Word.WdFieldType.wdFieldHyperlink)
                         {

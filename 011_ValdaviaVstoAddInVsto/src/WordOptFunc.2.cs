@@ -95,8 +95,10 @@ namespace Valdavia.VstoAddIn.Vsto
         public static void DelRangeBookMark(Word.Range aRange)
         {
             Word.Bookmarks docBms = aRange.Document.Bookmarks;
-            foreach (Word.Bookmark bm in aRange.Bookmarks)
+            for (int bi = aRange.Bookmarks.Count; bi >= 1; bi--)
             {
+                object bmIndex = bi;
+                Word.Bookmark bm = aRange.Bookmarks.get_Item(ref bmIndex);
                 string pair;
                 if (bm.Name.StartsWith(SrcBkPrefix))
                 {

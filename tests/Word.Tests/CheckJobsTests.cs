@@ -33,6 +33,13 @@ namespace Word.Tests
         }
 
         [Fact]
+        public void LeakCheck_AWebAddressAloneNeedsNoTranslation()
+        {
+            Assert.False(WordManager.NeedTrans("www.example.com/index.html"));
+            Assert.True(WordManager.NeedTrans("See www.example.com for more."));
+        }
+
+        [Fact]
         public void LeakCheck_ListsUntranslatedSentences_RowSelectsIt_LinkTranslatesIt_ExportWritesXls()
         {
             string word = TCloudDoc.NewWord();
