@@ -889,7 +889,7 @@ namespace Valdavia.VstoAddIn.Vsto
             {
                 // Source bookmark names carry a number after the fixed prefix. This finds the next
                 // number that exists and pairs it with the target bookmark of the same number;
-                // iRet is that number, or 0 after an error.
+                // iRet is that number, or 0 when none follows or after an error.
                 int iOldBmno =int.Parse( srcBm.Name.Replace("myBookMark_Src", ""));
                 int iNewBmno = iOldBmno + 1;
                 string sNewBmSrc = "myBookMark_Src" + iNewBmno;
@@ -899,10 +899,15 @@ namespace Valdavia.VstoAddIn.Vsto
                 }
                 else
                 {
-                    // If no higher source bookmark exists, this loop never ends.
+                    // The loop stops once it passes the highest source bookmark number present.
+                    int iMaxBmno = GetMaxBookMarkId();
                     do
                     {
                         iNewBmno++;
+                        if (iNewBmno > iMaxBmno)
+                        {
+                            return iRet;
+                        }
                         sNewBmSrc = "myBookMark_Src" + iNewBmno;
                     }
                     while (!CheckIfBookmarkValid(sNewBmSrc));
