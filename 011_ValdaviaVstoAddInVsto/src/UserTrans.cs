@@ -191,19 +191,20 @@ namespace Valdavia.VstoAddIn.Vsto
             // moves the range that was passed in.
             Microsoft.Office.Interop.Word.Range newRange = range;
             string srcText = !string.IsNullOrEmpty(range.Text) ? range.Text.Trim() : "";
+            int offset = !string.IsNullOrEmpty(range.Text) ? range.Text.Length - range.Text.TrimStart().Length : 0;
 
             string newSrcText = string.Empty;
             ShapePicture shPicture = new ShapePicture();
             Microsoft.Office.Interop.Word.Range tmpRange = range.Duplicate;
             if (srcText.StartsWith("/") || srcText.EndsWith("/"))
             {
-                // The match index is used directly as an index into this list, which assumes each
-                // character of srcText corresponds to one entry of rngList.
+                // The match index, shifted by the leading blanks that Trim removed, indexes this
+                // list, which assumes each character of the text corresponds to one entry of rngList.
                 List<Microsoft.Office.Interop.Word.Range> rngList = WordHelper.ConvertCharacters(tmpRange.Characters);
                 srcText = Regex.Replace(srcText, @"/|(\\r\\n)|\\r|\\n", delegate(Match m)
                 {
                     PubFunction.TestMsg(string.Format("【{0}】：{1} - {2}", m.Value, m.Index, m.Length));
-                    Microsoft.Office.Interop.Word.Range rng = rngList[m.Index];
+                    Microsoft.Office.Interop.Word.Range rng = rngList[m.Index + offset];
                     // A slash whose Word character is a picture becomes ^g, Word's find code for a
                     // graphic; literal backslash sequences such as \r are dropped and other
                     // slashes kept.

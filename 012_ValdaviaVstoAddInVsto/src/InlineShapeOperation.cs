@@ -103,9 +103,6 @@ namespace Valdavia.VstoAddIn.Vsto
         public string ReplaceWithInlineShape(Microsoft.Office.Interop.Word.Range range, string replacement)
         {
             string trimText = range.Text;
-            // 先 replace 一次当前的文字块
-            trimText = trimText.Replace("\x01", replacement);
-
             Microsoft.Office.Interop.Word.Range rCharacters = range.Duplicate;
             List<Microsoft.Office.Interop.Word.Range> crList = WordHelper.ConvertCharacters(rCharacters.Characters);
             trimText = Regex.Replace(trimText, @"/|\x01", ((Match m) =>
@@ -121,6 +118,8 @@ namespace Valdavia.VstoAddIn.Vsto
                     return m.Value;
 
                 }), RegexOptions.Multiline);
+            // 最后 replace 一次当前的文字块
+            trimText = trimText.Replace("\x01", replacement);
             return trimText;
         }
 
@@ -134,7 +133,9 @@ namespace Valdavia.VstoAddIn.Vsto
             string sourceText = string.Empty;
             if (range != null)
             {
-                sourceText = range.Text;
+                sourceText = range.Text ?? string.Empty;
+                string rawText = sourceText;
+                int offset = 0;
 
                 if (!string.IsNullOrEmpty(sourceText))
                 {
@@ -142,6 +143,7 @@ namespace Valdavia.VstoAddIn.Vsto
                     // \x01 is the character Word reports for an inline shape and \x0B is a manual
                     // line break. Both are cut from the edges here.
                     sourceText = sourceText.Trim('\r', '\n', '\x0B', ' ', '\x01');
+                    offset = rawText.IndexOf(sourceText, StringComparison.Ordinal);
                 }
 
                 Match m1 = null;
@@ -177,7 +179,7 @@ namespace Valdavia.VstoAddIn.Vsto
                     {
                         PubFunction.TestMsg(String.Format("【{0}】：{1} - {2}", m.Value, m.Index, m.Length));
 
-                        Range ch = crList[m.Index];
+                        Range ch = crList[m.Index + offset];
                         if (shPicture.IsPicture(ch) || shEmbOLE.IsEmbeddedOLE(ch))
                         {
                             // Shapes inside the core span are kept and those at the edges are
@@ -229,6 +231,7 @@ namespace Valdavia.VstoAddIn.Vsto
             Microsoft.Office.Interop.Word.Range wordRange = range;
             // A null or empty range text is treated as "".
             string sourceText = !string.IsNullOrEmpty(range.Text) ? range.Text.Trim() : "";
+            int offset = !string.IsNullOrEmpty(range.Text) ? range.Text.Length - range.Text.TrimStart().Length : 0;
 
             string subSourceText = string.Empty;
 
@@ -241,7 +244,7 @@ namespace Valdavia.VstoAddIn.Vsto
                 {
                     PubFunction.TestMsg(String.Format("【{0}】：{1} - {2}", m.Value, m.Index, m.Length));
 
-                    Range ch = crList[m.Index];
+                    Range ch = crList[m.Index + offset];
                     if (shPicture.IsPicture(ch))
                     {
                         // "^g" is Word's Find code for a graphic, so writing pictures this way
