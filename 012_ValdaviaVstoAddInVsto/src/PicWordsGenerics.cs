@@ -107,7 +107,7 @@ namespace Valdavia.VstoAddIn.Vsto
             if (tmpWorker != null)
             {
                 // A lookup that is still running is cancelled and its count released here. Its
-                // completion then reports Cancelled and skips the second release.
+                // completion is then no longer tmpWorker and skips the second release.
                 if (tmpWorker.IsBusy && !tmpWorker.CancellationPending)
                 {
                     tmpWorker.CancelAsync();
@@ -134,6 +134,7 @@ namespace Valdavia.VstoAddIn.Vsto
                         {
                             tmpWorker.CancelAsync();
                             this.IsBusy = false;
+                            tmpWorker = null;
                         }
                 };
             }
@@ -166,7 +167,7 @@ namespace Valdavia.VstoAddIn.Vsto
             {
                 if (ee.Error == null)
                 {
-                    if (!ee.Cancelled)
+                    if (!ee.Cancelled && sender == tmpWorker)
                     {
                         // BusyCount is checked again on the UI thread because a newer call or an
                         // edit may have released the count after the lookup ended.
@@ -182,7 +183,7 @@ namespace Valdavia.VstoAddIn.Vsto
                         }
                     }
                 }
-                else if (this.BusyCount > 0)
+                else if (sender == tmpWorker && this.BusyCount > 0)
                 {
                     this.BeginInvoke((MethodInvoker)(() => { this.IsBusy = false; }));
                 }
@@ -237,6 +238,7 @@ namespace Valdavia.VstoAddIn.Vsto
                         {
                             tmpWorker.CancelAsync();
                             this.IsBusy = false;
+                            tmpWorker = null;
                         }
                 };
             }
@@ -264,7 +266,7 @@ namespace Valdavia.VstoAddIn.Vsto
             {
                 if (ee.Error == null)
                 {
-                    if (!ee.Cancelled)
+                    if (!ee.Cancelled && sender == tmpWorker)
                     {
                         if (this.BusyCount > 0)
                         {
@@ -277,7 +279,7 @@ namespace Valdavia.VstoAddIn.Vsto
                         }
                     }
                 }
-                else if (this.BusyCount > 0)
+                else if (sender == tmpWorker && this.BusyCount > 0)
                 {
                     this.BeginInvoke((MethodInvoker)(() => { this.IsBusy = false; }));
                 }

@@ -188,6 +188,24 @@ namespace Word.Tests
         }
 
         [Fact]
+        public void ALookupThatEndedBeforeANewOneStartedDoesNotTakeTheNewOnesResult()
+        {
+            using (Translating t = new Translating(Doc))
+            {
+                t.Cursor("cat");
+                t.S.Click("btn_BeginTran");
+                Translating.Source("The cat is on the table.");
+                string got = null;
+                Win.AsynGetTransLate("The cat is on the table.", t.Config, r => got = "cat " + r.TarText);
+                // Its lookup ends while the window's events wait, so its completion comes after the next start.
+                System.Threading.Thread.Sleep(2000);
+                Win.AsynGetTransLate("I have a book.", t.Config, r => got = "book " + r.TarText);
+                Assert.True(Translating.Until(() => got == "book 我有书."), got);
+                Assert.False(Win.IsBusy);
+            }
+        }
+
+        [Fact]
         public void LocalCorpusSearchFindsClearsRestylesAndCloses()
         {
             using (Translating t = new Translating(Doc))
