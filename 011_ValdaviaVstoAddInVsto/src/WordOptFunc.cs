@@ -1407,6 +1407,7 @@ namespace Valdavia.VstoAddIn.Vsto
             Word.Find myFind = myRange.Find;
             myFind.ClearFormatting();
             myFind.Forward = true;
+            myFind.Wrap = Word.WdFindWrap.wdFindStop;
             myFind.Text = strFindText;
             this.ExecuteFind(myFind);
             while (myFind.Found)

@@ -240,6 +240,7 @@ namespace Valdavia.VstoAddIn.Vsto
             Find find = Selection.Find;
             find.Text = findText;
             find.Forward = true;
+            find.Wrap = WdFindWrap.wdFindStop;
             ExecuteFind(find);
             // Repeats the same search until Word reports no further match. It relies on each match
             // moving the selection forward.

@@ -155,6 +155,7 @@ namespace Valdavia.VstoAddIn.Vsto
             Find find = Selection.Find;
             find.Text = findText;// 要查找的字符串
             find.Forward = true;
+            find.Wrap = WdFindWrap.wdFindStop;
             //并根据选区查找
             WordHelper.ExecuteFind(find);
             // Each successful Execute moves the selection to the match, so the next call continues
