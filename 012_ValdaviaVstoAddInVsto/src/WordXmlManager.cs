@@ -116,6 +116,7 @@ namespace Valdavia.VstoAddIn.Vsto
                     try
                     {
                         XmlDocument doc = new XmlDocument();
+                        doc.PreserveWhitespace = true;
                         // A wrapping root is required because the input may mix bare text and
                         // elements, which is not a valid XML document on its own.
                         doc.LoadXml("<TCloud>" + xmlTxt + "</TCloud>");//必须增加根节点,否则同时有文本和节点时 读取文本不正确
@@ -124,7 +125,7 @@ namespace Valdavia.VstoAddIn.Vsto
                             // Each node gets a fresh collapsed range at the current end, so nodes
                             // are written one after another in document order.
                             var newRange = document.Range(ref start, ref end);//应该写在添加之前
-                            if (node.NodeType ==  XmlNodeType.Text)
+                            if (node.NodeType ==  XmlNodeType.Text || node.NodeType == XmlNodeType.Whitespace || node.NodeType == XmlNodeType.SignificantWhitespace)
                             {
                                 newRange.Text = node.Value;
                             }
@@ -298,8 +299,7 @@ namespace Valdavia.VstoAddIn.Vsto
             {
                 foreach (Word.XMLNode node in xmlNode.Attributes)
                 {
-                    // Attribute values are written between double quotes without escaping.
-                    sb.AppendFormat(@" {0}=""{1}""", node.BaseName, node.Text);
+                    sb.AppendFormat(@" {0}=""{1}""", node.BaseName, XmlHelper.GetXmlTransferString(node.Text));
                 }
             }
             return sb.ToString();

@@ -46,6 +46,7 @@ namespace Valdavia.VstoAddIn.Vsto
             XmlTextItemList.Clear();
             ParallelXmlTextItemList.Clear();
             XmlDocument doc = new XmlDocument();
+            doc.PreserveWhitespace = true;
             // The same wrapping root as in SetRangeXmlText is needed so mixed text and elements
             // parse; bad XML throws here.
             doc.LoadXml("<TCloud>" + xmlTxt + "</TCloud>");
@@ -71,7 +72,7 @@ namespace Valdavia.VstoAddIn.Vsto
             foreach (XmlNode node in xmlNodes)
             {
                 // Text nodes are copied unchanged and do not use up an index.
-                if (node.NodeType == XmlNodeType.Text)
+                if (node.NodeType == XmlNodeType.Text || node.NodeType == XmlNodeType.Whitespace || node.NodeType == XmlNodeType.SignificantWhitespace)
                 {
                     tempStringBuilder.Append(node.Value);
                     continue;
@@ -132,9 +133,9 @@ namespace Valdavia.VstoAddIn.Vsto
             }
             // Builds a regex for one level, such as "{(0|1)}.*?{\/?/0}": a placeholder, the
             // shortest text after it, and its own closing tag. The ids are not regex-escaped, and
-            // '.' does not cross a newline.
+            // '.' also crosses a newline.
             string regStrFormat = string.Format(@"<\s*({0})\s*>.*?<\\?/\s*\1>", sbIndexString.ToString().Trim('|')).Replace("<", LAttributeChar).Replace(">", RAttributeChar);
-            Regex reg = new Regex(regStrFormat, RegexOptions.Multiline);
+            Regex reg = new Regex(regStrFormat, RegexOptions.Singleline);
             MatchCollection mc = reg.Matches(text);
             Dictionary<string, XmlTextItem> xmlItemDict = pxmlItems.ToDictionary(r => r.IndexString);
             List<string> Captures = new List<string>();
@@ -239,7 +240,7 @@ namespace Valdavia.VstoAddIn.Vsto
             // The same per-level pattern as in highlighting, so both views agree on which pairs
             // count.
             string regStrFormat = string.Format(@"<\s*({0})\s*>.*?<\\?/\s*\1>", sbIndexString.ToString().Trim('|')).Replace("<", LAttributeChar).Replace(">", RAttributeChar);
-            Regex reg = new Regex(regStrFormat, RegexOptions.Multiline);
+            Regex reg = new Regex(regStrFormat, RegexOptions.Singleline);
             MatchCollection mc = reg.Matches(text);
             Dictionary<string, XmlTextItem> xmlItemDict = pxmlItems.ToDictionary(r => r.IndexString);
             List<string> Captures = new List<string>();
@@ -340,7 +341,7 @@ namespace Valdavia.VstoAddIn.Vsto
 
             StringBuilder sb = new StringBuilder();
             int startIndex = 0;
-            MatchCollection mc = Regex.Matches(xmlAttrText, regStrFormat);
+            MatchCollection mc = Regex.Matches(xmlAttrText, regStrFormat, RegexOptions.Singleline);
             foreach (Match m in mc)
             {
                 if (m.Index > startIndex)
@@ -394,7 +395,7 @@ namespace Valdavia.VstoAddIn.Vsto
             {
                 foreach (XmlNode node in xmlNode.Attributes)
                 {
-                    sbAttr.AppendFormat(@" {0}=""{1}""", node.Name, node.Value);
+                    sbAttr.AppendFormat(@" {0}=""{1}""", node.Name, XmlHelper.GetXmlTransferString(node.Value));
                 }
             }
             return sbAttr.ToString();

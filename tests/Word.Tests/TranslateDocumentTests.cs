@@ -188,6 +188,13 @@ namespace Word.Tests
         }
 
         [Fact]
+        public void XmlTagTextKeepsTheSpaceBetweenTagsAndALineBreakInsideAPairAndEscapesAttributes()
+        {
+            Assert.Equal("{0}a{/0} {1}b{/1}", XmlRichTextBoxManager.GetXmlTagText("<b>a</b> <i>b</i>"));
+            Assert.Equal("<s t=\"x &amp; y\">一\n二</s>", XmlRichTextBoxManager.GetXmlTextByTagText("<s t=\"x &amp; y\">one</s>", "{0}一\n二{/0}"));
+        }
+
+        [Fact]
         public void ALookupThatEndedBeforeANewOneStartedDoesNotTakeTheNewOnesResult()
         {
             using (Translating t = new Translating(Doc))
