@@ -12,7 +12,7 @@ using Excel = Microsoft.Office.Interop.Excel;
 
 namespace ExcelTests
 {
-    // X3 辅助翻译 and X19 匹配句对比: the window shows the selected cell's segments with their best translation (local
+    // 辅助翻译 and 匹配句对比: the window shows the selected cell's segments with their best translation (local
     // memory, else machine translation); accepting writes the cell, saves its segments, adds them to the local memory
     // and moves to the next cell that needs translation.
     [Collection("Excel")]
@@ -143,7 +143,7 @@ namespace ExcelTests
             return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
         }
 
-        // X19: 匹配句对比 shows the local memory's candidates for the segment; choosing one makes it the translation.
+        // 匹配句对比 shows the local memory's candidates for the segment; choosing one makes it the translation.
         [Fact]
         public void MatchingSentencesAreShownAndChosen()
         {

@@ -13,7 +13,7 @@ using Excel = Microsoft.Office.Interop.Excel;
 
 namespace ExcelTests
 {
-    // X16 自动翻译 / 停止翻译: every cell of the active sheet that needs it is translated in the background, written by the
+    // 自动翻译 / 停止翻译: every cell of the active sheet that needs it is translated in the background, written by the
     // write mode and saved; 停止翻译 stops between cells; the run ends with "自动翻译完成！".
     [Collection("Excel")]
     public class AutoTranslateTests : IDisposable

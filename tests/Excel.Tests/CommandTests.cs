@@ -13,8 +13,8 @@ using Xunit;
 
 namespace ExcelTests
 {
-    // The toolbar's other commands: X5 添加术语, X6 语料管理, X8 关于TCloud, X9 信息发布, X10 查看项目术语, X11 查看项目质疑,
-    // X13 预览机器译文, X14 切换语种, X15 意见反馈, X17 Elp任务, and X18 the local corpus example search.
+    // The toolbar's other commands: 添加术语, 语料管理, 关于TCloud, 信息发布, 查看项目术语, 查看项目质疑,
+    // 预览机器译文, 切换语种, 意见反馈, Elp任务, and the local corpus example search.
     [Collection("Excel")]
     public class CommandTests : IDisposable
     {

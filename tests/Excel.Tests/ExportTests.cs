@@ -10,7 +10,7 @@ using Excel = Microsoft.Office.Interop.Excel;
 
 namespace ExcelTests
 {
-    // X12 导出译后稿: the workbook is copied to the chosen file and the copy's cells get the translations of TbTranslate,
+    // 导出译后稿: the workbook is copied to the chosen file and the copy's cells get the translations of TbTranslate,
     // in place of the source or after it; the workbook itself stays as it is.
     [Collection("Excel")]
     public class ExportTests : IDisposable

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace ExcelTests
 {
-    // X21 hot keys: keys typed in Excel's window reach the add-in's NewHotKey, and BLLOperate runs the command whose
+    // Hot keys: keys typed in Excel's window reach the add-in's NewHotKey, and BLLOperate runs the command whose
     // shortcut (SysConfig.ini [FunctionShortcuts], e.g. TranslationAssistant=Ctrl+Shift+A) they make.
     [Collection("Excel")]
     public class HotKeyTests : IDisposable

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace ExcelTests
 {
-    // X2 选项设置: the options dialog shows the workbook's language pair, industry and modes and saves what is chosen
+    // 选项设置: the options dialog shows the workbook's language pair, industry and modes and saves what is chosen
     // (the language pair and industry into the workbook's config, the modes also into SysConfig.ini).
     [Collection("Excel")]
     public class OptionsTests : IDisposable

@@ -13,7 +13,7 @@ using Xunit;
 
 namespace ExcelTests
 {
-    // X3 with the corpus server: connected through the options dialog's connect page (AutoMatchWTM=1), with machine
+    // 辅助翻译 with the corpus server: connected through the options dialog's connect page (AutoMatchWTM=1), with machine
     // translation not chosen (it would replace the server's match, as a local match would), the assisted translation
     // window shows the server's translation of a segment with its match rate and origin 公共库.
     // The server (TCloudServer.exe) runs on a free port with its own data; SysConfig.ini points at it until Dispose.

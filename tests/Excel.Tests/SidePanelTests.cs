@@ -11,7 +11,7 @@ using Xunit;
 
 namespace ExcelTests
 {
-    // X4 side panel: the selected cell's sentences are searched; the marks (terms, meanings, examples) build their HTML
+    // Side panel: the selected cell's sentences are searched; the marks (terms, meanings, examples) build their HTML
     // (Mono's WebBrowser shows no page, so the tests build each mark's HTML as the loaded page would have it built);
     // its options are saved; a mark's "add" opens the add-term or add-corpus window with its texts.
     [Collection("Excel")]

@@ -9,7 +9,7 @@ using Excel = Microsoft.Office.Interop.Excel;
 
 namespace ExcelTests
 {
-    // X1 翻译助理: the start makes the workbook translatable (hidden source copies, hidden info sheet, its .dat
+    // 翻译助理: the start makes the workbook translatable (hidden source copies, hidden info sheet, its .dat
     // database), shows the side panel and enables the bar; pressing again stops.
     [Collection("Excel")]
     public class StartTests : IDisposable

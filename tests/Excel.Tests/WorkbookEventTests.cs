@@ -8,7 +8,7 @@ using Excel = Microsoft.Office.Interop.Excel;
 
 namespace ExcelTests
 {
-    // X20 workbook events: open (the start mode), activate (the bar and the source sheet follow the workbook), sheet
+    // Workbook events: open (the start mode), activate (the bar and the source sheet follow the workbook), sheet
     // switch, and the add-in's own save prompt on close.
     [Collection("Excel")]
     public class WorkbookEventTests : IDisposable

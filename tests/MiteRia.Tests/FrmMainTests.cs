@@ -7,7 +7,7 @@ using Xunit;
 
 namespace MiteRia.Tests
 {
-    // M1: MiteRia's main form started with the five arguments the add-ins pass, on a backup file in
+    // MiteRia's main form started with the five arguments the add-ins pass, on a backup file in
     // WorkTemp\backupfile. MainSysConfig.ini and SupportLan.ini live in Application.StartupPath (under
     // xunit that is the runner's folder); whatever stood there is put back afterwards.
     public class FrmMainTests : IDisposable

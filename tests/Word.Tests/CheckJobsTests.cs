@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Word.Tests
 {
-    // W17 漏译检查, W18 错误检查.
+    // 漏译检查, 错误检查.
     [Collection("Word")]
     public class CheckJobsTests
     {

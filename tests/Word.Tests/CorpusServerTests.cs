@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Word.Tests
 {
-    // W3's connect page and what a connection gives: the server's session, task and corpus for the lookups, sentence_add
+    // The options dialog's connect page and what a connection gives: the server's session, task and corpus for the lookups, sentence_add
     // for confirmed pairs, the sync engine; and the rules beneath (refused login, one session, the match rate sent).
     [Collection("Word")]
     public class CorpusServerTests

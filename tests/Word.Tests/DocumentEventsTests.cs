@@ -10,7 +10,7 @@ using WordDoc = Microsoft.Office.Interop.Word.Document;
 
 namespace Word.Tests
 {
-    // W31 document events: each document has its own pane and config; a document with TCloud started is closed with
+    // Document events: each document has its own pane and config; a document with TCloud started is closed with
     // the add-in's own save prompt; saving keeps an imported MIF's state in <document>.mxdata.
     [Collection("Word")]
     public class DocumentEventsTests

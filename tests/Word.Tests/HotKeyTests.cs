@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Word.Tests
 {
-    // W35 hot keys: while TCloud runs, a shortcut of [FunctionShortcuts] runs its ribbon command (NewHotKey → the
+    // Hot keys: while TCloud runs, a shortcut of [FunctionShortcuts] runs its ribbon command (NewHotKey → the
     // dispatcher); in a document without TCloud only the commands that need no TCloud run.
     [Collection("Word")]
     public class HotKeyTests

@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Word.Tests
 {
-    // The info windows of the ribbon: W13 查看项目术语, W14 查看项目质疑, W21 关于TCloud, W22 信息发布, W23 切换语种, W24 意见反馈.
+    // The info windows of the ribbon: 查看项目术语, 查看项目质疑, 关于TCloud, 信息发布, 切换语种, 意见反馈.
     [Collection("Word")]
     public class InfoWindowTests
     {

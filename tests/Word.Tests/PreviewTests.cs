@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Word.Tests
 {
-    // W7 预览机器译文: MiteRia.exe started with the five arguments (languages, the document's backup text, UI language,
+    // 预览机器译文: MiteRia.exe started with the five arguments (languages, the document's backup text, UI language,
     // work folder); the backup is the document's text, kept in the document's options and made again when it is gone.
     [Collection("Word")]
     public class PreviewTests

@@ -2,7 +2,7 @@ using Xunit;
 
 namespace Word.Tests
 {
-    // W2 翻译任务, W16 用户库管理, W20 检查更新: the ribbon starts the program of the work folder with its arguments.
+    // 翻译任务, 用户库管理, 检查更新: the ribbon starts the program of the work folder with its arguments.
     [Collection("Word")]
     public class ProgramJobsTests
     {

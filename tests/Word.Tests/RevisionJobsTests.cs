@@ -9,7 +9,7 @@ using W = Microsoft.Office.Interop.Word;
 
 namespace Word.Tests
 {
-    // W25 批量替换, W26 提交修订语料.
+    // 批量替换, 提交修订语料.
     [Collection("Word")]
     public class RevisionJobsTests
     {

@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Word.Tests
 {
-    // W34 side pane: a selection's sentence is searched; the page's add buttons (window.external.AddMark) open the term
+    // Side pane: a selection's sentence is searched; the page's add buttons (window.external.AddMark) open the term
     // and corpus forms; the page is filled with the marks that SysConfig.HtmlMark chooses, each building its HTML
     // when the page has loaded (Mono's WebBrowser has no engine, so the marks' HTML is built here as the page would).
     [Collection("Word")]

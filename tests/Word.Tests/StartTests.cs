@@ -13,7 +13,7 @@ using Xunit;
 
 namespace Word.Tests
 {
-    // W1 启动TCloud and W3 选项设置 from the start: the document's options read or written, engines loaded, pane and buttons.
+    // 启动TCloud and 选项设置 from the start: the document's options read or written, engines loaded, pane and buttons.
     [Collection("Word")]
     public class StartTests
     {

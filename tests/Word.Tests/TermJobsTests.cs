@@ -7,7 +7,7 @@ using W = Microsoft.Office.Interop.Word;
 
 namespace Word.Tests
 {
-    // W9 添加术语, W10 批注术语, W11 删除批注.
+    // 添加术语, 批注术语, 删除批注.
     [Collection("Word")]
     public class TermJobsTests
     {
