@@ -689,9 +689,9 @@ namespace Valdavia.VstoAddIn.Vsto
                 // only over the ranges where translations were written.
                 if (UserTrans.WordsWithFooterInfoList.Count > 0 && !needStop)
                 {
-                    foreach (Word.Range range4 in tarStringPosition.Values)
+                    foreach (Word.Range tarRange in tarStringPosition.Values)
                     {
-                        traRangeList.Add(range4);
+                        traRangeList.Add(tarRange);
                     }
 
                     loopCount = GetThreadCount(tarStringPosition.Count);
@@ -1024,25 +1024,25 @@ namespace Valdavia.VstoAddIn.Vsto
                 range.Start = range.End;
                 range.Text = "\r";
                 range.Text += tarText;
-                Word.Range range2 = range.Duplicate;
-                // range2 is a collapsed point just after the inserted "\r", at the start of the
+                Word.Range indentRange = range.Duplicate;
+                // indentRange is a collapsed point just after the inserted "\r", at the start of the
                 // new translation paragraph, where the indentation goes.
-                range2.Start += 1;
-                range2.End = range2.Start;
-                Word.Range range3 = null;
+                indentRange.Start += 1;
+                indentRange.End = indentRange.Start;
+                Word.Range leadRange = null;
                 try
                 {
-                    range3 = _CurrSrcRange.Paragraphs[1].Range.Duplicate;
+                    leadRange = _CurrSrcRange.Paragraphs[1].Range.Duplicate;
                     // When the source bookmark does not start at the paragraph start, the text
                     // before it is turned into matching indentation for the translation. Each tab
                     // is kept as a tab, and each character after the last tab becomes a space. For
                     // example, "\tNote: " becomes "\t" followed by 6 spaces.
-                    if (charStratIndex != range3.Start)
+                    if (charStratIndex != leadRange.Start)
                     {
-                        range3.End = charStratIndex;
-                        if (range3.Text != null)
+                        leadRange.End = charStratIndex;
+                        if (leadRange.Text != null)
                         {
-                            string text = range3.Text;
+                            string text = leadRange.Text;
                             string Interval = "";
                             while (text.IndexOf('\t') >= 0)
                             {
@@ -1052,7 +1052,7 @@ namespace Valdavia.VstoAddIn.Vsto
                             if (text.Length > 0)
                                 for (int i = 0; i < text.Length; i++)
                                     Interval += " ";
-                            range2.Text = Interval;
+                            indentRange.Text = Interval;
                         }
                     }
                 }
@@ -1606,24 +1606,24 @@ namespace Valdavia.VstoAddIn.Vsto
         {
             var index = (int)startIndex;
 
-            string text5 = "";
+            string traName = "";
 
             for (int i = 0; i < preMissionCount; i++)
             {
                 if (needStop || index >= traNameList.Count)
                     break;
 
-                text5 = this.traNameList[index];
+                traName = this.traNameList[index];
                                 
-                if (this.tarContentDic.ContainsKey(text5)
-                    && this.tarStringPosition.ContainsKey(text5))
+                if (this.tarContentDic.ContainsKey(traName)
+                    && this.tarStringPosition.ContainsKey(traName))
                 {
-                    Word.Range range3 = this.tarStringPosition[text5];
+                    Word.Range tarRange = this.tarStringPosition[traName];
                     // Writing "\r" first starts a new paragraph right after the source text. The
                     // += then re-reads that "\r" and appends the translation, so the stored range
                     // now covers the inserted text that DealFooterInfoInEachRange later marks.
-                    range3.Text = "\r";
-                    range3.Text += this.tarContentDic[text5];
+                    tarRange.Text = "\r";
+                    tarRange.Text += this.tarContentDic[traName];
                     workCount++;
                     index++;
                 }
@@ -1663,34 +1663,34 @@ namespace Valdavia.VstoAddIn.Vsto
             {
                 return;
             }
-            int num = range.Start;
+            int rangeStart = range.Start;
             // Only the document text is lower-cased, so WordText must already be lower case to
             // match. Every occurrence is marked, not just the first.
             string text = range.Text.ToLower();
-            List<FooterInfo> list = new List<FooterInfo>();
+            List<FooterInfo> foundInfos = new List<FooterInfo>();
             foreach (FooterInfo footerInfo in UserTrans.WordsWithFooterInfoList)
             {
                 if (text.IndexOf(footerInfo.WordText) != -1)
                 {
-                    list.Add(footerInfo);
+                    foundInfos.Add(footerInfo);
                 }
             }
-            int num2 = 0;
-            int num3 = 0;
-            foreach (FooterInfo footerInfo2 in list)
+            int searchFrom = 0;
+            int matchIndex = 0;
+            foreach (FooterInfo footerInfo in foundInfos)
             {
-                num2 = 0;
-                num3 = text.IndexOf(footerInfo2.WordText, num2);
-                while (num3 != -1)
+                searchFrom = 0;
+                matchIndex = text.IndexOf(footerInfo.WordText, searchFrom);
+                while (matchIndex != -1)
                 {
                     // The character at position Index inside each match is set to superscript when
                     // Offset is positive, and to subscript otherwise. For example, WordText "m2"
                     // with Index 1 and Offset 1 raises the "2" in "area m2". The passed range is
                     // moved onto each marked character, so it no longer covers the inserted text
                     // afterwards.
-                    range.Start = num + num3 + footerInfo2.Index;
+                    range.Start = rangeStart + matchIndex + footerInfo.Index;
                     range.End = range.Start + 1;
-                    if (footerInfo2.Offset > 0)
+                    if (footerInfo.Offset > 0)
                     {
                         range.Font.Superscript = 1;
                     }
@@ -1698,8 +1698,8 @@ namespace Valdavia.VstoAddIn.Vsto
                     {
                         range.Font.Subscript = -1;
                     }
-                    num2 = num3 + 1;
-                    num3 = text.IndexOf(footerInfo2.WordText, num2);
+                    searchFrom = matchIndex + 1;
+                    matchIndex = text.IndexOf(footerInfo.WordText, searchFrom);
                 }
             }
         }
