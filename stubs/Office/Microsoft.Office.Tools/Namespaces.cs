@@ -1,5 +1,5 @@
 // Stand-in for two more VSTO 3.0 namespaces that the Word add-in imports with "using" but takes
-// nothing from (WordButtonEvent.cs, FrmPicWords.2.cs): one type each so that the imports resolve.
+// nothing from (WordButtonEvent.cs, FrmPicWords.Highlighting.cs): one type each so that the imports resolve.
 namespace Microsoft.Office.Tools.Ribbon
 {
     /// <summary>Base of VSTO's designer ribbons; the add-in builds its ribbon from XML instead.</summary>
