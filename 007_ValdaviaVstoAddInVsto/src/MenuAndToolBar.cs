@@ -156,7 +156,7 @@ namespace Valdavia.VstoAddIn.Vsto
         /// </summary>
         public void RefreshRibbonStates(DocumentConfig aDocConfig)
         {
-            bool started = aDocConfig != null && aDocConfig.IsUseLeftPnl == 1;
+            bool started = aDocConfig != null && aDocConfig.IsUseLeftPnl == (int)YesOrNo.Yes;
             EnableButtons_(StartedCaptions, started);
             SetBtnState(PubFunction.AddToList(_captionOfTranslateAssistant), started ? MsoButtonState.msoButtonDown : MsoButtonState.msoButtonUp);
             SetBtnState(PubFunction.AddToList(_captionOfAssistedTranslate),
@@ -299,7 +299,7 @@ namespace Valdavia.VstoAddIn.Vsto
         private void ElpTask_Click()
         {
             DocumentConfig cfg = Globals.ThisAddIn.DocumentConfig;
-            bool show = cfg.IsUseElpTaskPnl == 0;
+            bool show = cfg.IsUseElpTaskPnl == (int)YesOrNo.No;
             if (show)
             {
                 bool bSuccess = true;
