@@ -46,7 +46,6 @@ namespace Valdavia.Framework.Business
         [DllImport("imm32.dll ")]
         public static extern bool ImmReleaseContext(IntPtr hwnd, IntPtr himc);
 
-
         //输入法处理
 
         public ImeForm()
