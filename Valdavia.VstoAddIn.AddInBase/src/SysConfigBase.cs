@@ -1,6 +1,8 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Security.Cryptography;
+using System.Text;
 using System.Xml;
 using Valdavia.Framework.Utility;
 using Valdavia.Framework.Business;
@@ -134,7 +136,7 @@ namespace Valdavia.VstoAddIn.AddInBase
             get { return _UserPwd; }
             set
             {
-                WriteIniValue("SysInfo", "UserPwd", value);
+                WriteIniValue("SysInfo", "UserPwd", ProtectPwd(value));
                 _UserPwd = value;
             }
         }
@@ -474,7 +476,7 @@ namespace Valdavia.VstoAddIn.AddInBase
             {
                 if (value != _StandAlonePassword)
                 {
-                    WriteIniValue("StandAloneDBVisit", "StandAlonePassword", value);
+                    WriteIniValue("StandAloneDBVisit", "StandAlonePassword", ProtectPwd(value));
                     _StandAlonePassword = value;
                 }
             }
@@ -729,12 +731,12 @@ namespace Valdavia.VstoAddIn.AddInBase
         {
             get
             {
-                _e7Password = ReadIniValue("E7login", "pwd");
+                _e7Password = UnprotectPwd(ReadIniValue("E7login", "pwd"));
                 return _e7Password;
             }
             set
             {
-                WriteIniValue("E7login", "pwd", value.ToString());
+                WriteIniValue("E7login", "pwd", ProtectPwd(value.ToString()));
                 _e7Password = value;
             }
         }
@@ -899,7 +901,7 @@ namespace Valdavia.VstoAddIn.AddInBase
             {
                 _UserName = "me";
             }
-            _UserPwd = aSysConfigIniFile.IniReadValue("SysInfo", "UserPwd");
+            _UserPwd = UnprotectPwd(aSysConfigIniFile.IniReadValue("SysInfo", "UserPwd"));
             _CurrXMID = aSysConfigIniFile.IniReadValue("SysInfo", "CurrXMID");
             _hangyeID = aSysConfigIniFile.IniReadValue("SysInfo", "XMhangyeID");
             _hangyeName = aSysConfigIniFile.IniReadValue("SysInfo", "XMhangyeName");
@@ -969,7 +971,7 @@ namespace Valdavia.VstoAddIn.AddInBase
             _AllowConnectWTM = Convert.ToInt32(aSysConfigIniFile.IniReadValue("StandAloneDBVisit", "StandAloneAllowConnectWTM"));
             _UseUnofficial = Convert.ToInt32(aSysConfigIniFile.IniReadValue("StandAloneDBVisit", "StandAloneUseUnofficial"));
             _StandAloneUser = aSysConfigIniFile.IniReadValue("StandAloneDBVisit", "StandAloneUser");
-            _StandAlonePassword = aSysConfigIniFile.IniReadValue("StandAloneDBVisit", "StandAlonePassword");
+            _StandAlonePassword = UnprotectPwd(aSysConfigIniFile.IniReadValue("StandAloneDBVisit", "StandAlonePassword"));
             _StandAloneForgotPwd = aSysConfigIniFile.IniReadValue("StandAloneDBVisit", "StandAloneForgotPwd");
 
             // An empty key replaces the "2052" default with an empty string. The default only
@@ -1036,6 +1038,33 @@ namespace Valdavia.VstoAddIn.AddInBase
         protected virtual void LoadMySysConfig(IniFile file)
         {
 
+        }
+
+        /// <summary>
+        /// 密码只以当前用户的DPAPI密文（Base64）写入配置文件
+        /// </summary>
+        private static string ProtectPwd(string pwd)
+        {
+            if (string.IsNullOrEmpty(pwd))
+            {
+                return pwd;
+            }
+            return Convert.ToBase64String(ProtectedData.Protect(Encoding.UTF8.GetBytes(pwd), null, DataProtectionScope.CurrentUser));
+        }
+
+        /// <summary>
+        /// 解密配置文件中的密码；以前写入的明文照原样读取
+        /// </summary>
+        private static string UnprotectPwd(string stored)
+        {
+            try
+            {
+                return string.IsNullOrEmpty(stored) ? stored : Encoding.UTF8.GetString(ProtectedData.Unprotect(Convert.FromBase64String(stored), null, DataProtectionScope.CurrentUser));
+            }
+            catch (Exception)
+            {
+                return stored;
+            }
         }
 
         /// <summary>

@@ -55,6 +55,11 @@ namespace Framework.Tests
             Assert.Equal("True", ini.IniReadValue("TranslationEngine", "IsAutoSearch"));
             ini.IniWriteValue("E7login", "user", "e7user");
             Assert.Equal("e7user", config.E7User);
+            // Passwords are kept encrypted in the file and read back as typed.
+            config.StandAlonePassword = "pass word";
+            config.E7Password = "e7 pass";
+            Assert.DoesNotContain("pass", ini.IniReadValue("StandAloneDBVisit", "StandAlonePassword") + ini.IniReadValue("E7login", "pwd"));
+            Assert.Equal("e7 pass", config.E7Password);
 
             Config reloaded = new Config();
             Assert.False(reloaded.IsInitError);
@@ -62,6 +67,7 @@ namespace Framework.Tests
             Assert.True(reloaded.IsAutoSearch);
             Assert.Equal(3, reloaded.MachineTranslation);
             Assert.Equal(2052, reloaded.XMTargetLanguageID);
+            Assert.Equal("pass word", reloaded.StandAlonePassword);
         }
 
         [Fact]

@@ -41,11 +41,12 @@ namespace Valdavia.Framework.Utility
         /// <returns></returns>
         public string IniReadValue(string Section, string Key)
         {
-            // Values longer than the 255-character buffer come back truncated.
-            StringBuilder temp = new StringBuilder(255);
+            // Values longer than the 1024-character buffer come back truncated; an encrypted
+            // password (SysConfigBase) needs more than 255.
+            StringBuilder temp = new StringBuilder(1024);
             // A missing file, section or key yields the default "", which cannot be told apart
             // from an empty stored value.
-            int i = GetPrivateProfileString(Section, Key, "", temp, 255, this.Path);
+            int i = GetPrivateProfileString(Section, Key, "", temp, 1024, this.Path);
             return temp.ToString();
         }
     }
