@@ -1,8 +1,12 @@
+using System;
+using System.Diagnostics;
+using System.IO;
 using Xunit;
 
 namespace Word.Tests
 {
-    // 翻译任务, 用户库管理, 检查更新: the ribbon starts the program of the work folder with its arguments.
+    // 翻译任务, 用户库管理, 检查更新: the ribbon starts the program of the work folder with its arguments; closing a
+    // document ends the programs of the name (PubFunction.KillExe).
     [Collection("Word")]
     public class ProgramJobsTests
     {
@@ -18,6 +22,18 @@ namespace Word.Tests
             Assert.EndsWith(string.Format(started, Valdavia.Framework.Business.PubFunction.WorkPath()), Programs.WaitFor(program == "CAM" ? "CAM.EXE" : program + ".exe"));
             Programs.Kill(program);
             Ui.Close(s);
+        }
+
+        [Fact]
+        public void KillExeEndsEveryProcessOfTheName()
+        {
+            string name = "kill" + Guid.NewGuid().ToString("N").Substring(0, 8), exe = Path.Combine(Path.GetTempPath(), name);
+            File.Copy("/bin/sleep", exe);
+            Process[] running = { Process.Start(exe, "60"), Process.Start(exe, "60") };
+            for (int i = 0; i < 100 && Process.GetProcessesByName(name).Length < 2; i++) System.Threading.Thread.Sleep(50);
+            Valdavia.Framework.Business.PubFunction.KillExe(name);
+            Assert.All(running, p => Assert.True(p.WaitForExit(5000)));
+            File.Delete(exe);
         }
     }
 }

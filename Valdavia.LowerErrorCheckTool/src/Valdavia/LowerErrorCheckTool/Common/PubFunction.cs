@@ -87,8 +87,6 @@ namespace Valdavia.Framework.Business
                     if (procs[i].ProcessName == sFileName || MonoProgramName(procs[i]) == sFileName)
                     {
                         procs[i].Kill();
-                        // Only the first matching process is killed, even when several share the name.
-                        break;
                     }
                 }
                 catch (InvalidOperationException)
