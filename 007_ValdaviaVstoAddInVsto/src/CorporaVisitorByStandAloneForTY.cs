@@ -281,13 +281,13 @@ namespace Valdavia.VstoAddIn.Vsto
                 StringBuilder url = new StringBuilder();
                 url.Append(aDoc.StandAloneSrvHostUrl); //构造路径
                 url.Append("?do=project_createuserproject");
-                url.Append("&pnm=" + aDoc.ProjectID);
-                url.Append("&dnm=" + aDoc.CurDocName);
-                url.Append("&did=" + aDoc.OwnDocID);
+                url.Append("&pnm=" + Uri.EscapeDataString(aDoc.ProjectID ?? string.Empty));
+                url.Append("&dnm=" + Uri.EscapeDataString(aDoc.CurDocName ?? string.Empty));
+                url.Append("&did=" + Uri.EscapeDataString(aDoc.OwnDocID ?? string.Empty));
                 url.Append("&tlid=" + aDoc.TarLanID);
                 url.Append("&slid=" + aDoc.SrcLanID);
-                url.Append("&spid=" + aDoc.HangYeID);
-                url.Append("&sess=" + aDoc.SessionID);//最关键的
+                url.Append("&spid=" + Uri.EscapeDataString(aDoc.HangYeID ?? string.Empty));
+                url.Append("&sess=" + Uri.EscapeDataString(aDoc.SessionID ?? string.Empty));//最关键的
                 PubFunction.TestMsg("创建项目：" + url.ToString());
                 string reponse = RequestTcat2Srv(url.ToString(), ActionType.GetTaskID);//获取该文档对应上传库库后的任务id
                 StandAloneTask standAloneTask = Newtonsoft.Json.JsonConvert.DeserializeObject<StandAloneTask>(reponse);

@@ -304,13 +304,11 @@ namespace Valdavia.VstoAddIn.Vsto
                     }
                 }
 
-                if (MatchTermList != null)
+                // A reply with no term list leaves the caller's term list as it is.
+                if (MatchTermList != null && c.MatchTerms != null)
                 {
                     if (SysConfig.Instance.UseUnofficial != CorporaVisitModel.AllCorpora)
                     {
-                        // Unlike the sentence branch, MatchTerms is not checked for null; a reply
-                        // with no term list throws here, and the catch returns false even when
-                        // sentences were already added.
                         List<MatchTerm> mt = c.MatchTerms.FindAll(m => m.Status == 1);
                         if (mt != null && mt.Count > 0)
                         {
@@ -448,15 +446,13 @@ namespace Valdavia.VstoAddIn.Vsto
                 StringBuilder sb = new StringBuilder();
                 sb.Append(SysConfig.Instance.Tcat2WSUrl);
                 sb.Append("?do=project_createuserproject");
-                // These values are added without URL encoding; a document name holding "&" or
-                // spaces changes the parameters the server receives.
-                sb.Append("&pnm=" + aDoc.ProjectID);
-                sb.Append("&dnm=" + aDoc.WordDocument.Name);
-                sb.Append("&did=" + aDoc.OwnDocID);
+                sb.Append("&pnm=" + HttpUtility.UrlEncode(aDoc.ProjectID));
+                sb.Append("&dnm=" + HttpUtility.UrlEncode(aDoc.WordDocument.Name));
+                sb.Append("&did=" + HttpUtility.UrlEncode(aDoc.OwnDocID));
                 sb.Append("&tlid=" + aDoc.TarLanID.ToString());
                 sb.Append("&slid=" + aDoc.SrcLanID.ToString());
-                sb.Append("&spid=" + aDoc.HangYeID);
-                sb.Append("&sess=" + SysConfig.Instance.WTMsessID);
+                sb.Append("&spid=" + HttpUtility.UrlEncode(aDoc.HangYeID));
+                sb.Append("&sess=" + HttpUtility.UrlEncode(SysConfig.Instance.WTMsessID));
                 string jsonText = RequestTcat2Srv(sb.ToString(), 3000);
 
                 StandAloneTask t = JsonConvert.DeserializeObject<StandAloneTask>(jsonText);

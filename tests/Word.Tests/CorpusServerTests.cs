@@ -1,5 +1,9 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
 using Newtonsoft.Json.Linq;
 using Valdavia.Framework.Business;
 using Valdavia.VstoAddIn.Vsto;
@@ -25,11 +29,15 @@ namespace Word.Tests
         {
             using (CorpusServer server = new CorpusServer("AllowStartSync=0", "AllowStartSync=1"))
             {
-                HostSession s = Ui.StartTCloud(Text);
+                string doc = Path.Combine(Path.GetTempPath(), "R&D #2 " + System.Guid.NewGuid().ToString("N") + ".txt");
+                File.WriteAllText(doc, Text);
+                HostSession s = TCloudSessions.Open(doc);
+                Ui.Answer(() => s.Click("btn_TransAssistant"));
                 Programs.Clear();
                 Ui.Connect(s, "test", "test");
                 Assert.True(SysConfig.Instance.IsConnectedWTM);
                 JObject task = (JObject)Stored(server, "projects.json").Single();
+                Assert.Equal(Path.GetFileName(doc), (string)task["DocName"]);
                 string ini = File.ReadAllText(Path.Combine(WordSessions.Folder, "SyncParamFile.ini"));
                 Assert.Contains("SessionID=" + SysConfig.Instance.WTMsessID, ini);
                 Assert.Contains("TaskID=" + task["TaskId"], ini);
@@ -84,6 +92,31 @@ namespace Word.Tests
                 Assert.Equal("按下电源按钮启动设备。", (string)added["Target"]);
                 Assert.Equal("test", (string)added["User"]);
                 Ui.Close(s);
+            }
+        }
+
+        [Fact]
+        public void AReplyWithSentencesAndNoTermListStillGivesTheSentences()
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            string url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
+            probe.Stop();
+            using (HttpListener http = new HttpListener())
+            {
+                http.Prefixes.Add(url);
+                http.Start();
+                http.BeginGetContext(r =>
+                {
+                    HttpListenerResponse reply = http.EndGetContext(r).Response;
+                    byte[] json = Encoding.UTF8.GetBytes("{\"result\":true,\"match_sentence\":[{\"Source\":\"a\",\"Target\":\"b\",\"Status\":1}]}");
+                    reply.OutputStream.Write(json, 0, json.Length);
+                    reply.Close();
+                }, null);
+                List<MatchSent> sents = new List<MatchSent>();
+                List<MatchTerm> terms = new List<MatchTerm>();
+                Assert.True(new CorporaVisitor().GetNetTranslate(url + "?do=sentence_match", ref sents, ref terms));
+                Assert.Equal("b", sents.Single().Target);
             }
         }
 
