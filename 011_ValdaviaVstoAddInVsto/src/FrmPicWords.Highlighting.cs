@@ -74,11 +74,9 @@ namespace Valdavia.VstoAddIn.Vsto
                             {
                                 break;//往下走事件会报错
                             }
-                            // The font is assigned before the selection is moved, so it applies to
-                            // whatever selection was active at that moment, not to the new hit.
-                            rtb.SelectionFont = new Font(rtb.Font.FontFamily, GetCurrentFontSize(), FontStyle.Regular);
                             rtb.SelectionStart = txtLocation;
                             rtb.SelectionLength = currText.Length;
+                            rtb.SelectionFont = new Font(rtb.Font.FontFamily, GetCurrentFontSize(), FontStyle.Regular);
                             if (clr.Equals(Color.Empty))
                             {
                                 rtb.SelectionColor = Color.Green;
@@ -104,9 +102,9 @@ namespace Valdavia.VstoAddIn.Vsto
                             {
                                 break;//往下走事件会报错
                             }
-                            rtb.SelectionFont = new Font(rtb.Font.FontFamily, GetCurrentFontSize(), FontStyle.Regular);
                             rtb.SelectionStart = txtLocation;
                             rtb.SelectionLength = currText.Length;
+                            rtb.SelectionFont = new Font(rtb.Font.FontFamily, GetCurrentFontSize(), FontStyle.Regular);
                             if (clr.Equals(Color.Empty))
                             {
                                 rtb.SelectionColor = Color.Green;
@@ -157,9 +155,9 @@ namespace Valdavia.VstoAddIn.Vsto
                 // at the same place, because the position never advances.
                 while ((textLocation = rtb.Find(term, textLocation, search)) != -1)
                 {
-                    rtb.SelectionFont = new Font(rtb.Font.FontFamily, GetCurrentFontSize(), FontStyle.Bold);
                     rtb.SelectionStart = textLocation;
                     rtb.SelectionLength = term.Length;
+                    rtb.SelectionFont = new Font(rtb.Font.FontFamily, GetCurrentFontSize(), FontStyle.Bold);
                     if (clr.Equals(Color.Empty))
                     {
                         rtb.SelectionColor = Color.Blue;
@@ -168,18 +166,17 @@ namespace Valdavia.VstoAddIn.Vsto
                     {
                         rtb.SelectionColor = clr;
                     }
-                    // A term ending exactly at the last character is coloured but neither recorded
-                    // nor searched past.
-                    if (textLocation + term.Length >= rtb.Text.Length)
-                    {
-                        break;
-                    }
                     // The same term at the same location is recorded only once, so repeated calls
                     // do not grow the list.
                     WordTraces wordTrace = highLightTermList.Find(wts => wts.Word == term && wts.Location == textLocation);
                     if (wordTrace == null)
                     {
                         highLightTermList.Add(new WordTraces(textLocation, term, WordType.Term));
+                    }
+                    // A term ending exactly at the last character is not searched past.
+                    if (textLocation + term.Length >= rtb.Text.Length)
+                    {
+                        break;
                     }
                     textLocation += term.Length;
 
@@ -509,15 +506,15 @@ namespace Valdavia.VstoAddIn.Vsto
                             foreach (MatchTerm pMatchTerm in listTerm)
                             {
                                 // A term counts as found only if it occurs at or after the current
-                                // scan position. Once any term is found the outer loop ends, even
-                                // if no term starts with the collected prefix.
+                                // scan position and starts with the collected prefix; that ends
+                                // the outer loop.
                                 int position = rtbCarry.Find(pMatchTerm.Source, paraphraseCharIndex, RichTextBoxFinds.None);
                                 if (position >= 0)
                                 {
-                                    findFlag = true;
                                     string reverseIndent = ReverseStr(sb.ToString());
                                     if (pMatchTerm.Source.StartsWith(reverseIndent))
                                     {
+                                        findFlag = true;
                                         strCurrenttWord = pMatchTerm.Source+"";
                                         break;
                                     }

@@ -34,6 +34,7 @@ namespace Word.Tests
                 Assert.Equal("无", Win.lblRate.Text);
                 Win.SrcTextBox.Select(Win.SrcTextBox.Text.IndexOf("cat"), 3);
                 Assert.Equal(Color.Blue.ToArgb(), Win.SrcTextBox.SelectionColor.ToArgb());
+                Assert.True(Win.SrcTextBox.SelectionFont.Bold);
 
                 Win.TarTextBox.Text = "猫在桌子上。";
                 t.Cursor("book");
@@ -120,9 +121,10 @@ namespace Word.Tests
         [Fact]
         public void FloatingWindowConfigZoomWordTipSearchAndClose()
         {
-            using (Translating t = new Translating(Doc))
+            using (Translating t = new Translating(Doc + "Here is a dog\r\n"))
             {
                 Translate.Instance.AddTerm("cat", "猫", "1");
+                Translate.Instance.AddTerm("dog", "狗", "1");
                 t.Cursor("cat");
                 t.S.Click("btn_BeginTran");
                 Assert.Equal("The cat is on the table.", Translating.Source("The cat is on the table."));
@@ -144,6 +146,13 @@ namespace Word.Tests
                 ParaphraseToolTip tip = Translating.Part<ParaphraseToolTip>(Win, "ttCustom");
                 Assert.True(tip.Visible);
                 Assert.Equal("cat", tip.Word);
+                // A term that ends the sentence shows its translations too.
+                t.Cursor("is a dog");
+                Assert.Equal("Here is a dog", Translating.Source("Here is a dog"));
+                Win.GetType().GetField("point", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .SetValue(Win, Win.SrcTextBox.GetPositionFromCharIndex(Win.SrcTextBox.Text.IndexOf("dog") + 1));
+                Translating.On(Translating.Part<Timer>(Win, "timer1"), "OnTick", EventArgs.Empty);
+                Assert.Equal("dog", tip.Word);
 
                 ToolStripMenuItem google = Translating.Part<ToolStripMenuItem>(Win, "tsmiSearchByGoogle");
                 Assert.Equal(new[] { "请选取需要查找的词！" }, Translating.Answer(google.PerformClick));
