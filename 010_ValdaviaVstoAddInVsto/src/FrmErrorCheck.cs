@@ -949,9 +949,8 @@ namespace Valdavia.VstoAddIn.Vsto
             if (saveFileDialog.ShowDialog() == DialogResult.OK)
             {
                 // The table is built here on the UI thread, so the worker never touches the bound
-                // list. It holds only the page currently in ListWordTranslateUnits, not every
-                // finding.
-                DataTable dt = Helper.ListToDataTable(ListWordTranslateUnits);
+                // list. It holds every finding of the filtered list, not only the page shown.
+                DataTable dt = Helper.ListToDataTable(_listWordTranslateUnitsClone);
                 string saveFileName = saveFileDialog.FileName;
                 // The check is case-sensitive: "report.XLS" becomes "report.XLS.xls".
                 if (!saveFileName.EndsWith(".xls"))

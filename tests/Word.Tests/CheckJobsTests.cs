@@ -92,8 +92,13 @@ namespace Word.Tests
             Assert.True(FrmPicWords.Instance.Visible);
             Assert.Equal("我买了4个苹果。", FrmPicWords.Instance.TarTextBox.Text);
 
+            // One finding a page: the export, made on page 2, still holds both.
+            typeof(FrmErrorCheck).GetField("pageSize", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(frm, 1);
+            frm.GoToPage(2);
             bool shown;
-            Assert.Contains("译文中的数字或日期“4”在原文中没有对应", Export(TCloudDoc.Field<Button>(frm, "btnExportExcel"), out shown));
+            string xls = Export(TCloudDoc.Field<Button>(frm, "btnExportExcel"), out shown);
+            Assert.Contains("译文中的数字或日期“4”在原文中没有对应", xls);
+            Assert.Contains("原文中的单位“km”在译文中没有对应", xls);
             Assert.True(shown);
             frm.Close();
             FrmPicWords.Instance.Hide();
