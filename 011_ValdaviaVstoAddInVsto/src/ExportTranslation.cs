@@ -416,8 +416,9 @@ namespace Valdavia.VstoAddIn.Vsto
                     // split, so that the exported numbering stays as it was.
                     if (wordExportForm.wordDocument.Lists.Count > 0)
                     {
+                        // Counted down: a converted list leaves the collection.
                         object missing = Word.WdNumberType.wdNumberAllNumbers;
-                        for (int i = 1; i <= wordExportForm.wordDocument.Lists.Count; i++)
+                        for (int i = wordExportForm.wordDocument.Lists.Count; i >= 1; i--)
                         {
                             wordExportForm.wordDocument.Lists[i].ConvertNumbersToText(ref missing);
                         }
@@ -1624,9 +1625,9 @@ namespace Valdavia.VstoAddIn.Vsto
                     // now covers the inserted text that DealFooterInfoInEachRange later marks.
                     tarRange.Text = "\r";
                     tarRange.Text += this.tarContentDic[traName];
-                    workCount++;
-                    index++;
                 }
+                workCount++;
+                index++;
             }
             Interlocked.Decrement(ref thCount);
         }
@@ -1754,6 +1755,7 @@ namespace Valdavia.VstoAddIn.Vsto
 
                     srcText = srcBookInfoList[index - 1].Text;
                     bkName = srcBookInfoList[index - 1].BookmarkName.Replace("myBookMark_Src", "myBookMark_Tar");
+                    tarText = "";
                     if (tarBkContentDic.ContainsKey(bkName))
                     {
                         tarText = tarBkContentDic[bkName];

@@ -16,12 +16,13 @@ namespace Word.Tests
     [Collection("Word")]
     public class ExportTranslationTests
     {
+        private static readonly string[,] Translated = { { "S", "Hello world. " }, { "T", "你好世界。" }, { "S", "How are you?" },
+            { "T", "你好吗？" }, { "", "\rUntranslated line.\r" }, { "S", "Good night." }, { "T", "晚安。" }, { "", "\r" } };
+
         // A translated document as UserTrans.SaveTrans leaves it: each source in myBookMark_Src{n}, hidden, its
-        // translation right after it in myBookMark_Tar{n}.
-        private static string MakeTranslatedDocument(string dir)
+        // translation right after it in myBookMark_Tar{n} ("t": a translation whose source is gone).
+        private static string MakeTranslatedDocument(string dir, string[,] parts)
         {
-            string[,] parts = { { "S", "Hello world. " }, { "T", "你好世界。" }, { "S", "How are you?" }, { "T", "你好吗？" },
-                { "", "\rUntranslated line.\r" }, { "S", "Good night." }, { "T", "晚安。" }, { "", "\r" } };
             WordApi.Document d = new WordApi.Application().Documents.Add();
             string text = "";
             for (int i = 0; i < parts.GetLength(0); i++)
@@ -39,6 +40,8 @@ namespace Word.Tests
                 }
                 else if (parts[i, 0] == "T")
                     d.Bookmarks.Add("myBookMark_Tar" + n, ref range);
+                else if (parts[i, 0] == "t")
+                    d.Bookmarks.Add("myBookMark_Tar" + ++n, ref range);
             }
             object file = Path.Combine(dir, "translated.doc"), m = Type.Missing;
             d.SaveAs(ref file, ref m, ref m, ref m, ref m, ref m, ref m, ref m, ref m, ref m, ref m, ref m, ref m, ref m, ref m, ref m);
@@ -46,10 +49,11 @@ namespace Word.Tests
         }
 
         // Runs the job with the layout's radio button checked and gives the written file as Word reads it back.
-        private static WordApi.Document Export(string layout)
+        private static WordApi.Document Export(string layout, string[,] parts = null)
         {
+            parts = parts ?? Translated;
             string dir = FileJobSessions.NewFolder();
-            string doc = MakeTranslatedDocument(dir);
+            string doc = MakeTranslatedDocument(dir, parts);
             HostSession host = FileJobSessions.Open(doc);
             try
             {
@@ -67,7 +71,7 @@ namespace Word.Tests
                 Assert.False(form.Visible);
                 Assert.False(host.IsPressed("btn_ExportTranslation"));
                 Assert.False(File.Exists(Path.Combine(dir, "translated_Transnexport.doc")));
-                Assert.Equal(6, host.Document.Bookmarks.Count);
+                Assert.Equal(Enumerable.Range(0, parts.GetLength(0)).Count(i => parts[i, 0] != ""), host.Document.Bookmarks.Count);
                 object file = Path.Combine(dir, "out.doc"), m = Type.Missing;
                 return new WordApi.Application().Documents.Open(ref file, ref m, ref m, ref m, ref m, ref m, ref m, ref m, ref m, ref m, ref m, ref m, ref m);
             }
@@ -95,6 +99,20 @@ namespace Word.Tests
             string[] cells = Enumerable.Range(1, 3).SelectMany(r => new[] { t.Cell(r, 1).Range.Text, t.Cell(r, 2).Range.Text }).Select(s => s.TrimEnd('\r', '\a')).ToArray();
             Assert.Equal(new[] { "Hello world. ", "你好世界。", "How are you?", "你好吗？", "Good night.", "晚安。" }, cells);
             Assert.Equal(0, d.Bookmarks.Count);
+        }
+
+        // Six items go two to a worker: a translation without its source, or a source without its translation, first in
+        // its pair must not cost the second its translation.
+        [Fact]
+        public void AMissingSourceOrTranslationLeavesTheOtherRowsTheirOwn()
+        {
+            string[,] parts = { { "t", "零。" }, { "", "\r" }, { "S", "One." }, { "T", "一。" }, { "", "\r" }, { "S", "Two." }, { "", "\r" },
+                { "S", "Three." }, { "T", "三。" }, { "", "\r" }, { "S", "Four." }, { "T", "四。" }, { "", "\r" }, { "S", "Five." }, { "T", "五。" }, { "", "\r" },
+                { "S", "Six." }, { "T", "六。" }, { "", "\r" } };
+            Assert.Equal("\rOne.\r一。\rTwo.\rThree.\r三。\rFour.\r四。\rFive.\r五。\rSix.\r六。\r", Export("RabPara", parts).Content.Text);
+            WordApi.Table t = Export("RabSent", parts).Tables[1];
+            string[] cells = Enumerable.Range(1, t.Rows.Count).Select(r => t.Cell(r, 1).Range.Text.TrimEnd('\r', '\a') + "=" + t.Cell(r, 2).Range.Text.TrimEnd('\r', '\a')).ToArray();
+            Assert.Equal(new[] { "One.=一。", "Two.=", "Three.=三。", "Four.=四。", "Five.=五。", "Six.=六。" }, cells);
         }
 
         [Fact]
