@@ -5,8 +5,8 @@ using Xunit;
 
 namespace Word.Tests
 {
-    // 翻译任务, 用户库管理, 检查更新: the ribbon starts the program of the work folder with its arguments; closing a
-    // document ends the programs of the name (PubFunction.KillExe).
+    // 翻译任务, 用户库管理, 检查更新: the ribbon starts the program of the work folder with its arguments; PubFunction.KillExe,
+    // which closing a document runs, ends every program of the name.
     [Collection("Word")]
     public class ProgramJobsTests
     {
